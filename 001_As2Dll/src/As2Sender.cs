@@ -39,6 +39,7 @@ namespace As2Dll
 					protocolWriter.WriteLine("ID-Nr. " + fields[0] + ": Antwort von " + fields[2] + " mit Betreff " + fields[1] + " und Datei " + fields[4]);
 					// Every line reuses mail_neu.msg, so openssl must finish before it is read
 					// back; Execute blocks for that.
+					System.IO.File.Delete(currentDirectory + "\\mail_neu.msg");
 					Execute("openssl.exe", "smime -sign -in \"" + fields[4].Replace("\"", "") + "\" -text -out mail_neu.msg -signer sender2.pem");
 					string messageText = "";
 					System.IO.FileStream messageStream = new System.IO.FileStream(currentDirectory + "\\mail_neu.msg", System.IO.FileMode.Open, System.IO.FileAccess.Read);
