@@ -123,6 +123,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 MaxId = Convert.ToInt64(arg[0]);
             }
+            arg.Close();
             Cmd = new SQLiteCommand();
             Cmd.Connection = Conn;
             Cmd.CommandText = @"Select Cou FROM ArtListPos  where id = ? order by cou desc ";
@@ -137,6 +138,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 MaxCou = Convert.ToInt64(arg2[0]);
             }
+            arg2.Close();
             Cmd = new SQLiteCommand();
             Cmd.Connection = Conn;
             Cmd.CommandText = @"Select Count(*) from ArtListPos where id = ? and POS = ?";
@@ -373,9 +375,9 @@ namespace WPF_Excel_Reader_Writer
                         {
                             position.p072_1_3 = Spr[idx].ToString();
                         }
-                        if (PosLst[idx].CompareTo("072_3_3") == 0)
+                        if (PosLst[idx].CompareTo("072_2_3") == 0)
                         {
-                            position.p072_3_3 = Spr[idx].ToString();
+                            position.p072_2_3 = Spr[idx].ToString();
                         }
                         if (PosLst[idx].CompareTo("072_3_3") == 0)
                         {
@@ -1301,6 +1303,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 MaxId = Convert.ToInt64(arg[0]);
             }
+            arg.Close();
             ulong idx = 0uL;
             Cmd = new SQLiteCommand();
             Cmd.Connection = Conn;
@@ -1341,6 +1344,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 MaxId = Convert.ToInt64(arg[0]);
             }
+            arg.Close();
             Cmd = new SQLiteCommand();
             Cmd.Connection = Conn;
             Cmd.CommandText = @"Select Cou FROM ArtListPos  where id = ? order by cou desc ";
@@ -1350,6 +1354,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 MaxCou = Convert.ToInt64(arg2[0]);
             }
+            arg2.Close();
             Cmd = new SQLiteCommand();
             Cmd.Connection = Conn;
             Cmd.CommandText = @"Select Count(*) from ArtListPos where id = ? and POS = ?";
@@ -1374,7 +1379,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 MaxPos = Convert.ToInt64(arg4[0]);
             }
-            arg3.Close();
+            arg4.Close();
 
             ulong idx = 0uL;
             string[] Spr = new string[MaxPos];
@@ -1552,9 +1557,9 @@ namespace WPF_Excel_Reader_Writer
                         {
                             position.p072_1_3 = Search[idx].ToString();
                         }
-                        if (PosLst[idx].CompareTo("072_3_3") == 0)
+                        if (PosLst[idx].CompareTo("072_2_3") == 0)
                         {
-                            position.p072_3_3 = Search[idx].ToString();
+                            position.p072_2_3 = Search[idx].ToString();
                         }
                         if (PosLst[idx].CompareTo("072_3_3") == 0)
                         {
