@@ -135,9 +135,9 @@ namespace obnoTo
 				if (valneriomain.IniReadValue("general","pdfe").Equals("1") || functions.convert)
 				{
 					valneriomain.createpdf();
-					valneriomain.font	=	new PdfSharp.Drawing.XFont("Arial",10,PdfSharp.Drawing.XFontStyle.Regular);
-					valneriomain.fsmall	=	new PdfSharp.Drawing.XFont("Arial",6,PdfSharp.Drawing.XFontStyle.Regular);
-					valneriomain.fbold	=	new PdfSharp.Drawing.XFont("Arial",6,PdfSharp.Drawing.XFontStyle.Bold);
+					valneriomain.font	=	new PdfSharp.Drawing.XFont("Arial",10,PdfSharp.Drawing.XFontStyleEx.Regular);
+					valneriomain.fsmall	=	new PdfSharp.Drawing.XFont("Arial",6,PdfSharp.Drawing.XFontStyleEx.Regular);
+					valneriomain.fbold	=	new PdfSharp.Drawing.XFont("Arial",6,PdfSharp.Drawing.XFontStyleEx.Bold);
 				}
 
 				try

@@ -45,6 +45,17 @@ namespace obnoTo
             listScanners();
            
         }
+        //Auflistung der Scanner (kommt mit dem Scanner-Issue; bis dahin ohne Geräte)
+        private void listScanners()
+        {
+        }
+
+        //Scan mit dem ausgewählten Scanner (kommt mit dem Scanner-Issue)
+        private void scanner_MouseDoubleClick(object sender, EventArgs e)
+        {
+            throw new NotImplementedException("ScannerForm.scanner_MouseDoubleClick");
+        }
+
         //Einrichtung der Scanner-Liste
         private void prepareList()
         {

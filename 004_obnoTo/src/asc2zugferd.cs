@@ -192,7 +192,7 @@ namespace obnoTo
                     Rectangle pagesize = new Rectangle(PageSize.A4);
                     Document doc = new Document(pagesize);
                     belegnr = valneriomain.IniReadValue("general", "edinr");
-                    PdfAWriter writer = PdfAWriter.GetInstance(doc, new FileStream("Beleg_" + belegnr + ".pdf", FileMode.Create), PdfAConformanceLevel.PDF_A_3B);
+                    PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream("Beleg_" + belegnr + ".pdf", FileMode.Create));
 
                     if (valneriomain.IniReadValue("general", "cpdf").Equals("1"))
                     {
@@ -219,7 +219,7 @@ namespace obnoTo
                         }
                         try
                         {
-                            iTextSharp.text.pdf.ICC_Profile icc = ICC_Profile.GetInstance(new FileStream(System.Environment.CurrentDirectory + "\\font\\sRGB Color Space Profile.icm", FileMode.Open));
+                            iTextSharp.text.pdf.IccProfile icc = IccProfile.GetInstance(new FileStream(System.Environment.CurrentDirectory + "\\font\\sRGB Color Space Profile.icm", FileMode.Open));
                             writer.SetOutputIntents("Custom", "", "http://www.color.org", "sRGB IEC61966-2.1", icc);
                             Font arial = FontFactory.GetFont("font/FreeSansBold.ttf", BaseFont.CP1252, BaseFont.EMBEDDED, 10);
                             Font myklein = FontFactory.GetFont("font/FreeSans.ttf", BaseFont.CP1252, BaseFont.EMBEDDED, 9);
@@ -2242,7 +2242,7 @@ namespace obnoTo
                         try
                         {
                             PdfDictionary param = new PdfDictionary();
-                            param.Put(PdfName.MODDATE, new PdfDate());
+                            param.Put(PdfName.Moddate, new PdfDate());
 
                             String ffilename = "";
                             if (sndistri.Equals("INVOIC"))

@@ -134,9 +134,9 @@ namespace obnoTo
 				}
 				if (valneriomain.IniReadValue ("general", "pdfe").Equals ("1")) {
 					valneriomain.createpdf ();
-					valneriomain.font = new XFont ("Arial", 10, XFontStyle.Regular);
-					valneriomain.fsmall = new XFont ("Arial", 6, XFontStyle.Regular);
-					valneriomain.fbold = new XFont ("Arial", 6, XFontStyle.Bold);
+					valneriomain.font = new XFont ("Arial", 10, XFontStyleEx.Regular);
+					valneriomain.fsmall = new XFont ("Arial", 6, XFontStyleEx.Regular);
+					valneriomain.fbold = new XFont ("Arial", 6, XFontStyleEx.Bold);
 				}
 
 				string fname;

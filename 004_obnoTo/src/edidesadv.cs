@@ -21,9 +21,9 @@ namespace obnoTo
         {
 
             /* Fonts */
-            XFont font9 = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont font6 = new XFont("Arial", 6, XFontStyle.Regular);
-            XFont font6b = new XFont("Arial", 6, XFontStyle.Bold);
+            XFont font9 = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont font6 = new XFont("Arial", 6, XFontStyleEx.Regular);
+            XFont font6b = new XFont("Arial", 6, XFontStyleEx.Bold);
 
             string result = "";
 

@@ -19,7 +19,7 @@ namespace obnoTo
 
             XFont font = new XFont("Arial", 10);
             XFont font3 = new XFont("Arial", 6);
-            XFont font4 = new XFont("Arial", 6, XFontStyle.Bold);
+            XFont font4 = new XFont("Arial", 6, XFontStyleEx.Bold);
             string back = "";
 
             // Lines starting with "<h" are converted first, so the prefix checks below see the

@@ -22,9 +22,9 @@ namespace obnoTo
         /// </summary>
         public static string convert(string line)
         {
-            XFont xfk = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont xfkl = new XFont("Arial", 6, XFontStyle.Regular);
-            XFont xfkb = new XFont("Arial", 6, XFontStyle.Bold);
+            XFont xfk = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont xfkl = new XFont("Arial", 6, XFontStyleEx.Regular);
+            XFont xfkb = new XFont("Arial", 6, XFontStyleEx.Bold);
 
             string line2 = "";
             // Lines starting with "<h" are passed through convert2asc before the record kind is

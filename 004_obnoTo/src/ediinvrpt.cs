@@ -15,9 +15,9 @@ namespace obnoTo
         public static string convert(string line)
         {
             //------- Fonts------------
-            XFont gr = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont kl = new XFont("Arial", 6, XFontStyle.Regular);
-            XFont klf = new XFont("Arial", 6, XFontStyle.Bold);
+            XFont gr = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont kl = new XFont("Arial", 6, XFontStyleEx.Regular);
+            XFont klf = new XFont("Arial", 6, XFontStyleEx.Bold);
             //===== Ab hier GT-Datensegmente ===
             string s = "";
             // The question mark must be escaped first; otherwise the "?" added before ":", "+" and

@@ -8,13 +8,11 @@ using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;
-using WIA;
 using System.Security.Cryptography.Pkcs;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System.Windows.Forms.VisualStyles;
 using System.Management;
-using SQLite;
 using PdfSharp.Pdf;
 using PdfSharp.Drawing;
 
@@ -35,9 +33,9 @@ namespace obnoTo
         /// </summary>
         public static string convert(string line)
         {
-            XFont font_hl10 = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont font_hl6 = new XFont("Arial", 6, XFontStyle.Regular);
-            XFont font_head = new XFont("Arial", 6, XFontStyle.Bold);
+            XFont font_hl10 = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont font_hl6 = new XFont("Arial", 6, XFontStyleEx.Regular);
+            XFont font_head = new XFont("Arial", 6, XFontStyleEx.Bold);
 
             // trse collects the returned segment text; it stays empty for suppressed or unhandled
             // records.

@@ -21,9 +21,9 @@ namespace obnoTo
         {
             // Fonts are created on every call. Addresses use the 10-point font, and the 043
             // address uses the 6-point one.
-            XFont font = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont kfont = new XFont("Arial", 6, XFontStyle.Regular);
-            XFont kfontbold = new XFont("Arial", 6, XFontStyle.Bold);
+            XFont font = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont kfont = new XFont("Arial", 6, XFontStyleEx.Regular);
+            XFont kfontbold = new XFont("Arial", 6, XFontStyleEx.Bold);
             string edifact = "";
 
             // Lines starting with "<h" go through convert2asc before any prefix test, so every

@@ -23,7 +23,6 @@ using PdfSharp;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 
-using WIA;
 
 using System.Data.SQLite;
 
@@ -34,9 +33,9 @@ namespace obnoTo
 {
  string pricat="";
 
- XFont normtext   = new XFont("Arial",10, XFontStyle.Regular);
- XFont restext    = new XFont("Arial",6, XFontStyle.Regular);
- XFont restfett   = new XFont("Arial",6, XFontStyle.Bold);
+ XFont normtext   = new XFont("Arial",10, XFontStyleEx.Regular);
+ XFont restext    = new XFont("Arial",6, XFontStyleEx.Regular);
+ XFont restfett   = new XFont("Arial",6, XFontStyleEx.Bold);
 
  pricat = "";
  if (line.StartsWith("<h")) 

@@ -193,9 +193,9 @@ namespace obnoTo
                     
                     gfx = XGraphics.FromPdfPage(page);
                     tf = new PdfSharp.Drawing.Layout.XTextFormatter(gfx);
-                    PdfSharp.Drawing.XFont nwfont = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyle.Regular);
-                    PdfSharp.Drawing.XFont mwfont = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyle.Regular);
-                    PdfSharp.Drawing.XFont bmwfont = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyle.Bold);
+                    PdfSharp.Drawing.XFont nwfont = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Regular);
+                    PdfSharp.Drawing.XFont mwfont = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyleEx.Regular);
+                    PdfSharp.Drawing.XFont bmwfont = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyleEx.Bold);
                    
 
                     StreamReader sr = new StreamReader(valneriomain.IniReadValue("path", "converting")+"\\"+data, System.Text.Encoding.Default);

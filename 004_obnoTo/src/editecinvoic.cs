@@ -8,9 +8,9 @@ namespace obnoTo {
         public static string convert(string line) {
             // The fonts are created on each call. Only the 10-point regular and 6-point regular
             // fonts are used below.
-            XFont xFont = new XFont("Arial", 10.0, XFontStyle.Regular);
-            XFont xFont2 = new XFont("Arial", 6.0, XFontStyle.Regular);
-            XFont xFont3 = new XFont("Arial", 6.0, XFontStyle.Bold);
+            XFont xFont = new XFont("Arial", 10.0, XFontStyleEx.Regular);
+            XFont xFont2 = new XFont("Arial", 6.0, XFontStyleEx.Regular);
+            XFont xFont3 = new XFont("Arial", 6.0, XFontStyleEx.Bold);
             string str = "";
             // Lines starting with "<h" are converted first, so all the prefix checks below see the
             // plain three-digit code.

@@ -22,9 +22,9 @@ namespace obnoTo
     {
         public static string convert(String line)
         {
-            XFont schriftgross = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont schriftklein = new XFont("Arial", 6, XFontStyle.Regular);
-            XFont schriftkleinfett = new XFont("Arial", 6, XFontStyle.Bold);
+            XFont schriftgross = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont schriftklein = new XFont("Arial", 6, XFontStyleEx.Regular);
+            XFont schriftkleinfett = new XFont("Arial", 6, XFontStyleEx.Bold);
             String convert_string = "";
             int ii = 0;
 

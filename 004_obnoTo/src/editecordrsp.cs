@@ -23,9 +23,9 @@ namespace obnoTo
         {
             // The 10-point font is for body text, and the 6-point regular and bold fonts are for
             // the party blocks and their labels.
-            PdfSharp.Drawing.XFont f = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyle.Regular);
-            PdfSharp.Drawing.XFont z = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyle.Regular);
-            PdfSharp.Drawing.XFont zf = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyle.Bold);
+            PdfSharp.Drawing.XFont f = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Regular);
+            PdfSharp.Drawing.XFont z = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyleEx.Regular);
+            PdfSharp.Drawing.XFont zf = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyleEx.Bold);
 
             string SEG = "";
             // aufsp is declared but not read in this method.

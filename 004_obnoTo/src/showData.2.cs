@@ -909,6 +909,5 @@ namespace obnoTo
 
         }
 
-        public static int endzae;
     }
 }

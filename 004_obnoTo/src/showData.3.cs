@@ -24,11 +24,6 @@ namespace obnoTo
 {
     public partial class showData : Form
     {
-        /// <summary>
-        /// Row cap for both message lists, spliced into their LIMIT clauses. At 0 the queries
-        /// return no rows, so it must be set before as2liste or as2listeout is called.
-        /// </summary>
-        public static int endzae = 0;
 
         /// <summary>
         /// Fills the partner list from the partner table, sorted by name. With update 0 the column

@@ -143,9 +143,9 @@ namespace obnoTo
             // tf, gfx and pdf objects on valneriomain.
             valneriomain.createpdf();
 
-            valneriomain.font = new PdfSharp.Drawing.XFont("Arial", (double)10, PdfSharp.Drawing.XFontStyle.Regular);
-            valneriomain.fsmall = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyle.Regular);
-            valneriomain.fbold = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyle.Bold);
+            valneriomain.font = new PdfSharp.Drawing.XFont("Arial", (double)10, PdfSharp.Drawing.XFontStyleEx.Regular);
+            valneriomain.fsmall = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyleEx.Regular);
+            valneriomain.fbold = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
 
             string port = valneriomain.IniReadValue("AS2", "port");
             string url = "";

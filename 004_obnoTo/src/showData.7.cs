@@ -24,19 +24,8 @@ using Microsoft.Win32;
 
 namespace obnoTo
 {
-    public class showData : System.Windows.Forms.Form
+    public partial class showData : System.Windows.Forms.Form
     {
-
-        [DllImport("user32.dll", CharSet = CharSet.Auto, SetLastError = true)]
-        public static extern bool SetForegroundWindow(IntPtr hWnd);
-        public string datei;
-        private System.Windows.Forms.Button button2;
-
-        private System.Windows.Forms.TextBox txterror;
-        private System.Windows.Forms.ListView dllocal;
-        private System.Windows.Forms.ListView listbox;
-        private System.Windows.Forms.Button btn_pclose;
-        public static string code_diagnose;
 
         private void verbindungstestToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -74,10 +63,6 @@ namespace obnoTo
             }
         }
 
-
-        private void listanhang_MouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
-        {
-        }
 
         private void btnopenbox_Click(object sender, EventArgs e)
             {
@@ -132,9 +117,9 @@ namespace obnoTo
         {
             valneriomain.createpdf();
             // These fonts are used by every DrawString call that follows.
-            valneriomain.font = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyle.Regular);
-            valneriomain.fsmall = new PdfSharp.Drawing.XFont("Arial", 6 , PdfSharp.Drawing.XFontStyle.Regular);
-            valneriomain.fbold = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyle.Bold);
+            valneriomain.font = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Regular);
+            valneriomain.fsmall = new PdfSharp.Drawing.XFont("Arial", 6 , PdfSharp.Drawing.XFontStyleEx.Regular);
+            valneriomain.fbold = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
 
             int y = 100;
             

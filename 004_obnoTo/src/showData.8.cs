@@ -10,11 +10,6 @@ namespace obnoTo
 {
     public partial class showData : Form
     {
-        /// <summary>
-        /// Static, so it is shared by every instance and by both lists: extending one list also
-        /// raises the limit for the other. It only ever grows here.
-        /// </summary>
-        public static int endzae = 0;
 
         private void label26_Click(object sender, EventArgs e)
         {

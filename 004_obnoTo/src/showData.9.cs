@@ -1,9 +1,4 @@
-using lanrera.Form;
-using lanrera.PDFsCode;
-using lanreraBlackBox;
 using obnoTo.Properties;
-using obnoTo.show_data;
-using lanreraTask;
 using Microsoft.VisualBasic.Devices;
 using Microsoft.Win32;
 using Org.BouncyCastle.Cms;

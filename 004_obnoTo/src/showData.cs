@@ -11,11 +11,8 @@ using System.Reflection;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Web;
-using valneriomail;
 using System.Security.Cryptography.X509Certificates;
 using System.Diagnostics;
-using pdffunc;
-using xmlfunc;
 using System.Linq;
 using System.Data.SQLite;
 namespace obnoTo {

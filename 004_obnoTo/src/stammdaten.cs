@@ -943,8 +943,8 @@ namespace obnoTo
             XGraphics gfx = XGraphics.FromPdfPage(page);
             XTextFormatter tf = new XTextFormatter(gfx);
 
-            XFont font = new XFont("Arial", 10, XFontStyle.Regular);
-            XFont fontsmall = new XFont("Arial", 6, XFontStyle.Regular);
+            XFont font = new XFont("Arial", 10, XFontStyleEx.Regular);
+            XFont fontsmall = new XFont("Arial", 6, XFontStyleEx.Regular);
             string sender = "Beispielfirma GmbH - Musterweg 1 - D 12345 Musterstadt";
             XRect rect = new XRect(40, 100, 250, 232);
             // The address block always has four lines, even when firm2 is empty. The country is

@@ -34,6 +34,13 @@ namespace obnoTo
         public static string[] prfdaten;
         public static string v9011;
 
+        // PDFsharp 6 has no fonts outside Windows; the PDF paths all pass through this class first.
+        static valneriomain()
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                PdfSharp.Fonts.GlobalFontSettings.FontResolver = new LinuxFontResolver();
+        }
+
         // import der Funktionen zum Lesen und Schreiben der obnoto.ini
         [DllImport("kernel32")]
         private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
@@ -131,9 +138,9 @@ namespace obnoTo
 
                 // zu Beginn wird erstmal das PDF-Layout festgelegt
                 createpdf();
-                font = new XFont("Arial", 10, XFontStyle.Regular);
-                fsmall = new XFont("Arial", 6, XFontStyle.Regular);
-                fbold = new XFont("Arial", 6, XFontStyle.Bold);
+                font = new XFont("Arial", 10, XFontStyleEx.Regular);
+                fsmall = new XFont("Arial", 6, XFontStyleEx.Regular);
+                fbold = new XFont("Arial", 6, XFontStyleEx.Bold);
 
                 String[] larray = File.ReadAllLines(IniReadValue("path", "converting") + "\\" + data);
 

@@ -1,0 +1,17 @@
+using System;
+
+namespace obnoTo
+{
+    /// <summary>
+    /// Maps line prefixes of the in-house file to EDIFACT ORDRSP segments, like the other edi*
+    /// converters. Declared with the member valneriomain uses; finished with the outgoing
+    /// conversion issue.
+    /// </summary>
+    class ediordrsp
+    {
+        public static string convert(string line)
+        {
+            throw new NotImplementedException("ediordrsp.convert");
+        }
+    }
+}
