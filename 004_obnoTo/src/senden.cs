@@ -533,6 +533,8 @@ namespace obnoTo
                         fs.Dispose();
                         fs.Close();
                         tmstroutput = ansi.GetString(byDatat);
+                        unencryptedBytes = enc.GetBytes(tmstroutput);
+                        boundary = "boundary" + tmstroutput.Split(new string[] { "boundary" }, StringSplitOptions.None)[1].Split('\r', '\n')[0];
                     }
                     if (encv.Trim().Equals("0") && signv.Trim().Equals("0"))
                     {

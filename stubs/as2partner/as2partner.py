@@ -33,7 +33,8 @@ def mic_algorithm(headers, micalg):
 def receive(headers, body):
     """Returns (disposition, mic, payload) for one received AS2 message."""
     message = body
-    if not re.match(rb"^[\w-]+:", body.lstrip()[:80]):
+    wrapped = not re.match(rb"^[\w-]+:", body.lstrip()[:80])
+    if wrapped:
         # the MIME headers came as HTTP headers: put the content type in front of the body
         message = ("Content-Type: %s\r\n\r\n" % headers.get("Content-Type", "application/octet-stream")).encode() + body
     message = message.lstrip()
@@ -41,7 +42,11 @@ def receive(headers, body):
     if "pkcs7-mime" in content_type.lower() and "enveloped" in content_type.lower():
         if not ARGS.key:
             return "processed/error: decryption-failed", None, b""
-        ok, message = openssl("-decrypt", "-inkey", ARGS.key, "-recip", ARGS.cert, data=message)
+        ok, decrypted = openssl("-decrypt", "-inkey", ARGS.key, "-recip", ARGS.cert, data=message)
+        if not ok and wrapped:
+            # the MIME headers came as HTTP headers: the body may be the enveloped data as binary DER
+            ok, decrypted = openssl("-decrypt", "-inform", "DER", "-inkey", ARGS.key, "-recip", ARGS.cert, data=body)
+        message = decrypted
         if not ok:
             return "processed/error: decryption-failed", None, b""
         content_type = email.message_from_bytes(message).get("Content-Type", "")
@@ -76,7 +81,7 @@ class Handler(http.server.BaseHTTPRequestHandler):
         text = "The message %s from %s to %s: %s.\r\n" % (self.headers.get("Message-ID", ""), sender, me, disposition)
         report = ["--MDNBoundary", "Content-Type: text/plain", "", text,
                   "--MDNBoundary", "Content-Type: message/disposition-notification", "",
-                  "Reporting-UA: as2partner stand-in", "Original-Recipient: rfc822; " + me,
+                  "Reporting-UA: AS2 stand-in", "Original-Recipient: rfc822; " + me,
                   "Final-Recipient: rfc822; " + me, "Original-Message-ID: " + self.headers.get("Message-ID", "")]
         if mic:
             report.append("Received-Content-MIC: " + mic)

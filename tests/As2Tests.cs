@@ -1,0 +1,157 @@
+using System;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using obnoTo;
+using Xunit;
+
+namespace Tests
+{
+    // 004 AS2: senden.send works the queue as2out.csv against the AS2 partner stand-in
+    // (stubs/as2partner) on loopback; mdnfunc reads its MDN and builds the answer to an incoming
+    // message. The program folder is a temp folder holding the ini, the database and the certificates.
+    public class As2Tests : IDisposable
+    {
+        readonly string alt = Environment.CurrentDirectory;
+        readonly string dir = Run.TempDir();
+        readonly Process partner;
+        readonly string url;
+
+        public As2Tests()
+        {
+            Environment.CurrentDirectory = dir;
+            foreach (string folder in new[] { "log", "Certs", "config", "Outgoing", "Incoming", "in" })
+                Directory.CreateDirectory(Path.Combine(dir, folder));
+            string bin = Path.Combine(Run.Root, "004_obnoTo", "bin", "Debug");
+            File.Copy(Path.Combine(bin, "openssl.exe"), Path.Combine(dir, "openssl.exe"));
+            File.Copy(Path.Combine(bin, "config", "openssl.exe"), Path.Combine(dir, "config", "openssl.exe"));
+            Certificate("mycert", "me");
+            Certificate("partner", "partner");
+            Certificate("fremd", "fremd");
+            File.WriteAllText(Path.Combine(dir, "Certs", "mycert.pem"), File.ReadAllText(Path.Combine(dir, "mycert.crt")) + File.ReadAllText(Path.Combine(dir, "mycert.key")));
+            File.Copy(Path.Combine(dir, "partner.crt"), Path.Combine(dir, "Certs", "partner.pem"));
+            File.Copy(Path.Combine(dir, "mycert.crt"), Path.Combine(dir, "Certs", "mycert.cer"));
+
+            stammdaten.IniWriteValue("as2", "as2id", "MUSTERAS2");
+            stammdaten.IniWriteValue("as2", "url", "http://127.0.0.1");
+            stammdaten.IniWriteValue("as2", "port", "4080");
+            stammdaten.IniWriteValue("master", "gln", "4000001000005");
+            stammdaten.IniWriteValue("path", "cert2", Path.Combine(dir, "mycert.pfx"));
+            stammdaten.IniWriteValue("general", "passwd", "geheim");
+            stammdaten.IniWriteValue("path", "outgoing", Path.Combine(dir, "Outgoing"));
+            Sql("CREATE TABLE partner (id INTEGER PRIMARY KEY, name TEXT, betreff TEXT DEFAULT '', as2id TEXT DEFAULT '', url TEXT DEFAULT '', localurl TEXT DEFAULT '', partzert TEXT DEFAULT '', signv INTEGER DEFAULT 0, encv INTEGER DEFAULT 0, signe INTEGER DEFAULT 0, ence INTEGER DEFAULT 0, signmdn INTEGER DEFAULT 0, komprim INTEGER DEFAULT 0, aktiv INTEGER DEFAULT 1, zusatztext TEXT DEFAULT '', sslzert TEXT DEFAULT '', httpuser TEXT DEFAULT '', httppassw TEXT DEFAULT '', contenttype TEXT DEFAULT '', gln TEXT DEFAULT '', altablage TEXT DEFAULT '', zusablage TEXT DEFAULT '', partpassw TEXT DEFAULT '', ausedi INTEGER DEFAULT 0, swpricat INTEGER DEFAULT 0, coll INTEGER DEFAULT 0, editest INTEGER DEFAULT 0, split INTEGER DEFAULT 0)");
+            Sql("CREATE TABLE messages (id INTEGER PRIMARY KEY, type TEXT, cust TEXT, status TEXT, dataname TEXT DEFAULT '', as2file TEXT, date TEXT, mdnfile TEXT, betreff TEXT, nachricht TEXT DEFAULT '', gelesen TEXT DEFAULT '')");
+            Sql("CREATE TABLE connlog (messageid TEXT, empfaenger TEXT, betreff TEXT, datum TEXT, rueckmeldung TEXT, status TEXT)");
+
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            url = "http://127.0.0.1:" + port + "/as2";
+            partner = Process.Start(new ProcessStartInfo("python3", Path.Combine(Run.Root, "stubs", "as2partner", "as2partner.py") + " --port " + port + " --dir " + Path.Combine(dir, "in") + " --key " + Path.Combine(dir, "partner.key") + " --cert " + Path.Combine(dir, "partner.crt")) { UseShellExecute = false });
+            for (int i = 0; i < 100; i++)
+            {
+                try { new TcpClient("127.0.0.1", port).Close(); break; } catch (SocketException) { System.Threading.Thread.Sleep(100); }
+            }
+            File.WriteAllText(Path.Combine(dir, "order.edi"), "UNA:+.? 'UNB+UNOC:3+4000001000005:14+4000002000002:14+170101:1200+1'UNH+1+ORDERS:D:96A:UN:EAN008'");
+        }
+
+        public void Dispose()
+        {
+            partner.Kill();
+            Environment.CurrentDirectory = alt;
+        }
+
+        void Certificate(string name, string cn)
+        {
+            Process.Start("openssl", "req -x509 -newkey rsa:2048 -nodes -keyout " + dir + "/" + name + ".key -out " + dir + "/" + name + ".crt -days 30 -subj /CN=" + cn).WaitForExit();
+            // Mono reads PKCS#12 files made the way Windows tools make them (3DES, SHA-1 MAC).
+            Process.Start("openssl", "pkcs12 -export -inkey " + dir + "/" + name + ".key -in " + dir + "/" + name + ".crt -out " + dir + "/" + name + ".pfx -passout pass:geheim -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1").WaitForExit();
+        }
+
+        static void Sql(string sql, params object[] values)
+        {
+            using (var conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
+            {
+                conn.Open();
+                var command = new SQLiteCommand(sql, conn);
+                for (int i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                command.ExecuteNonQuery();
+            }
+        }
+
+        static string Read(string sql)
+        {
+            using (var conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
+            {
+                conn.Open();
+                using (var reader = new SQLiteCommand(sql, conn).ExecuteReader())
+                {
+                    string rows = "";
+                    while (reader.Read())
+                        rows += string.Join("|", Enumerable.Range(0, reader.FieldCount).Select(i => reader.GetValue(i).ToString())) + "\n";
+                    return rows;
+                }
+            }
+        }
+
+        void Partner(string name, int sign, int encrypt)
+        {
+            Sql("INSERT INTO partner (name, betreff, as2id, url, partzert, signv, encv, signe, ence) VALUES (@p0, 'Bestellung', 'HAENDLERAS2', @p1, 'partner.pem', @p2, @p3, @p2, @p3)", name, url, sign, encrypt);
+        }
+
+        // Sends order.edi to each partner through as2out.csv; returns what the partner received.
+        string[] Send(params string[] partners)
+        {
+            File.WriteAllText(Path.Combine(dir, "as2out.csv"), string.Concat(partners.Select(p => dir + "\\order.edi;" + p + ";\r\n")));
+            senden.send(dir);
+            return Directory.GetFiles(Path.Combine(dir, "in"), "*.as2").OrderBy(f => f).ToArray();
+        }
+
+        [Fact]
+        public void SendsPlainAndSignedEncryptedAndReadsTheMdns()
+        {
+            Partner("wir", 0, 0);
+            Partner("obnoToServer", 1, 1);
+
+            string[] received = Send("wir", "obnoToServer");
+
+            Assert.Equal(2, received.Length);
+            Assert.StartsWith("UNA:+.? 'UNB+UNOC:3", File.ReadAllText(received[0]));
+            Assert.DoesNotContain("UNB+UNOC:3", File.ReadAllText(received[1]));
+            foreach (string file in received)
+                Assert.Contains("UNB+UNOC:3+4000001000005:14", File.ReadAllText(Path.ChangeExtension(file, ".payload")));
+            Assert.Equal("", File.ReadAllText(Path.Combine(dir, "as2out.csv")).Trim());
+            string rows = Read("SELECT cust, status, betreff FROM messages WHERE type = '2' ORDER BY id");
+            Assert.Equal("wir|1|Bestellung\nobnoToServer|1|Bestellung\n", rows);
+            foreach (string name in new[] { "wir", "obnoToServer" })
+            {
+                string mdn = Directory.GetFiles(Path.Combine(dir, "messages", name, "gesendet"), "*.mdn").Single();
+                Assert.Contains("Disposition: automatic-action/MDN-sent-automatically; processed\r\n", File.ReadAllText(mdn));
+                Assert.True(File.Exists(Path.ChangeExtension(mdn, ".as2")));
+            }
+        }
+
+        [Fact]
+        public void SignsOnlyOrEncryptsOnlyAsThePartnerSays()
+        {
+            Partner("wir", 1, 0);
+            Partner("obnoToServer", 0, 1);
+
+            string[] received = Send("wir", "obnoToServer");
+
+            Assert.Equal(2, received.Length);
+            string signed = File.ReadAllText(Directory.GetFiles(Path.Combine(dir, "messages", "wir", "gesendet"), "*.as2").Single());
+            string boundary = signed.Split(new[] { "boundary=\"" }, StringSplitOptions.None)[1].Split('"')[0];
+            Assert.Contains("Content-Type: multipart/signed; protocol=\"application/pkcs7-signature\"; micalg=\"sha1\"; boundary=\"" + boundary + "\"", signed);
+            Assert.Contains("--" + boundary + "--", File.ReadAllText(received[0]));
+            foreach (string file in received)
+                Assert.Contains("UNB+UNOC:3+4000001000005:14", File.ReadAllText(Path.ChangeExtension(file, ".payload")));
+            Assert.Equal("wir|1\nobnoToServer|1\n", Read("SELECT cust, status FROM messages WHERE type = '2' ORDER BY id"));
+        }
+    }
+}
