@@ -1,0 +1,64 @@
+using System;
+using System.Data.SQLite;
+using System.IO;
+using Microsoft.Win32;
+using obnoTo;
+using Xunit;
+
+namespace Tests
+{
+    // 004: what Program.Main prepares in the program folder before the first window opens.
+    public class ObnoToStartTests : IDisposable
+    {
+        readonly string alt = Environment.CurrentDirectory;
+        readonly string dir = Run.TempDir();
+
+        public ObnoToStartTests()
+        {
+            string bin = Path.Combine(Run.Root, "004_obnoTo", "bin", "Debug");
+            File.Copy(Path.Combine(bin, "obnoto.ini"), Path.Combine(dir, "obnoto.ini"));
+            File.Copy(Path.Combine(bin, "obnoto.sql"), Path.Combine(dir, "obnoto.sql"));
+            Environment.CurrentDirectory = dir;
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = alt;
+        }
+
+        [Fact]
+        public void StartCreatesDatabaseFoldersAndRegistryPath()
+        {
+            const string Key = "HKEY_CURRENT_USER\\software\\lanrera\\obnoto";
+            object saved = Registry.GetValue(Key, "Path", null);
+            try
+            {
+                Program.vorbereiten();
+
+                Assert.Equal(dir, Registry.GetValue(Key, "Path", null));
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey("software\\lanrera\\obnoto"))
+                {
+                    if (saved == null) key.DeleteValue("Path", false); else key.SetValue("Path", saved);
+                }
+            }
+            foreach (string ordner in new[] { "log", "Incoming", "Converting", "Outgoing", "EDIin", "PDFout", "download" })
+            {
+                Assert.True(Directory.Exists(Path.Combine(dir, ordner)), ordner);
+            }
+            Assert.Equal("", File.ReadAllText(Path.Combine(dir, "as2out.csv")));
+            using (var conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
+            {
+                conn.Open();
+                new SQLiteCommand("insert into partner (name) values ('wir')", conn).ExecuteNonQuery();
+                SQLiteDataReader reader = new SQLiteCommand("SELECT * FROM partner", conn).ExecuteReader();
+                reader.Read();
+                Assert.Equal("wir", reader.GetString(0));
+                Assert.Equal("", reader.GetString(reader.GetOrdinal("gln")));
+                Assert.Equal(0, reader.GetInt32(reader.GetOrdinal("aktiv")));
+            }
+        }
+    }
+}
