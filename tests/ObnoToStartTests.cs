@@ -60,5 +60,20 @@ namespace Tests
                 Assert.Equal(0, reader.GetInt32(reader.GetOrdinal("aktiv")));
             }
         }
+
+        [Fact]
+        public void KeyThatDoesNotVerifyLeavesTheTrialAndIsSetAside()
+        {
+            Directory.CreateDirectory("log");
+            File.WriteAllText("license.key", "FIRMA;2;" + valneriomain.IniReadValue("as2", "as2id"));
+
+            Program.checklicense("4");
+
+            Assert.Equal("4", lizenz.typen);
+            Assert.Equal("AS2MAILTESTUSER", lizenz.lizenznehmer);
+            Assert.False(Program.lizensiert);
+            Assert.False(File.Exists("license.key"));
+            Assert.True(File.Exists("license.ungueltig"));
+        }
     }
 }

@@ -3,6 +3,10 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.Pkcs;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -58,6 +62,7 @@ namespace obnoTo
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
+            checklicense(lizenz.typen);
 
             notico = new NotifyIcon();
             notico.Icon = Resources.lanrera;
@@ -167,24 +172,99 @@ namespace obnoTo
             }
         }
 
+        /// <summary>
+        /// A file upload (obnoToFileUpload) whose answer did not come in time: watches the
+        /// vendor mailbox listing for the file, once a minute for an hour, and when it is there
+        /// puts its download link on the clipboard and tells the user, as mdnfunc does with the
+        /// "link:" of an MDN.
+        /// </summary>
         public static void uploadCheck(string file)
         {
-            throw new NotImplementedException("Program.uploadCheck");
+            string liste = oem().Split(':')[0] + ":" + oem().Split(':')[1] + "/obnoto/" + valneriomain.IniReadValue("as2", "as2id") + "/messages/";
+            Thread pruefen = new Thread(delegate ()
+            {
+                for (int versuch = 0; versuch < 60; versuch++)
+                {
+                    Thread.Sleep(60000);
+                    try
+                    {
+                        if (new WebClient().DownloadString(liste).Contains("\"" + file + "\""))
+                        {
+                            Clipboard.SetText(liste + file);
+                            ausgabe = "Die Datei " + file + " steht zur Verfügung, der Downloadlink wurde in die Zwischenablage kopiert.\r\n" + ausgabe;
+                            notico.BalloonTipText = "Der Downloadlink wurde in die Zwischenablage kopiert.";
+                            notico.BalloonTipTitle = "obnoTo";
+                            notico.ShowBalloonTip(10000);
+                            return;
+                        }
+                    }
+                    catch (WebException)
+                    {
+                    }
+                }
+            });
+            pruefen.SetApartmentState(ApartmentState.STA);
+            pruefen.IsBackground = true;
+            pruefen.Start();
         }
 
+        /// <summary>
+        /// Creates the message folders of a partner under messages, as the partner set-up in
+        /// mdnfunc does.
+        /// </summary>
         public static void insertfolder(string partner)
         {
-            throw new NotImplementedException("Program.insertfolder");
+            string messages = Environment.CurrentDirectory + "\\messages\\" + partner;
+            Directory.CreateDirectory(messages + "\\gesendet\\data");
+            Directory.CreateDirectory(messages + "\\empfangen\\data");
+            Directory.CreateDirectory(messages + "\\cert");
+            if (lizenz.typen.ToString().Equals("6") || lizenz.typen.ToString().Equals("5"))
+            {
+                Directory.CreateDirectory(messages + "\\gesendet\\communication");
+                Directory.CreateDirectory(messages + "\\empfangen\\communication");
+            }
         }
 
+        /// <summary>
+        /// Announces the partner row id that mdnfunc has just inserted from a partner file.
+        /// </summary>
         public static void partneranlange(int id)
         {
-            throw new NotImplementedException("Program.partneranlange");
+            string name = "";
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
+            {
+                conn.Open();
+                SQLiteCommand cmd = new SQLiteCommand("SELECT * FROM partner WHERE id = @id", conn);
+                cmd.Parameters.AddWithValue("@id", id);
+                SQLiteDataReader reader = cmd.ExecuteReader();
+                if (reader.Read())
+                {
+                    name = reader.GetString(reader.GetOrdinal("name"));
+                }
+            }
+            ausgabe = "Partner " + name + " wurde angelegt\r\n" + ausgabe;
+            notico.BalloonTipText = "Partner " + name + " wurde angelegt";
+            notico.BalloonTipTitle = "obnoTo";
+            notico.ShowBalloonTip(3000);
         }
 
+        /// <summary>
+        /// Whether the line to the outside works: the vendor server (oem) takes a connection.
+        /// </summary>
         public static bool CheckInternetConnection()
         {
-            throw new NotImplementedException("Program.CheckInternetConnection");
+            try
+            {
+                Uri server = new Uri(oem());
+                using (new TcpClient(server.Host, server.Port))
+                {
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         public static void createPDF()
@@ -192,17 +272,53 @@ namespace obnoTo
             throw new NotImplementedException("Program.createPDF");
         }
 
-        public static void checklicense(string adresse)
+        /// <summary>
+        /// Reads the licence from license.key in the program folder (at the start, and when the
+        /// vendor mailbox delivers a new one: showData.download). The key is the vendor's signed
+        /// message (PKCS#7) with the text "lizenznehmer;typen;as2id"; it counts only when the
+        /// signature and its certificate chain verify on this machine and the AS2 ID is the one
+        /// in obnoto.ini. Otherwise the type stays as it was (alttyp) with the trial licensee,
+        /// and the key is set aside as license.ungueltig, since several places only ask whether
+        /// license.key exists.
+        /// </summary>
+        public static void checklicense(string alttyp)
         {
-            throw new NotImplementedException("Program.checklicense");
+            lizensiert = false;
+            lizenz.typen = alttyp;
+            lizenz.lizenznehmer = "AS2MAILTESTUSER";
+            if (!File.Exists("license.key"))
+            {
+                return;
+            }
+            try
+            {
+                SignedCms key = new SignedCms();
+                key.Decode(File.ReadAllBytes("license.key"));
+                key.CheckSignature(false);
+                string[] felder = Encoding.UTF8.GetString(key.ContentInfo.Content).Trim().Split(';');
+                if (felder.Length != 3 || !felder[2].Equals(valneriomain.IniReadValue("as2", "as2id")))
+                {
+                    throw new CryptographicException("Die Lizenz gehört nicht zur AS2-ID " + valneriomain.IniReadValue("as2", "as2id"));
+                }
+                lizenz.lizenznehmer = felder[0];
+                lizenz.typen = felder[1];
+                lizensiert = true;
+            }
+            catch (Exception e)
+            {
+                log("license.key ist ungültig: " + e.Message, "error.log");
+                ausgabe = "Die Lizenz ist ungültig, obnoTo läuft als Testversion\r\n" + ausgabe;
+                File.Copy("license.key", "license.ungueltig", true);
+                File.Delete("license.key");
+            }
         }
 
         /// <summary>
-        /// The vendor server as scheme://host:port.
+        /// The vendor server (obnoToServer) as scheme://host:port, from [as2] oem in obnoto.ini.
         /// </summary>
         public static string oem()
         {
-            throw new NotImplementedException("Program.oem");
+            return valneriomain.IniReadValue("as2", "oem");
         }
     }
 }
