@@ -12,6 +12,8 @@ namespace Tests
     {
         readonly string alt = Environment.CurrentDirectory;
         readonly string dir = Run.TempDir();
+        const string Key = "HKEY_CURRENT_USER\\software\\lanrera\\obnoto";
+        readonly object saved = Registry.GetValue(Key, "Path", null);
 
         public ObnoToStartTests()
         {
@@ -24,26 +26,18 @@ namespace Tests
         public void Dispose()
         {
             Environment.CurrentDirectory = alt;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("software\\lanrera\\obnoto"))
+            {
+                if (saved == null) key.DeleteValue("Path", false); else key.SetValue("Path", saved);
+            }
         }
 
         [Fact]
         public void StartCreatesDatabaseFoldersAndRegistryPath()
         {
-            const string Key = "HKEY_CURRENT_USER\\software\\lanrera\\obnoto";
-            object saved = Registry.GetValue(Key, "Path", null);
-            try
-            {
-                Program.vorbereiten();
+            Program.vorbereiten();
 
-                Assert.Equal(dir, Registry.GetValue(Key, "Path", null));
-            }
-            finally
-            {
-                using (RegistryKey key = Registry.CurrentUser.CreateSubKey("software\\lanrera\\obnoto"))
-                {
-                    if (saved == null) key.DeleteValue("Path", false); else key.SetValue("Path", saved);
-                }
-            }
+            Assert.Equal(dir, Registry.GetValue(Key, "Path", null));
             foreach (string ordner in new[] { "log", "Incoming", "Converting", "Outgoing", "EDIin", "PDFout", "download" })
             {
                 Assert.True(Directory.Exists(Path.Combine(dir, ordner)), ordner);
@@ -74,6 +68,28 @@ namespace Tests
             Assert.False(Program.lizensiert);
             Assert.False(File.Exists("license.key"));
             Assert.True(File.Exists("license.ungueltig"));
+        }
+
+        [Fact]
+        public void CycleHandsDroppedFilesToOutgoingAndIncomingConversion()
+        {
+            Program.vorbereiten();
+            File.WriteAllText(Path.Combine(dir, "Converting", "bestellung.asc"), "001Bestellung\r\n");
+            File.WriteAllText(Path.Combine(dir, "Incoming", "orders.edi"), "UNA:+.? 'UNB+UNOC:3'");
+            string typ = lizenz.typen;
+            lizenz.typen = "1"; // a licence that allows no conversion: each converter logs and returns
+            try
+            {
+                Program.durchlauf();
+            }
+            finally
+            {
+                lizenz.typen = typ;
+            }
+
+            string log = File.ReadAllText(Path.Combine(dir, "log", "error.log"));
+            Assert.Contains("keine ausgehende Konvertierung", log);
+            Assert.Contains("keine eingehende Konvertierung", log);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.Globalization;
@@ -41,6 +42,20 @@ namespace obnoTo
         public static string mailfile = "";
 
         /// <summary>
+        /// Set by receive.start: the background cycle makes its next pass at once.
+        /// </summary>
+        public static AutoResetEvent anstoss = new AutoResetEvent(false);
+
+        // Files already handed to a converter, with the time they were written then: a file that
+        // stays where it was (an error, a licence that allows no conversion) is handed over
+        // again only when it changes.
+        static Dictionary<string, DateTime> uebergeben = new Dictionary<string, DateTime>();
+
+        // After a pass that left lines in as2out.csv, the next try waits [general] errormin
+        // minutes, as senden's messages announce.
+        static DateTime naechsterVersand = DateTime.MinValue;
+
+        /// <summary>
         /// Start: the program folder is the current directory (obnoto.ini, obnoto.sqlite, the
         /// folders and as2out.csv live there). "obnoTo.exe DATEI" opens the send dialog with
         /// that file and ends after sending (testdata, messagesend); without arguments the tray
@@ -81,6 +96,25 @@ namespace obnoTo
                 Application.Run(new testdata());
                 return;
             }
+
+            Thread zyklus = new Thread(delegate ()
+            {
+                while (true)
+                {
+                    try
+                    {
+                        durchlauf();
+                    }
+                    catch (Exception e)
+                    {
+                        log("Hintergrundverarbeitung: " + e, "error.log");
+                    }
+                    anstoss.WaitOne(5000);
+                }
+            });
+            zyklus.IsBackground = true;
+            zyklus.SetApartmentState(ApartmentState.STA);
+            zyklus.Start();
 
             datenbetrachter();
             Application.Run();
@@ -128,6 +162,76 @@ namespace obnoTo
             key.SetValue("Path", dir);
             key.Flush();
             key.Close();
+        }
+
+        /// <summary>
+        /// One pass of the background cycle: in-house files in [path] converting go to the
+        /// outgoing conversion (CSV price lists to csvpricat, openTRANS XML to opentransorder,
+        /// all others to valneriomain), files in Incoming to the incoming conversion edi2txtmain
+        /// (with ediprint's PDF printout first when [general] xml=1 and pdfe=1, since the XML
+        /// path makes no PDF), and the lines queued in as2out.csv to senden.
+        /// </summary>
+        public static void durchlauf()
+        {
+            string dir = Environment.CurrentDirectory;
+            string converting = valneriomain.IniReadValue("path", "converting");
+            if (!converting.Equals("") && Directory.Exists(converting))
+            {
+                foreach (FileInfo datei in new DirectoryInfo(converting).GetFiles())
+                {
+                    if (!neu(datei))
+                    {
+                        continue;
+                    }
+                    if (datei.Name.ToLower().EndsWith(".csv"))
+                    {
+                        csvpricat.start(dir, datei.Name);
+                    }
+                    else if (datei.Name.ToLower().EndsWith(".xml"))
+                    {
+                        opentransorder.start(datei.Name);
+                    }
+                    else
+                    {
+                        valneriomain.start(dir, datei.Name);
+                    }
+                }
+            }
+
+            foreach (FileInfo datei in new DirectoryInfo(dir + "\\Incoming").GetFiles())
+            {
+                if (!neu(datei))
+                {
+                    continue;
+                }
+                if (valneriomain.IniReadValue("general", "xml").Equals("1") && valneriomain.IniReadValue("general", "pdfe").Equals("1"))
+                {
+                    ediprint.start(dir + "\\Incoming", datei.Name);
+                }
+                edi2txtmain.start(dir, datei.Name);
+            }
+
+            if (new FileInfo(dir + "\\as2out.csv").Length > 0 && DateTime.Now >= naechsterVersand)
+            {
+                senden.send(dir);
+                if (new FileInfo(dir + "\\as2out.csv").Length > 0)
+                {
+                    int minuten;
+                    int.TryParse(valneriomain.IniReadValue("general", "errormin"), out minuten);
+                    naechsterVersand = DateTime.Now.AddMinutes(minuten);
+                }
+            }
+        }
+
+        static bool neu(FileInfo datei)
+        {
+            DateTime zeit;
+            if (uebergeben.TryGetValue(datei.FullName, out zeit) && zeit == datei.LastWriteTime)
+            {
+                return false;
+            }
+            uebergeben[datei.FullName] = datei.LastWriteTime;
+            return true;
         }
 
         /// <summary>

@@ -8,9 +8,13 @@ namespace obnoTo
     /// </summary>
     class receive
     {
+        /// <summary>
+        /// Called when a step ends (a sent or failed queue line, a converted incoming file):
+        /// the background cycle (Program.durchlauf) goes on with its next pass at once.
+        /// </summary>
         public static void start()
         {
-            throw new NotImplementedException("receive.start");
+            Program.anstoss.Set();
         }
 
         /// <summary>
