@@ -17,7 +17,7 @@ namespace Tests
 
         public ObnoToStartTests()
         {
-            string bin = Path.Combine(Run.Root, "004_obnoTo", "bin", "Debug");
+            string bin = Path.Combine(Run.Root, "004_obnoTo");
             File.Copy(Path.Combine(bin, "obnoto.ini"), Path.Combine(dir, "obnoto.ini"));
             File.Copy(Path.Combine(bin, "obnoto.sql"), Path.Combine(dir, "obnoto.sql"));
             Environment.CurrentDirectory = dir;
@@ -42,6 +42,7 @@ namespace Tests
             {
                 Assert.True(Directory.Exists(Path.Combine(dir, ordner)), ordner);
             }
+            Assert.Equal(dir + "\\Converting", valneriomain.IniReadValue("path", "converting"));
             Assert.Equal("", File.ReadAllText(Path.Combine(dir, "as2out.csv")));
             using (var conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
             {

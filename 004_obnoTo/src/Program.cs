@@ -144,6 +144,16 @@ namespace obnoTo
             {
                 Directory.CreateDirectory(dir + "\\" + ordner);
             }
+            // The shipped obnoto.ini names its folders relative to the program folder; they are
+            // written back as full paths under the program folder, as stammdaten sets its defaults.
+            foreach (string schluessel in new string[] { "ediin", "ediout", "pdfin", "pdfout", "anhangin", "anhangout", "download", "converting", "outgoing", "mfn", "cert", "cert2", "edi2txt", "batch", "logaus", "lanrerasql", "extprog" })
+            {
+                string pfad = valneriomain.IniReadValue("path", schluessel);
+                if (!pfad.Equals("") && !Path.IsPathRooted(pfad))
+                {
+                    stammdaten.IniWriteValue("path", schluessel, dir + "\\" + pfad);
+                }
+            }
             foreach (string schluessel in new string[] { "ediin", "ediout", "pdfin", "pdfout", "anhangin", "anhangout", "download", "converting", "outgoing", "mfn" })
             {
                 string ordner = valneriomain.IniReadValue("path", schluessel);
