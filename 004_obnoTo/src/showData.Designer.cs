@@ -912,7 +912,7 @@ namespace obnoTo
             this.button11.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.button11.Location = new System.Drawing.Point(526, 498);
             this.button11.Name = "button11";
-            this.button11.Size = new System.Drawing.Size(160, 26);
+            this.button11.Size = new System.Drawing.Size(150, 26);
             this.button11.TabIndex = 42;
             this.button11.Text = "weitere 1000 anzeigen";
             this.button11.UseVisualStyleBackColor = true;
@@ -1011,7 +1011,7 @@ namespace obnoTo
             this.button10.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.button10.Location = new System.Drawing.Point(526, 498);
             this.button10.Name = "button10";
-            this.button10.Size = new System.Drawing.Size(160, 26);
+            this.button10.Size = new System.Drawing.Size(150, 26);
             this.button10.TabIndex = 49;
             this.button10.Text = "weitere 1000 anzeigen";
             this.button10.UseVisualStyleBackColor = true;
