@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using Microsoft.Win32;
 using obnoTo;
 using Xunit;
 
@@ -19,21 +20,24 @@ namespace Tests
         readonly string dir = Run.TempDir();
         readonly Process partner;
         readonly string url;
+        readonly object path = Registry.GetValue("HKEY_CURRENT_USER\\software\\lanrera\\obnoto", "Path", null);
 
         public As2Tests()
         {
-            Environment.CurrentDirectory = dir;
-            foreach (string folder in new[] { "log", "Certs", "config", "Outgoing", "Incoming", "in" })
-                Directory.CreateDirectory(Path.Combine(dir, folder));
             string bin = Path.Combine(Run.Root, "004_obnoTo", "bin", "Debug");
-            File.Copy(Path.Combine(bin, "openssl.exe"), Path.Combine(dir, "openssl.exe"));
-            File.Copy(Path.Combine(bin, "config", "openssl.exe"), Path.Combine(dir, "config", "openssl.exe"));
+            foreach (string file in new[] { "obnoto.ini", "obnoto.sql", "openssl.exe", "config/openssl.exe" })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(dir, file)));
+                File.Copy(Path.Combine(bin, file), Path.Combine(dir, file));
+            }
+            Environment.CurrentDirectory = dir;
+            Program.vorbereiten();
+            Directory.CreateDirectory(Path.Combine(dir, "in"));
             Certificate("mycert", "me");
             Certificate("partner", "partner");
             Certificate("fremd", "fremd");
             File.WriteAllText(Path.Combine(dir, "Certs", "mycert.pem"), File.ReadAllText(Path.Combine(dir, "mycert.crt")) + File.ReadAllText(Path.Combine(dir, "mycert.key")));
             File.Copy(Path.Combine(dir, "partner.crt"), Path.Combine(dir, "Certs", "partner.pem"));
-            File.Copy(Path.Combine(dir, "mycert.crt"), Path.Combine(dir, "Certs", "mycert.cer"));
 
             stammdaten.IniWriteValue("as2", "as2id", "MUSTERAS2");
             stammdaten.IniWriteValue("as2", "url", "http://127.0.0.1");
@@ -41,10 +45,6 @@ namespace Tests
             stammdaten.IniWriteValue("master", "gln", "4000001000005");
             stammdaten.IniWriteValue("path", "cert2", Path.Combine(dir, "mycert.pfx"));
             stammdaten.IniWriteValue("general", "passwd", "geheim");
-            stammdaten.IniWriteValue("path", "outgoing", Path.Combine(dir, "Outgoing"));
-            Sql("CREATE TABLE partner (id INTEGER PRIMARY KEY, name TEXT, betreff TEXT DEFAULT '', as2id TEXT DEFAULT '', url TEXT DEFAULT '', localurl TEXT DEFAULT '', partzert TEXT DEFAULT '', signv INTEGER DEFAULT 0, encv INTEGER DEFAULT 0, signe INTEGER DEFAULT 0, ence INTEGER DEFAULT 0, signmdn INTEGER DEFAULT 0, komprim INTEGER DEFAULT 0, aktiv INTEGER DEFAULT 1, zusatztext TEXT DEFAULT '', sslzert TEXT DEFAULT '', httpuser TEXT DEFAULT '', httppassw TEXT DEFAULT '', contenttype TEXT DEFAULT '', gln TEXT DEFAULT '', altablage TEXT DEFAULT '', zusablage TEXT DEFAULT '', partpassw TEXT DEFAULT '', ausedi INTEGER DEFAULT 0, swpricat INTEGER DEFAULT 0, coll INTEGER DEFAULT 0, editest INTEGER DEFAULT 0, split INTEGER DEFAULT 0)");
-            Sql("CREATE TABLE messages (id INTEGER PRIMARY KEY, type TEXT, cust TEXT, status TEXT, dataname TEXT DEFAULT '', as2file TEXT, date TEXT, mdnfile TEXT, betreff TEXT, nachricht TEXT DEFAULT '', gelesen TEXT DEFAULT '')");
-            Sql("CREATE TABLE connlog (messageid TEXT, empfaenger TEXT, betreff TEXT, datum TEXT, rueckmeldung TEXT, status TEXT)");
 
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -63,6 +63,10 @@ namespace Tests
         {
             partner.Kill();
             Environment.CurrentDirectory = alt;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey("software\\lanrera\\obnoto"))
+            {
+                if (path == null) key.DeleteValue("Path", false); else key.SetValue("Path", path);
+            }
         }
 
         void Certificate(string name, string cn)
@@ -152,6 +156,45 @@ namespace Tests
             foreach (string file in received)
                 Assert.Contains("UNB+UNOC:3+4000001000005:14", File.ReadAllText(Path.ChangeExtension(file, ".payload")));
             Assert.Equal("wir|1\nobnoToServer|1\n", Read("SELECT cust, status FROM messages WHERE type = '2' ORDER BY id"));
+        }
+
+        // An AS2 message from partner haendler: order.edi signed by the partner and encrypted for
+        // the certificate given, with the HTTP headers as mdnfunc.build reads them.
+        string Build(string recipient)
+        {
+            Sql("INSERT INTO partner (name, as2id, partzert, aktiv) VALUES ('haendler', 'HAENDLERAS2', 'partner.pem', 9)");
+            Process.Start("openssl", "smime -sign -text -in " + dir + "/order.edi -signer " + dir + "/partner.crt -inkey " + dir + "/partner.key -out " + dir + "/signed.msg").WaitForExit();
+            Process.Start("openssl", "smime -encrypt -aes256 -in " + dir + "/signed.msg -out " + dir + "/smime.msg " + dir + "/" + recipient + ".crt").WaitForExit();
+            string header = "AS2-From: HAENDLERAS2\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-1@haendler>\r\nSubject: Bestellung\r\n"
+                + "Content-Type: application/pkcs7-mime; smime-type=enveloped-data; name=smime.p7m\r\nContent-Disposition: attachment; filename=orders.edi\r\n"
+                + "Disposition-Notification-Options: signed-receipt-protocol=optional, pkcs7-signature; signed-receipt-micalg=optional, sha1\r\n\r\n";
+            return mdnfunc.build(header, header, "", File.ReadAllText(Path.Combine(dir, "smime.msg")), valneriomain.IniReadValue("path", "cert2"), "geheim");
+        }
+
+        [Fact]
+        public void ReceivedMessageIsDecryptedStoredHandedToIncomingAndAnsweredWithSignedMdn()
+        {
+            string mdn = Build("mycert");
+
+            Assert.StartsWith("HTTP/1.0 200 OK\r\n", mdn);
+            Assert.Contains("Content-Type: application/pkcs7-signature", mdn);
+            Assert.Contains("Disposition: automatic-action/MDN-sent-automatically; processed\r\n", mdn);
+            string empfangen = Path.Combine(dir, "messages", "haendler", "empfangen");
+            Assert.True(File.Exists(Path.Combine(empfangen, "20260101120000-1@haendler.as2")));
+            Assert.Equal(mdn + Environment.NewLine, File.ReadAllText(Path.Combine(empfangen, "20260101120000-1@haendler.mdn")));
+            Assert.Equal(File.ReadAllText(Path.Combine(dir, "order.edi")), File.ReadAllText(Path.Combine(empfangen, "data", "orders.edi")));
+            Assert.Equal(File.ReadAllText(Path.Combine(dir, "order.edi")), File.ReadAllText(Path.Combine(dir, "Incoming", "orders.edi")));
+            Assert.Equal("1|haendler|2|orders.edi|Bestellung\n", Read("SELECT type, cust, status, dataname, betreff FROM messages"));
+        }
+
+        [Fact]
+        public void MessageForAnotherCertificateStaysEncryptedAndIsNotConverted()
+        {
+            Build("fremd");
+
+            Assert.Contains("Falsches Zertifikat", Program.ausgabe);
+            Assert.Contains("enveloped-data", File.ReadAllText(Path.Combine(dir, "messages", "haendler", "empfangen", "data", "orders.edi")));
+            Assert.False(File.Exists(Path.Combine(dir, "Incoming", "orders.edi")));
         }
     }
 }

@@ -1569,7 +1569,7 @@ namespace obnoTo
             if (xx1)
             {
                 //für MDNs muss hier eines signiert werden
-                mycert = "Certs\\mycert.pem";
+                mycert = "Certs/mycert.pem";
                 Program.Execute(Environment.CurrentDirectory + "\\config\\openssl.exe", "cms -sign -in eingang.mdn -text -out mdn.msg -signer " + mycert);
                 FileStream fs5 = new FileStream(myfolder + "\\mdn.msg", FileMode.Open, FileAccess.Read);
                 int iFileLength5 = (int)fs5.Length;
