@@ -128,7 +128,7 @@ namespace Tests
             Assert.StartsWith("UNA:+.? 'UNB+UNOC:3", File.ReadAllText(received[0]));
             Assert.DoesNotContain("UNB+UNOC:3", File.ReadAllText(received[1]));
             foreach (string file in received)
-                Assert.Contains("UNB+UNOC:3+4000001000005:14", File.ReadAllText(Path.ChangeExtension(file, ".payload")));
+                Assert.Matches("^(Content-Type: text/plain\r\n\r\n)?UNA:\\+\\.\\? 'UNB\\+UNOC:3\\+4000001000005:14", File.ReadAllText(Path.ChangeExtension(file, ".payload")));
             Assert.Equal("", File.ReadAllText(Path.Combine(dir, "as2out.csv")).Trim());
             string rows = Read("SELECT cust, status, betreff FROM messages WHERE type = '2' ORDER BY id");
             Assert.Equal("wir|1|Bestellung\nobnoToServer|1|Bestellung\n", rows);
@@ -154,7 +154,7 @@ namespace Tests
             Assert.Contains("Content-Type: multipart/signed; protocol=\"application/pkcs7-signature\"; micalg=\"sha1\"; boundary=\"" + boundary + "\"", signed);
             Assert.Contains("--" + boundary + "--", File.ReadAllText(received[0]));
             foreach (string file in received)
-                Assert.Contains("UNB+UNOC:3+4000001000005:14", File.ReadAllText(Path.ChangeExtension(file, ".payload")));
+                Assert.Matches("^(Content-Type: text/plain\r\n\r\n)?UNA:\\+\\.\\? 'UNB\\+UNOC:3\\+4000001000005:14", File.ReadAllText(Path.ChangeExtension(file, ".payload")));
             Assert.Equal("wir|1\nobnoToServer|1\n", Read("SELECT cust, status FROM messages WHERE type = '2' ORDER BY id"));
         }
 

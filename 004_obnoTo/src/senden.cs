@@ -1,3 +1,4 @@
+extern alias bc;
 using System;
 using System.IO;
 using System.Text;
@@ -359,12 +360,12 @@ namespace obnoTo
                     allpath = currentDir + "\\messages\\" + mdnto;
                     if ((newdoc.Contains(".cer")) || (newdoc.Contains(".crt")))
                     {
-                        filem = (newdoc.TrimEnd()).Substring(newdoc.LastIndexOf('\\') + 1);
+                        filem = (newdoc.TrimEnd()).Substring(newdoc.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                     }
                     else
                     {
                         string time = DateTime.Now.ToString("yyyyMMddHHmmssff");
-                        filem = (time + "_" + (newdoc.TrimEnd()).Substring(newdoc.LastIndexOf('\\') + 1));
+                        filem = (time + "_" + (newdoc.TrimEnd()).Substring(newdoc.LastIndexOfAny(new char[] { '\\', '/' }) + 1));
 
                         if (File.Exists(Environment.CurrentDirectory + "\\log\\dataout.txt") && Program.datacheck)
                         {
@@ -373,7 +374,7 @@ namespace obnoTo
                             {
                                 String liste = "";
                                 bool found = false;
-                                string c = ((newdoc.TrimEnd()).Substring(newdoc.LastIndexOf('\\') + 1));
+                                string c = ((newdoc.TrimEnd()).Substring(newdoc.LastIndexOfAny(new char[] { '\\', '/' }) + 1));
                                 while ((liste = sr.ReadLine()) != null)
                                 {
 
@@ -587,15 +588,11 @@ namespace obnoTo
                             byte[] signature = nKey2.SignHash(data, CryptoConfig.MapNameToOID("SHA1"));
 
                             // Encrypt the content. 
-                            ContentInfo contentInfo =
-                            new ContentInfo(unencryptedBytes);
-                            EnvelopedCms envelopedCms =
-                                new EnvelopedCms(contentInfo);
-                            CmsRecipient recipient = new CmsRecipient(x509);
-
-                            envelopedCms.Encrypt(recipient);
-                            byte[] encodedBytes = envelopedCms.Encode();
-                            unencryptedBytes = envelopedCms.Encode();
+                            // (BouncyCastle 1.9 (alias bc): Mono's EnvelopedCms puts the content into an extra OCTET STRING
+                            // that the partner would find in front of the data; 3DES as EnvelopedCms)
+                            bc::Org.BouncyCastle.Cms.CmsEnvelopedDataGenerator envelopedCms = new bc::Org.BouncyCastle.Cms.CmsEnvelopedDataGenerator();
+                            envelopedCms.AddKeyTransRecipient(bc::Org.BouncyCastle.Security.DotNetUtilities.FromX509Certificate(x509));
+                            unencryptedBytes = envelopedCms.Generate(new bc::Org.BouncyCastle.Cms.CmsProcessableByteArray(unencryptedBytes), bc::Org.BouncyCastle.Cms.CmsEnvelopedGenerator.DesEde3Cbc).GetEncoded();
                         }
                         catch (Exception e)
                         {

@@ -32,12 +32,12 @@ def mic_algorithm(headers, micalg):
 
 def receive(headers, body):
     """Returns (disposition, mic, payload) for one received AS2 message."""
-    message = body
+    prefix = b""
     wrapped = not re.match(rb"^[\w-]+:", body.lstrip()[:80])
     if wrapped:
         # the MIME headers came as HTTP headers: put the content type in front of the body
-        message = ("Content-Type: %s\r\n\r\n" % headers.get("Content-Type", "application/octet-stream")).encode() + body
-    message = message.lstrip()
+        prefix = ("Content-Type: %s\r\n\r\n" % headers.get("Content-Type", "application/octet-stream")).encode()
+    message = (prefix + body).lstrip()
     content_type = email.message_from_bytes(message.split(b"\n\n")[0].split(b"\r\n\r\n")[0] + b"\r\n\r\n").get("Content-Type", "")
     if "pkcs7-mime" in content_type.lower() and "enveloped" in content_type.lower():
         if not ARGS.key:
@@ -62,7 +62,8 @@ def receive(headers, body):
         ok, payload = openssl("-verify", "-noverify", data=message)
         disposition = "processed" if ok else "processed/error: authentication-failed"
     else:
-        signed, payload, disposition = canonical(message), message, "processed"
+        payload = message[len(prefix):] if message.startswith(prefix) else message
+        signed, disposition = canonical(message), "processed"
     algorithm = mic_algorithm(headers, micalg)
     mic = base64.b64encode(hashlib.new(algorithm, signed).digest()).decode() + ", " + algorithm
     return disposition, mic, payload
@@ -77,24 +78,29 @@ class Handler(http.server.BaseHTTPRequestHandler):
         disposition, mic, payload = receive(self.headers, body)
         with open(name + ".payload", "wb") as f:
             f.write(payload)
-        me, sender = self.headers.get("AS2-To", ""), self.headers.get("AS2-From", "")
-        text = "The message %s from %s to %s: %s.\r\n" % (self.headers.get("Message-ID", ""), sender, me, disposition)
-        report = ["--MDNBoundary", "Content-Type: text/plain", "", text,
-                  "--MDNBoundary", "Content-Type: message/disposition-notification", "",
-                  "Reporting-UA: AS2 stand-in", "Original-Recipient: rfc822; " + me,
-                  "Final-Recipient: rfc822; " + me, "Original-Message-ID: " + self.headers.get("Message-ID", "")]
-        if mic:
-            report.append("Received-Content-MIC: " + mic)
-        report += ["Disposition: automatic-action/MDN-sent-automatically; " + disposition, "", "--MDNBoundary--", ""]
-        answer = "\r\n".join(report).encode()
-        self.send_response(200)
-        self.send_header("Content-Type", 'multipart/report; report-type=disposition-notification; boundary="MDNBoundary"')
-        self.send_header("AS2-From", me)
-        self.send_header("AS2-To", sender)
-        self.send_header("AS2-Version", "1.0")
-        self.send_header("Content-Length", str(len(answer)))
-        self.end_headers()
-        self.wfile.write(answer)
+        answer(self, disposition, mic)
+
+
+def answer(handler, disposition, mic):
+    """Replies to the AS2 message the handler read with an MDN."""
+    me, sender = handler.headers.get("AS2-To", ""), handler.headers.get("AS2-From", "")
+    text = "The message %s from %s to %s: %s.\r\n" % (handler.headers.get("Message-ID", ""), sender, me, disposition)
+    report = ["--MDNBoundary", "Content-Type: text/plain", "", text,
+              "--MDNBoundary", "Content-Type: message/disposition-notification", "",
+              "Reporting-UA: AS2 stand-in", "Original-Recipient: rfc822; " + me,
+              "Final-Recipient: rfc822; " + me, "Original-Message-ID: " + handler.headers.get("Message-ID", "")]
+    if mic:
+        report.append("Received-Content-MIC: " + mic)
+    report += ["Disposition: automatic-action/MDN-sent-automatically; " + disposition, "", "--MDNBoundary--", ""]
+    data = "\r\n".join(report).encode()
+    handler.send_response(200)
+    handler.send_header("Content-Type", 'multipart/report; report-type=disposition-notification; boundary="MDNBoundary"')
+    handler.send_header("AS2-From", me)
+    handler.send_header("AS2-To", sender)
+    handler.send_header("AS2-Version", "1.0")
+    handler.send_header("Content-Length", str(len(data)))
+    handler.end_headers()
+    handler.wfile.write(data)
 
 
 if __name__ == "__main__":
