@@ -191,8 +191,8 @@ namespace obnoTo
                                     Console.WriteLine(fincingup + "\\" + FileName);
                                     try
                                     {
-                                        var inupload = new System.IO.DirectoryInfo(fincingup + "\\incoming\\");
-                                        File.Copy(fincingup + "\\" + FileName, fincingup + "\\incoming\\" + GetUniqueFilename(inupload, FileName));
+                                        var inupload = new System.IO.DirectoryInfo(fincingup + "\\Incoming\\");
+                                        File.Copy(fincingup + "\\" + FileName, fincingup + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
                                     }
                                     catch (IOException)
                                     {
@@ -283,8 +283,8 @@ namespace obnoTo
                                                 Console.WriteLine(fincingup + "\\" + FileName);
                                                 try
                                                 {
-                                                    inupload = new System.IO.DirectoryInfo(fincingup + "\\incoming\\");
-                                                    File.Copy(fincingup + "\\" + FileName, fincingup + "\\incoming\\" + GetUniqueFilename(inupload, FileName));
+                                                    inupload = new System.IO.DirectoryInfo(fincingup + "\\Incoming\\");
+                                                    File.Copy(fincingup + "\\" + FileName, fincingup + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
                                                 }
                                                 catch (IOException)
                                                 {
@@ -711,8 +711,8 @@ namespace obnoTo
                                                 Console.WriteLine("nach Incoming zur Konvertierung3");
                                                 try
                                                 {
-                                                    var inupload = new System.IO.DirectoryInfo(fincingup + "\\incoming\\");
-                                                    File.Copy(fincingup + "\\" + FileName, fincingup + "\\incoming\\" + GetUniqueFilename(inupload, FileName));
+                                                    var inupload = new System.IO.DirectoryInfo(fincingup + "\\Incoming\\");
+                                                    File.Copy(fincingup + "\\" + FileName, fincingup + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
                                                 }
                                                 catch (IOException)
                                                 {

@@ -61,10 +61,11 @@ class Handler(http.server.BaseHTTPRequestHandler):
             # a MIME entity (as signed, or with the type put in front): its content goes to the mailbox
             payload = email.message_from_bytes(payload.lstrip()).get_payload(decode=True) or b""
         if disposition == "processed":
-            if payload.lstrip().startswith(b"Download erfolgreich"):
+            receipt = payload.lstrip().removeprefix(b"\xef\xbb\xbf")  # obnoTo under Mono writes text with a BOM
+            if receipt.startswith(b"Download erfolgreich"):
                 sender = mailbox(self.headers.get("AS2-From", ""))
                 os.makedirs(os.path.join(sender, "archive"), exist_ok=True)
-                for line in payload.decode("latin-1").splitlines()[1:]:
+                for line in receipt.decode("latin-1").splitlines()[1:]:
                     done = os.path.join(sender, os.path.basename(line.strip()))
                     if line.strip() and os.path.isfile(done):
                         os.replace(done, os.path.join(sender, "archive", os.path.basename(done)))
