@@ -1,9 +1,13 @@
 // Stand-in for the COM library hMailServer (the hMailServer mail server's API), which Mail.cs uses
-// to send and read mail. There is no hMailServer here: these are the members the code calls. A
-// message is held in memory; storing it (Message.Save) and the server's domains and accounts come
-// with issue 11.
+// to send and read mail. There is no hMailServer here: these are the members the code calls.
+// Message.Save delivers the message the way the server keeps its mail: as an .eml file (MIME, with
+// its attachments) in hMailServer\Data\<domain>\<account> beside the program, one per
+// recipient, where it can be read back. Signing in and the account administration, which only
+// the unused class Mail.hMail calls, are not there.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net.Mail;
 
 namespace hMailServer
 {
@@ -108,7 +112,31 @@ namespace hMailServer
 
         public void Save()
         {
-            throw new NotImplementedException("hMailServer stand-in: message not stored");
+            using (MailMessage mail = new MailMessage())
+            {
+                mail.From = new MailAddress(FromAddress, From.Split('<')[0].Trim());
+                mail.Subject = Subject;
+                mail.IsBodyHtml = !HTMLBody.Equals("");
+                mail.Body = mail.IsBodyHtml ? HTMLBody : Body;
+                foreach (Recipient recipient in Recipients)
+                {
+                    mail.To.Add(new MailAddress(recipient.Address, recipient.Name.Trim()));
+                }
+                foreach (string file in Attachments.Files)
+                {
+                    mail.Attachments.Add(new Attachment(file));
+                }
+                foreach (Recipient recipient in Recipients)
+                {
+                    string[] address = recipient.Address.Split('@');
+                    string folder = Path.Combine(Environment.CurrentDirectory, "hMailServer", "Data", address[address.Length - 1], address[0]);
+                    Directory.CreateDirectory(folder);
+                    SmtpClient server = new SmtpClient();
+                    server.DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory;
+                    server.PickupDirectoryLocation = folder;
+                    server.Send(mail);
+                }
+            }
         }
     }
 
@@ -125,13 +153,13 @@ namespace hMailServer
 
     public class Attachments
     {
-        private readonly List<string> files = new List<string>();
+        internal readonly List<string> Files = new List<string>();
 
         public void Add(string Filename)
         {
             if (!System.IO.File.Exists(Filename))
                 throw new System.IO.FileNotFoundException("Anhang nicht gefunden", Filename);
-            files.Add(Filename);
+            Files.Add(Filename);
         }
     }
 }
