@@ -925,7 +925,7 @@ namespace obnoTo
             // starts without one.
             showMail.mesanhang = "";
             // open testdata
-            Form testdata = Application.OpenForms["Daten versenden"];
+            Form testdata = Application.OpenForms["testdata"];
             if (testdata == null)
             {
                 testdata d = new testdata();

@@ -58,7 +58,7 @@ namespace obnoTo
             showMail.msgopen = false;
             showMail.mesanhang = "";
 
-            Form formulare = Application.OpenForms["AS2Mail"];
+            Form formulare = Application.OpenForms["showMail"];
             if (formulare == null)
             {
                 showMail showmessage = new showMail();
