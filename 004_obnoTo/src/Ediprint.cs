@@ -907,6 +907,8 @@ namespace obnoTo
 		public static string deg(string line, int plus, int dblp)
 		{
 			string degstr	=	"";
+			// freigegebene Zeichen (?? ?+ ?: ?') gehören zum Wert, nicht zur Gliederung
+			line = line.Replace("??", "\u0001").Replace("?+", "\u0002").Replace("?:", "\u0003").Replace("?'", "\u0004");
 			string[] lin	=	line.Split(new char[]{'+'});
 			
 			try
@@ -945,7 +947,7 @@ namespace obnoTo
 				degstr = degstr.Substring(0,degstr.Length - 1);
 			}
 			
-			return degstr;
+			return degstr.Replace("\u0001", "?").Replace("\u0002", "+").Replace("\u0003", ":").Replace("\u0004", "'");
 		}		
 		#endregion deg
 	}	

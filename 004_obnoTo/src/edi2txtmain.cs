@@ -133,10 +133,13 @@ namespace obnoTo
 					return;
 				}
 				if (valneriomain.IniReadValue ("general", "pdfe").Equals ("1")) {
-					valneriomain.createpdf ();
-					valneriomain.font = new XFont ("Arial", 10, XFontStyleEx.Regular);
-					valneriomain.fsmall = new XFont ("Arial", 6, XFontStyleEx.Regular);
-					valneriomain.fbold = new XFont ("Arial", 6, XFontStyleEx.Bold);
+					// die lesbare Fassung (PDF in [path] pdfin) schreibt ediprint aus einer Kopie im Programmordner
+					sw.Close ();
+					File.Copy (currentDir + "\\Incoming\\" + data, currentDir + "\\" + data, true);
+					ediprint.start (currentDir, data);
+					File.Delete (currentDir + "\\" + data);
+					sw = new StreamWriter (currentDir + "\\log\\incoming.txt", true, Encoding.Default);
+					pdfname = data.Substring (0, data.Length - 4);
 				}
 
 				string fname;
@@ -764,7 +767,7 @@ namespace obnoTo
 										foreach (string item in var068) {
 											posflush = posflush + item + ";";
 										}
-										if (!posflush.Equals (";;;;")) {
+										if (!posflush.Equals (";;;;;")) {
 											posara.Add ("068" + posflush);
 											i++;
 										}
@@ -775,7 +778,7 @@ namespace obnoTo
 										foreach (string item in var070) {
 											posflush = posflush + item + ";;";
 										}
-										if (!posflush.Equals (";")) {
+										if (!posflush.Equals (";;;;;;")) {
 											posara.Add ("070" + posflush);
 											i++;
 										}
@@ -797,7 +800,7 @@ namespace obnoTo
 										foreach (string item in var075) {
 											posflush = posflush + item + ";";
 										}
-										if (!posflush.Equals (";;;;;;;")) {
+										if (!posflush.Equals (";;;;;;")) {
 											posara.Add ("075" + posflush);
 											i++;
 										}
@@ -819,7 +822,7 @@ namespace obnoTo
 										foreach (string item in pri078) {
 											posflush = posflush + item + ";";
 										}
-										if (!posflush.Equals (";;;;")) {
+										if (!posflush.Equals (";;;;;")) {
 											posara.Add ("078" + posflush);
 											i++;
 										}
@@ -2497,7 +2500,6 @@ namespace obnoTo
 						} //end while 
 					}
 					if (valneriomain.IniReadValue ("general", "pdfe").Equals ("1")) {
-						valneriomain.pdf.Save (valneriomain.IniReadValue ("path", "pdfin") + "\\" + pdfname + ".pdf");
 						if (valneriomain.IniReadValue ("general", "pdfprint").Equals ("1")) {
 							PrintFile (valneriomain.IniReadValue ("path", "pdfin") + "\\" + pdfname + ".pdf", "print", "");
 						}
@@ -2687,6 +2689,8 @@ namespace obnoTo
 		public static string deg(string line, int plus, int dblp)
 		{
 			string tm = "";		
+			// freigegebene Zeichen (?? ?+ ?: ?') gehören zum Wert, nicht zur Gliederung
+			line = line.Replace ("??", "\u0001").Replace ("?+", "\u0002").Replace ("?:", "\u0003").Replace ("?'", "\u0004");
 			String[] punkt = line.Split ('+');
 			try {
 				tm = punkt [plus];
@@ -2712,7 +2716,7 @@ namespace obnoTo
 			if (tm.EndsWith ("'")) {
 				tm = tm.Substring(0,tm.Length-1);
 			}
-			return tm;
+			return tm.Replace ("\u0001", "?").Replace ("\u0002", "+").Replace ("\u0003", ":").Replace ("\u0004", "'");
 		}
 		
 		public static string xdeg(string line, int plus, int dblp)
@@ -3059,7 +3063,7 @@ namespace obnoTo
 				foreach (string item in pri078) {
 					pri078_t = pri078_t + item + ";";
 				}
-				if (!pri078_t.Equals (";;;;")) {
+				if (!pri078_t.Equals (";;;;;")) {
 					posara.Add ("078" + pri078_t);
 					i++;
 				}
@@ -3145,7 +3149,7 @@ namespace obnoTo
 				foreach (string item in var068) {
 					pnu = pnu + item + ";";
 				}
-				if (!pnu.Equals (";;;;")) {
+				if (!pnu.Equals (";;;;;")) {
 					posara.Add ("068" + pnu);
 					i++;
 				}
@@ -3156,7 +3160,7 @@ namespace obnoTo
 				foreach (string item in var070) {
 					pnua = pnua + item + ";";
 				}
-				if (!pnua.Equals (";;")) {
+				if (!pnua.Equals (";;;")) {
 					posara.Add ("070" + pnua);
 					i++;
 				}
@@ -3260,7 +3264,7 @@ namespace obnoTo
 				foreach (string item in var10041) {
 					pnua = pnua + item + ";";
 				}
-				if (!pnua.Equals (";;;;;;")) {
+				if (!pnua.Equals (";;;;;;;")) {
 					posara.Add ("07210041;" + pnua);
 					i++;
 				}
@@ -3363,7 +3367,7 @@ namespace obnoTo
 				foreach (string count in var093) {
 					pullimod = pullimod + count + ";";
 				}
-				if (!pullimod.Equals (";;;")) {
+				if (!pullimod.Equals (";;;;")) {
 					posara.Add ("093" + pullimod);
 					i++;
 				}

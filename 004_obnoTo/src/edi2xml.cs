@@ -137,7 +137,6 @@ namespace obnoTo
 
                     using (StreamReader sr = new StreamReader(bstream))
                     {
-                        line = sr.ReadLine();
                         while ((line = sr.ReadLine()) != null)
                         {
                             lineno++;
@@ -164,8 +163,8 @@ namespace obnoTo
                                     bufferhead.AppendLine("<?xml version=\"1.0\" encoding=\"iso-8859-1\"?>");
 
                                     profile = deg(line, 2, 0);
-                                    receiver = deg(line, 2, 0);
-                                    sender = deg(line, 3, 0);
+                                    receiver = deg(line, 3, 0);
+                                    sender = deg(line, 2, 0);
                                     bufferhead.AppendLine("<BESTELLUNGEN>");
 
                                     break;
@@ -197,6 +196,30 @@ namespace obnoTo
                                     inPosition = false;
                                     break;
                                 case "UNT":
+                                    if (inPosition == true)
+                                    {
+                                        // ohne UNS (DESADV) schließt erst UNT die letzte Position
+                                        al_lin.Sort();
+                                        foreach (string s in al_lin)
+                                        {
+                                            bufferhead.AppendLine(s);
+                                        }
+                                        bufferhead.AppendLine("</position>");
+                                        bufferhead.AppendLine("</PRODUCTS>");
+                                        al_lin.Clear();
+                                        inPosition = false;
+                                    }
+                                    if (al_summe.Count > 0)
+                                    {
+                                        al_summe.Sort();
+                                        bufferhead.AppendLine("<summary>");
+                                        foreach (string s in al_summe)
+                                        {
+                                            bufferhead.AppendLine(s);
+                                        }
+                                        bufferhead.AppendLine("</summary>");
+                                        al_summe.Clear();
+                                    }
                                     bufferhead.AppendLine("</" + messageType + ">");
                                     break;
                                 case "UNZ":
@@ -1697,7 +1720,7 @@ namespace obnoTo
                                         {
                                             string bycbuyer = "<h028_Buyer>\r\n";
 
-                                            bycbuyer += "<h028_Buyer_GLN>" + WebUtility.HtmlEncode(deg(line, 3, 0)) + "</h028_Buyer_GLN>\r\n";
+                                            bycbuyer += "<h028_Buyer_GLN>" + WebUtility.HtmlEncode(deg(line, 2, 0)) + "</h028_Buyer_GLN>\r\n";
                                             bycbuyer += "<h028_Buyer_Firm1>" + WebUtility.HtmlEncode(deg(line, 4, 0)) + "</h028_Buyer_Firm1>\r\n";
                                             bycbuyer += "<h028_Buyer_Firm2>" + WebUtility.HtmlEncode(deg(line, 4, 1)) + "</h028_Buyer_Firm2>\r\n";
                                             bycbuyer += "<h028_Buyer_Street>" + WebUtility.HtmlEncode(deg(line, 5, 0)) + "</h028_Buyer_Street>\r\n";
@@ -1710,7 +1733,7 @@ namespace obnoTo
                                         else
                                         {
                                             string iusertbyc = "<h028_Buyer>\r\n";
-                                            iusertbyc += "<h028_Buyer_GLN>" + WebUtility.HtmlEncode(deg(line, 3, 1)) + "</h028_Buyer_GLN>\r\n";
+                                            iusertbyc += "<h028_Buyer_GLN>" + WebUtility.HtmlEncode(deg(line, 2, 0)) + "</h028_Buyer_GLN>\r\n";
                                             iusertbyc += "</h028_Buyer>";
 
                                             al_haupt.Add(iusertbyc);
@@ -1750,7 +1773,7 @@ namespace obnoTo
                                             {
                                                 string dep = "<h034_DeliveryParty>\r\n";
 
-                                                dep = dep + "<h034_DeliveryParty_GLN>" + WebUtility.HtmlEncode(deg(line, 3, 1)) + "</h034_DeliveryParty_GLN>\r\n";
+                                                dep = dep + "<h034_DeliveryParty_GLN>" + WebUtility.HtmlEncode(deg(line, 2, 0)) + "</h034_DeliveryParty_GLN>\r\n";
                                                 dep += "</h034_DeliveryParty>";
 
                                                 al_haupt.Add(dep);
@@ -2882,6 +2905,7 @@ namespace obnoTo
                                         if (invoiceTotal == true)
                                         {
                                             al_summe.Add("<s156_TaxDetails>" + WebUtility.HtmlEncode(deg(line, 5, 3)) + "</s156_TaxDetails>");
+                                            summarySection = true;
                                         }
                                         else
                                         {
@@ -3130,7 +3154,7 @@ namespace obnoTo
                     Console.WriteLine(currentDateTime2 + " - " + middleDateTime);
                     Console.WriteLine("Incoming: " + currentDir + "\\Incoming\\" + data);
                     Program.ausgabe = "Incoming: " + currentDir + "\\Incoming\\" + data + "\r\n" + Program.ausgabe;
-                    if (liegtImOrdner(valneriomain.IniReadValue("path", "ediin"), empfdepartment) && Directory.Exists(valneriomain.IniReadValue("path", "ediin") + "\\" + empfdepartment))
+                    if (!empfdepartment.Equals("") && liegtImOrdner(valneriomain.IniReadValue("path", "ediin"), empfdepartment) && Directory.Exists(valneriomain.IniReadValue("path", "ediin") + "\\" + empfdepartment))
                     {
                         try
                         {
@@ -3169,6 +3193,8 @@ namespace obnoTo
         public static String deg(String line, int plus, int dblp)
         {
             String strdumm1 = "";
+            // freigegebene Zeichen (?? ?+ ?: ?') gehören zum Wert, nicht zur Gliederung
+            line = line.Replace("??", "\u0001").Replace("?+", "\u0002").Replace("?:", "\u0003").Replace("?'", "\u0004");
             String[] degout = line.Split('+');
 
             try
@@ -3177,7 +3203,7 @@ namespace obnoTo
             }
             catch (IndexOutOfRangeException)
             {
-                strdumm1 = degout[1];
+                strdumm1 = "";
             }
 
             if (strdumm1.Contains(":"))
@@ -3192,11 +3218,15 @@ namespace obnoTo
                     strdumm1 = "";
                 }
             }
+            else if (dblp > 0)
+            {
+                strdumm1 = "";
+            }
             if (strdumm1.EndsWith("'"))
             {
                 strdumm1 = strdumm1.Substring(0, strdumm1.Length - 1);
             }
-            return strdumm1;
+            return strdumm1.Replace("\u0001", "?").Replace("\u0002", "+").Replace("\u0003", ":").Replace("\u0004", "'");
         }
 
         public static String package(String me_in)
@@ -3492,7 +3522,16 @@ namespace obnoTo
 
         public static String jmt2dat(String dat_in)
         {
-            String dat_home = dat_in.Substring(6, 2) + "." + dat_in.Substring(4, 2) + "." + dat_in.Substring(0, 4);
+            String dat_home;
+            try
+            {
+                dat_home = dat_in.Substring(6, 2) + "." + dat_in.Substring(4, 2) + "." + dat_in.Substring(0, 4);
+            }
+            catch (ArgumentOutOfRangeException)
+            {
+                // kürzere Angaben (z. B. Woche 616) bleiben, wie sie kommen
+                dat_home = dat_in;
+            }
             return dat_home;
         }
 

@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using obnoTo;
+using Xunit;
+
+namespace Tests
+{
+    // 004 incoming conversion: EDIFACT from Incoming to the in-house .asc (edi2txtmain), the PDF
+    // printout (ediprint), the XML (edi2xml), and the numbered errors. Each test runs in a fresh
+    // program folder with its own obnoto.ini.
+    public class IncomingTests : IDisposable
+    {
+        readonly string alt = Environment.CurrentDirectory;
+        readonly string dir = Run.TempDir();
+
+        const string Orders =
+            "UNA:+.? '\n" +
+            "UNB+UNOC:3+4000001000005:14+4000002000002:14+240115:1030+42'\n" +
+            "UNH+1+ORDERS:D:96A:UN:EAN008'\n" +
+            "BGM+220+B-4711+9'\n" +
+            "DTM+137:20240115:102'\n" +
+            "DTM+2:202403:616'\n" +
+            "NAD+BY+4000001000005::9++Müller ?+ Söhne+Hauptstr. 1+Berlin++10115+DE'\n" +
+            "NAD+SU+4000002000002::9++Lieferant AG+Ring 5+Hamburg++20095+DE'\n" +
+            "CUX+2:EUR:9'\n" +
+            "LIN+1++4012345000016:EN'\n" +
+            "PIA+1+A-100:SA'\n" +
+            "IMD+F++:::Schraube M5?: verzinkt'\n" +
+            "QTY+21:10:PCE'\n" +
+            "PRI+AAA:1.25'\n" +
+            "LIN+2++4012345000023:EN'\n" +
+            "PIA+1+A-200:SA'\n" +
+            "IMD+F++:::Mutter O?'Brien'\n" +
+            "QTY+21:250:KGM'\n" +
+            "PRI+AAA:0.10'\n" +
+            "UNS+S'\n" +
+            "UNT+19+1'\n" +
+            "UNZ+1+42'\n";
+
+        public IncomingTests()
+        {
+            Environment.CurrentDirectory = dir;
+            foreach (string sub in new[] { "log", "Incoming", "ediin", "pdfin" })
+            {
+                Directory.CreateDirectory(Path.Combine(dir, sub));
+            }
+            stammdaten.IniWriteValue("path", "ediin", Path.Combine(dir, "ediin"));
+            stammdaten.IniWriteValue("path", "pdfin", Path.Combine(dir, "pdfin"));
+            foreach (string key in new[] { "xml", "csv", "pdfe", "einzelausgabe", "apicall" })
+            {
+                stammdaten.IniWriteValue("general", key, "0");
+            }
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = alt;
+        }
+
+        string[] Convert(string name, string edi)
+        {
+            File.WriteAllText(Path.Combine(dir, "Incoming", name), edi);
+            edi2txtmain.start(dir, name);
+            return File.ReadAllLines(Path.Combine(dir, "ediin", Path.ChangeExtension(name, ".asc")));
+        }
+
+        [Fact]
+        public void OrdersBecomeInhouseHeaderAndArticleLines()
+        {
+            string[] asc = Convert("order.edi", Orders);
+
+            Assert.Equal(new[] {
+                "00R4000002000002", "00S4000001000005", "001ORDERS", "002B-4711", "00315.01.2024", "00419.01.2024",
+                "0284000001000005;Müller + Söhne;;Hauptstr. 1;DE;10115;Berlin",
+                "0434000002000002;Lieferant AG;;Ring 5;DE;20095;Hamburg", "052EUR",
+                "0684012345000016", "071A-100", "072Schraube M5: verzinkt;", "073ST", "08210", "0911.25;;;",
+                "0684012345000023", "071A-200", "072Mutter O'Brien;", "073KGM", "082250", "0910.10;;;", "" }, asc);
+            Assert.False(File.Exists(Path.Combine(dir, "Incoming", "order.edi")));
+        }
+
+        [Fact]
+        public void PricatOnOneLineIsSplitIntoSegmentsAndArticles()
+        {
+            string[] asc = Convert("pricat.edi",
+                "UNA:+.? 'UNB+UNOC:3+4000002000002:14+4000001000005:14+240301:0900+79'UNH+1+PRICAT:D:01B:UN:EAN008'" +
+                "BGM+9+P-2024-03+9'DTM+137:20240301:102'DTM+194:20240401:102'DTM+206:20241231:102'" +
+                "NAD+SU+4000002000002::9'NAD+BY+4000001000005::9'CUX+2:EUR:8'PGI+2'" +
+                "LIN+1+1+4012345000016:SRV'PIA+5+A-100:SA'IMD+F+ANM+:::Schraube M5'QTY+53:1:PCE'PRI+AAA:1.25:::1:PCE'" +
+                "LIN+2+1+4012345000023:SRV'PIA+5+A-200:SA'IMD+F+ANM+:::Mutter M5'QTY+53:100:PCE'PRI+AAA:0.10:::1:PCE'" +
+                "UNS+S'UNT+21+1'UNZ+1+79'");
+
+            Assert.Equal(new[] {
+                "00R4000001000005", "00S4000002000002", "001PRICAT", "002P-2024-03", "00301.03.2024", "00501.04.2024",
+                "00631.12.2024", "0284000001000005", "0434000002000002", "052EUR",
+                "0684012345000016;1;;;;", "070A-100;;;", "07210005;Schraube M5;", "073ST", "0821;;", "0911.25/1",
+                "0684012345000023;1;;;;", "070A-200;;;", "07210005;Mutter M5;", "073ST", "082100;;", "0910.10/1", "" }, asc);
+        }
+
+        [Fact]
+        public void ElementsComponentsAndReleaseCharacters()
+        {
+            foreach (Func<string, int, int, string> deg in new Func<string, int, int, string>[] { edi2txtmain.deg, ediprint.deg, edi2xml.deg })
+            {
+                string nad = "NAD+BY+4000001000005::9++Müller ?+ Söhne+Hauptstr. 1'";
+                Assert.Equal("4000001000005", deg(nad, 2, 0));
+                Assert.Equal("9", deg(nad, 2, 2));
+                Assert.Equal("Müller + Söhne", deg(nad, 4, 0));
+                Assert.Equal("", deg(nad, 4, 1));
+                Assert.Equal("Hauptstr. 1", deg(nad, 5, 0));
+                Assert.Equal("", deg(nad, 9, 0));
+                Assert.Equal("M5: O'Brien ?", deg("IMD+F++:::M5?: O?'Brien ??'", 3, 3));
+            }
+        }
+
+        [Fact]
+        public void DatesAndQuantityUnits()
+        {
+            Assert.Equal("15.01.2024", edi2txtmain.jmt2dat("20240115"));
+            Assert.Equal("15.01.2024", edi2txtmain.jmt2dat("202401151030"));
+            Assert.Equal("2401", edi2txtmain.jmt2dat("2401"));
+            Assert.Equal("202403", edi2xml.jmt2dat("202403"));
+            Assert.Equal(new DateTime(2024, 1, 15), edi2txtmain.GetMondayDateOfWeek(3, 2024));
+            Assert.Equal(new DateTime(2021, 1, 4), edi2txtmain.GetMondayDateOfWeek(1, 2021));
+            Assert.Equal("ST", edi2txtmain.package("PCE"));
+            Assert.Equal("Karton", edi2txtmain.package("CT"));
+            Assert.Equal("", edi2txtmain.package("XYZ"));
+        }
+
+        [Fact]
+        public void PdfPrintoutGoesToPdfinBesideTheInhouseFile()
+        {
+            stammdaten.IniWriteValue("general", "pdfe", "1");
+
+            string[] asc = Convert("order.edi", Orders);
+
+            byte[] pdf = File.ReadAllBytes(Path.Combine(dir, "pdfin", "order.pdf"));
+            Assert.Equal("%PDF", System.Text.Encoding.ASCII.GetString(pdf, 0, 4));
+            Assert.Contains("002B-4711", asc);
+            Assert.False(File.Exists(Path.Combine(dir, "order.edi")));
+        }
+
+        [Fact]
+        public void XmlNamesSenderReceiverPartiesAndPositions()
+        {
+            stammdaten.IniWriteValue("general", "xml", "1");
+            File.WriteAllText(Path.Combine(dir, "Incoming", "order.edi"), Orders.Substring(Orders.IndexOf("UNB")));
+
+            edi2txtmain.start(dir, "order.edi");
+
+            var xml = new XmlDocument();
+            xml.Load(Path.Combine(dir, "ediin", "order.xml"));
+            Assert.Equal("4000002000002", xml.SelectSingleNode("//h00R_Receiver").InnerText);
+            Assert.Equal("4000001000005", xml.SelectSingleNode("//h00S_Sender").InnerText);
+            Assert.Equal("4000001000005", xml.SelectSingleNode("//h028_Buyer_GLN").InnerText);
+            Assert.Equal("Müller + Söhne", xml.SelectSingleNode("//h028_Buyer_Firm1").InnerText);
+            Assert.Equal("", xml.SelectSingleNode("//h028_Buyer_Firm2").InnerText);
+            Assert.Equal(new[] { "10", "250" }, xml.SelectNodes("//position/p082_OrderedQuantity").Cast<XmlNode>().Select(n => n.InnerText));
+        }
+
+        [Fact]
+        public void XmlClosesADespatchAdviceWithoutUnsAndKeepsInvoiceTotals()
+        {
+            stammdaten.IniWriteValue("general", "xml", "1");
+            File.WriteAllText(Path.Combine(dir, "Incoming", "desadv.edi"),
+                "UNB+UNOC:3+4000002000002:14+4000001000005:14+240119:1500+78'\nUNH+1+DESADV:D:96A:UN:EAN005'\nBGM+351+L-555+9'\n" +
+                "NAD+BY+4000001000005::9'\nLIN+1++4012345000016:EN'\nQTY+12:10:PCE'\nLIN+2++4012345000023:EN'\nQTY+12:250:PCE'\n" +
+                "UNT+8+1'\nUNZ+1+78'\n");
+            File.WriteAllText(Path.Combine(dir, "Incoming", "invoic.edi"),
+                "UNB+UNOC:3+4000002000002:14+4000001000005:14+240201:0800+77'\nUNH+1+INVOIC:D:96A:UN:EAN008'\nBGM+380+R-1+9'\n" +
+                "LIN+1++4012345000016:EN'\nQTY+47:10:PCE'\nMOA+203:12.50'\nUNS+S'\nMOA+77:14.88'\nMOA+79:12.50'\n" +
+                "TAX+7+VAT+++:::19+S'\nMOA+124:2.38'\nUNT+11+1'\nUNZ+1+77'\n");
+
+            edi2txtmain.start(dir, "desadv.edi");
+            edi2txtmain.start(dir, "invoic.edi");
+
+            var desadv = new XmlDocument();
+            desadv.Load(Path.Combine(dir, "ediin", "desadv.xml"));
+            Assert.Equal("4000001000005", desadv.SelectSingleNode("//h028_Buyer_GLN").InnerText);
+            Assert.Equal(new[] { "10", "250" }, desadv.SelectNodes("/BESTELLUNGEN/DESADV/PRODUCTS/position/p084_DespatchQuantity").Cast<XmlNode>().Select(n => n.InnerText));
+            var invoic = new XmlDocument();
+            invoic.Load(Path.Combine(dir, "ediin", "invoic.xml"));
+            Assert.Equal("14.88", invoic.SelectSingleNode("/BESTELLUNGEN/INVOIC/summary/s145_InvoiceAmount").InnerText);
+            Assert.Equal("2.38", invoic.SelectSingleNode("/BESTELLUNGEN/INVOIC/summary/s158_TaxAmount").InnerText);
+        }
+
+        [Fact]
+        public void MdnErrorsAreLoggedWithTheirCodes()
+        {
+            int status = mdnfunc.load("Disposition: automatic-action/MDN-sent-automatically; processed/error: decryption-failed");
+
+            string[] log = File.ReadAllLines(Path.Combine(dir, "log", "error.log"));
+            Assert.Equal(8, status);
+            Assert.Equal(2, log.Length);
+            Assert.Contains("303 decryption-failed", log[0]);
+            Assert.Contains("300 ", log[1]);
+        }
+    }
+}
