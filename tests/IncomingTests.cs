@@ -186,6 +186,80 @@ namespace Tests
         }
 
         [Fact]
+        public void CsvPriceListsBecomeInhouseFilesInConverting()
+        {
+            string converting = Path.Combine(dir, "converting");
+            Directory.CreateDirectory(converting);
+            stammdaten.IniWriteValue("path", "converting", converting);
+            stammdaten.IniWriteValue("general", "pricatseperator", "1");
+            stammdaten.IniWriteValue("master", "gln", "4000002000002");
+            File.Copy(Path.Combine(Run.Root, "004_obnoTo", "pricat.for"), Path.Combine(dir, "pricat.for"));
+            File.Copy(Path.Combine(Run.Root, "004_obnoTo", "desadv.for"), Path.Combine(dir, "desadv.for"));
+            File.WriteAllText(Path.Combine(converting, "preise.csv"), "EAN;Artikelnummer;Bezeichnung;Preis\n4012345000016;A-100;Schraube M5;1,25\n4012345000023;A-200;Mutter M5;0,10\n");
+
+            csv2asc.start(dir, "preise.csv");
+            Assert.Equal("", File.ReadAllText(Directory.GetFiles(dir, "ausgabe*.asc").Single()));
+
+            csvpricat.start(dir, "preise.csv");
+            string pricat = Directory.GetFiles(converting, "ausgabe*.asc").Single();
+            File.WriteAllText(Path.Combine(converting, "sellout_kw3.csv"), "Belegnummer;EAN;Menge\nS-1;4012345000016;3\nS-1;4012345000023;7\n");
+            File.Move(pricat, pricat + ".1");
+            csvpricat.start(dir, "sellout_kw3.csv");
+
+            string[] lines = File.ReadAllLines(pricat + ".1");
+            Assert.Equal(new[] { "001Pricat", "0434000002000002", "0684012345000016;;", "070A-100", "072Schraube M5", "0911,25;;", "0684012345000023;;", "070A-200", "072Mutter M5", "0910,10;;" },
+                lines.Where(l => !l.StartsWith("002") && !l.StartsWith("003") && !l.StartsWith("051") && !l.StartsWith("052")));
+            Assert.Equal(new[] { "00E4008210000007", "00PSELLOUT", "001DESADV", "002S-1", "0684012345000016;;", "0843", "0684012345000023;;", "0847" },
+                File.ReadAllLines(Directory.GetFiles(converting, "ausgabe*.asc").Single()).Where(l => !l.StartsWith("003")));
+            Assert.Equal(new string[0], Directory.GetFiles(converting, "*.csv"));
+        }
+
+        [Fact]
+        public void OpenTransOrderGivesHeaderAndPartyLines()
+        {
+            string converting = Path.Combine(dir, "converting");
+            Directory.CreateDirectory(converting);
+            stammdaten.IniWriteValue("path", "converting", converting);
+            File.WriteAllText(Path.Combine(converting, "order.xml"),
+                "<ORDER xmlns=\"http://www.opentrans.org/XMLSchema/2.1\" xmlns:bmecat=\"http://www.bmecat.org/bmecat/2005\" version=\"2.1\">" +
+                "<ORDER_HEADER><ORDER_INFO><ORDER_ID>OT-4711</ORDER_ID><ORDER_DATE>2024-01-15</ORDER_DATE>" +
+                "<DELIVERY_DATE><DELIVERY_START_DATE>2024-01-20</DELIVERY_START_DATE><DELIVERY_END_DATE>2024-01-22</DELIVERY_END_DATE></DELIVERY_DATE>" +
+                "<PARTIES><PARTY><PARTY_ROLE>buyer</PARTY_ROLE><ADDRESS><bmecat:NAME>Muster GmbH</bmecat:NAME></ADDRESS></PARTY>" +
+                "<PARTY><PARTY_ROLE>supplier</PARTY_ROLE><ADDRESS><bmecat:NAME>Lieferant AG</bmecat:NAME></ADDRESS></PARTY></PARTIES>" +
+                "<PAYMENT><PAYMENT_TERMS><PAYMENT_TERM type=\"unece\">30 Tage netto</PAYMENT_TERM></PAYMENT_TERMS></PAYMENT>" +
+                "</ORDER_INFO></ORDER_HEADER><ORDER_ITEM_LIST/></ORDER>");
+
+            opentransorder.start("order.xml");
+
+            Assert.Equal(new[] { "001Bestellung", "002OT-4711", "0032024-01-15", "0042024-01-20;2024-01-22", "05330 Tage netto", "053", "Muster GmbH", "Lieferant AG" },
+                File.ReadAllLines(Path.Combine(dir, "testxml.asc")));
+        }
+
+        [Fact]
+        public void ApiCallPostsTheInhouseFile()
+        {
+            stammdaten.IniWriteValue("general", "apicall", "1");
+            stammdaten.IniWriteValue("path", "pathapi", "http://127.0.0.1:41402/api/");
+            var listener = new System.Net.HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:41402/api/");
+            listener.Start();
+            var empfang = System.Threading.Tasks.Task.Run(() =>
+            {
+                var context = listener.GetContext();
+                string body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                context.Response.StatusCode = 200;
+                context.Response.Close();
+                return body;
+            });
+
+            Convert("order.edi", Orders);
+
+            Assert.True(empfang.Wait(20000));
+            listener.Stop();
+            Assert.Equal(File.ReadAllText(Path.Combine(dir, "ediin", "order.asc")), empfang.Result);
+        }
+
+        [Fact]
         public void MdnErrorsAreLoggedWithTheirCodes()
         {
             int status = mdnfunc.load("Disposition: automatic-action/MDN-sent-automatically; processed/error: decryption-failed");

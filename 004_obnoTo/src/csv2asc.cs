@@ -44,8 +44,8 @@ namespace obnoTo
             }
 
             //Beenden
-            fs.Close();
             sw.Close();
+            fs.Close();
 
         }
     }

@@ -271,20 +271,18 @@ namespace obnoTo
             string falscheSpalte = "";
             using (StreamReader sr = new StreamReader(valneriomain.IniReadValue("path", "converting") + "\\" + data, Encoding.Default, false))
             {
-                // This reads two lines. The first must start with "00", and the second must hold
-                // no separator, for the file to count as the other layout (lnef). The header read
-                // below is therefore always the third physical line of the file.
-                if (sr.ReadLine().StartsWith("00") && !sr.ReadLine().Contains(seper))
+                // The first line is the header. A first line starting with "00" and a second line
+                // holding no separator mark the other layout (lnef).
+                string strLine = sr.ReadLine();
+                if (strLine.StartsWith("00") && !sr.ReadLine().Contains(seper))
                 {
                     lnef = true;
                 }
 
                 try
                 {
-                    // This is the header line, read after the two lines consumed above. Each field
-                    // is trimmed, mapped by umsetz, and becomes a column whose name is the record
-                    // code. The row switch later dispatches on that name.
-                    string strLine = sr.ReadLine();
+                    // Each header field is trimmed, mapped by umsetz, and becomes a column whose
+                    // name is the record code. The row switch later dispatches on that name.
                     string[] strArray = strLine.Split(seper);
                     foreach (string items in strArray)
                     {

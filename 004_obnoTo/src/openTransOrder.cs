@@ -60,10 +60,10 @@ namespace obnoTo
 
          
 
-            // The XPath has no namespace prefixes, so it only matches elements without a
-            // namespace. The node key child["bmecat:NAME"] is matched by qualified name. An
+            // PARTY and ADDRESS stand in the openTRANS namespace, so the XPath matches them by
+            // local name. The node key child["bmecat:NAME"] is matched by qualified name. An
             // ADDRESS without it gives null and throws.
-            XmlNodeList parent = doc.SelectNodes("//PARTY/ADDRESS");
+            XmlNodeList parent = doc.SelectNodes("//*[local-name()='PARTY']/*[local-name()='ADDRESS']");
             foreach (XmlNode child in parent)
             {
                 str.WriteLine(child["bmecat:NAME"].InnerText);
