@@ -260,6 +260,60 @@ namespace Tests
         }
 
         [Fact]
+        public void DownloadListIsFetchedFromTheVendorServerOneFileAPass()
+        {
+            Directory.CreateDirectory(Path.Combine(dir, "download"));
+            stammdaten.IniWriteValue("path", "download", Path.Combine(dir, "download"));
+            stammdaten.IniWriteValue("as2", "as2id", "TESTID");
+            stammdaten.IniWriteValue("as2", "oem", "http://127.0.0.1:41404");
+            File.WriteAllText(Path.Combine(dir, "download.asc"), "b.edi;14.12.2024 10:00\nfehlt.edi;14.12.2024 10:01\n");
+            var listener = new System.Net.HttpListener();
+            listener.Prefixes.Add("http://127.0.0.1:41404/obnoto/");
+            listener.Start();
+            var server = System.Threading.Tasks.Task.Run(() =>
+            {
+                for (int n = 0; n < 2; n++)
+                {
+                    var context = listener.GetContext();
+                    bool da = context.Request.Url.AbsolutePath == "/obnoto/TESTID/messages/b.edi";
+                    context.Response.StatusCode = da ? 200 : 404;
+                    byte[] inhalt = System.Text.Encoding.UTF8.GetBytes(da ? Orders : "");
+                    context.Response.OutputStream.Write(inhalt, 0, inhalt.Length);
+                    context.Response.Close();
+                }
+            });
+
+            functions.as2download();
+            bool ersteFertig = senden.downnew;
+            senden.DeleteRowFromFile(Path.Combine(dir, "download.asc"), 1);
+            functions.as2download();
+
+            Assert.True(server.Wait(20000));
+            listener.Stop();
+            Assert.True(ersteFertig);
+            Assert.Equal(Orders, File.ReadAllText(Path.Combine(dir, "download", "b.edi")));
+            Assert.False(senden.downnew);
+            Assert.StartsWith("fehlt.edi;", File.ReadAllText(Path.Combine(dir, "download.asc")));
+            Assert.Contains("200 ", File.ReadAllText(Path.Combine(dir, "log", "error.log")));
+            Assert.Contains("Download von b.edi", File.ReadAllText(Path.Combine(dir, "log", "download.log")));
+        }
+
+        [Fact]
+        public void ErrorMailGoesToTheServerOnceUntilASendSucceeds()
+        {
+            stammdaten.IniWriteValue("general", "emailmessage", "1");
+            stammdaten.IniWriteValue("general", "emessagecount", "0");
+
+            functions.fehlermail("Verbindung zum Partner X konnte nicht aufgebaut werden", 0);
+            functions.fehlermail("Verbindung zum Partner X konnte nicht aufgebaut werden", 0);
+
+            Assert.Equal(new[] { dir + "\\fehlermail.txt;obnoToServer" }, File.ReadAllLines(Path.Combine(dir, "as2out.csv")));
+            Assert.Contains("Partner X", File.ReadAllText(Path.Combine(dir, "fehlermail.txt")));
+            Assert.Equal("2", valneriomain.IniReadValue("general", "emessagecount"));
+            Assert.Equal(2, File.ReadAllLines(Path.Combine(dir, "log", "error.log")).Length);
+        }
+
+        [Fact]
         public void MdnErrorsAreLoggedWithTheirCodes()
         {
             int status = mdnfunc.load("Disposition: automatic-action/MDN-sent-automatically; processed/error: decryption-failed");

@@ -178,8 +178,8 @@ namespace obnoTo
         /// One pass of the background cycle: in-house files in [path] converting go to the
         /// outgoing conversion (CSV price lists to csvpricat, openTRANS XML to opentransorder,
         /// all others to valneriomain), files in Incoming to the incoming conversion edi2txtmain
-        /// (with ediprint's PDF printout first when [general] xml=1 and pdfe=1, since the XML
-        /// path makes no PDF), and the lines queued in as2out.csv to senden.
+        /// (which has ediprint print them to PDF with [general] pdfe=1), and the lines queued in
+        /// as2out.csv to senden.
         /// </summary>
         public static void durchlauf()
         {
@@ -213,10 +213,6 @@ namespace obnoTo
                 if (!neu(datei))
                 {
                     continue;
-                }
-                if (valneriomain.IniReadValue("general", "xml").Equals("1") && valneriomain.IniReadValue("general", "pdfe").Equals("1"))
-                {
-                    ediprint.start(dir + "\\Incoming", datei.Name);
                 }
                 edi2txtmain.start(dir, datei.Name);
             }
