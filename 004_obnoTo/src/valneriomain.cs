@@ -354,9 +354,18 @@ namespace obnoTo
                                         {
                                             id = asc.Substring(3);
                                             sw00R = false;
+                                            if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                            {
+                                                sw.WriteLine("UNS+S'");
+                                                counter = counter + 1;
+                                            }
                                             counter = counter + 1;
                                             sw.WriteLine("UNT+" + counter.ToString() + "+" + del1 + "'");
-                                            sw.WriteLine("UNZ+1+" + del2 + "'");
+                                            del2 = (Int32.Parse(del2) + 1).ToString();
+                                            WritePrivateProfileString("general", "lfdnr", del2, Environment.CurrentDirectory + "\\obnoto.ini");
+                                            sw.WriteLine("UNZ+" + unzzae.ToString() + "+" + del2 + "'");
+                                            unzzae = 0;
+                                            sw145 = false;
                                             sw.Dispose();
                                             fs.Dispose();
                                             sw.Close();
@@ -449,15 +458,19 @@ namespace obnoTo
                                     {
                                         if ((nachsplit) | !(empfGLN.Equals(asc.Substring(3))))
                                         {
-                                            empfGLN = getempfaenger(asc.Substring(3));
-                                            if (empfGLN.Equals(""))
-                                            {
-                                                empfGLN = asc.Substring(3);
-                                            }
                                             sw00R = false;
+                                            if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                            {
+                                                sw.WriteLine("UNS+S'");
+                                                counter = counter + 1;
+                                            }
                                             counter = counter + 1;
                                             sw.WriteLine("UNT+" + counter.ToString() + "+" + del1 + "'");
-                                            sw.WriteLine("UNZ+1+" + del2 + "'");
+                                            del2 = (Int32.Parse(del2) + 1).ToString();
+                                            WritePrivateProfileString("general", "lfdnr", del2, Environment.CurrentDirectory + "\\obnoto.ini");
+                                            sw.WriteLine("UNZ+" + unzzae.ToString() + "+" + del2 + "'");
+                                            unzzae = 0;
+                                            sw145 = false;
                                             sw.Dispose();
                                             fs.Dispose();
                                             sw.Close();
@@ -479,6 +492,11 @@ namespace obnoTo
                                                 cmddata.Parameters.AddWithValue("@receiver", empfGLN);
                                                 cmddata.Parameters.AddWithValue("@message", IniReadValue("master", "gln") + "_" + dokd + endung + ".edi");
                                                 cmddata.ExecuteNonQuery();
+                                            }
+                                            empfGLN = getempfaenger(asc.Substring(3));
+                                            if (empfGLN.Equals(""))
+                                            {
+                                                empfGLN = asc.Substring(3);
                                             }
                                             createpdf();
                                             dokd = DateTime.Now.ToString("yyyyMMddHHmmssff");
@@ -663,13 +681,19 @@ namespace obnoTo
                                 {
                                     if (!empfGLN.Equals(asc.Substring(3)))
                                     {
-                                        empfGLN = asc.Substring(3);
                                         sw00R = false;
-                                        sw.WriteLine("UNS+S'");
-                                        counter = counter + 1;
+                                        if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                        {
+                                            sw.WriteLine("UNS+S'");
+                                            counter = counter + 1;
+                                        }
                                         counter = counter + 1;
                                         sw.WriteLine("UNT+" + counter.ToString() + "+" + del1 + "'");
-                                        sw.WriteLine("UNZ+1+" + del2 + "'");
+                                        del2 = (Int32.Parse(del2) + 1).ToString();
+                                        WritePrivateProfileString("general", "lfdnr", del2, Environment.CurrentDirectory + "\\obnoto.ini");
+                                        sw.WriteLine("UNZ+" + unzzae.ToString() + "+" + del2 + "'");
+                                        unzzae = 0;
+                                        sw145 = false;
                                         sw.Dispose();
                                         fs.Dispose();
                                         sw.Close();
@@ -693,6 +717,7 @@ namespace obnoTo
                                             cmddata.Parameters.AddWithValue("@message", IniReadValue("master", "gln") + "_" + dokd + endung + ".edi");
                                             cmddata.ExecuteNonQuery();
                                         }
+                                        empfGLN = asc.Substring(3);
                                         createpdf();
                                         dokd = DateTime.Now.ToString("yyyyMMddHHmmssff");
                                         dokn = currentDir + "\\ausgabe" + dokd + ".edi";

@@ -1,0 +1,125 @@
+using System;
+using System.Data.SQLite;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using obnoTo;
+using Xunit;
+
+namespace Tests
+{
+    // 004: outgoing conversion. An in-house file in the converting folder of a program folder goes
+    // through valneriomain.start as the cycle hands it over; the EDIFACT file lands in [path]
+    // outgoing, the PDF copy in [path] pdfout and its line in as2out.csv. obnoTo is made for a
+    // German Windows: amounts like "1,50" are read in the German culture.
+    public class OutgoingTests : IDisposable
+    {
+        const string Eigen = "4000001000005", Handel = "4012345000009", Zweit = "4099999000008";
+        readonly string alt = Environment.CurrentDirectory;
+        readonly CultureInfo kultur = Thread.CurrentThread.CurrentCulture;
+        readonly string dir = Run.TempDir();
+
+        public OutgoingTests()
+        {
+            Environment.CurrentDirectory = dir;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            foreach (string d in new[] { "log", "converting", "outgoing", "ediout", "pdfout", "Waiting", "Time", "messages/Handel AG/gesendet/data", "messages/Zweit KG/gesendet/data" })
+                Directory.CreateDirectory(Path.Combine(dir, d));
+            File.WriteAllText(Path.Combine(dir, "obnoto.ini"), "[master]\r\nfirm1=Muster GmbH\r\ngln=" + Eigen + "\r\nstreet=Hauptstr. 1\r\nzip=12345\r\nloc=Musterstadt\r\ncountry=DE\r\ncurrency=EUR\r\nvat=19\r\n"
+                + "[general]\r\nedinr=100\r\nlfdnr=500\r\ncpdf=1\r\n[path]\r\nconverting=" + dir + "/converting\r\noutgoing=" + dir + "/outgoing\r\nediout=" + dir + "/ediout\r\npdfout=" + dir + "/pdfout\r\n");
+            Sql("create table partner (id integer primary key, name text, as2id text default '', url text default '', zusatztext text default '', gln text default '', ausedi integer default 0, swpricat text default '0', coll integer default 0, editest integer default 0, split integer default 0);"
+                + "create table time (time text, date text, receiver text, message text); create table data (empfaenger text, datei text, belegnr text);"
+                + "insert into partner (name, gln, zusatztext) values ('Handel AG', '" + Handel + "', 'HANDEL'); insert into partner (name, gln) values ('Zweit KG', '" + Zweit + "');");
+        }
+
+        public void Dispose()
+        {
+            Thread.CurrentThread.CurrentCulture = kultur;
+            Environment.CurrentDirectory = alt;
+        }
+
+        void Sql(string text)
+        {
+            using (var cn = new SQLiteConnection("Data Source=" + Path.Combine(dir, "obnoto.sqlite")))
+            {
+                cn.Open();
+                new SQLiteCommand(text, cn).ExecuteNonQuery();
+            }
+        }
+
+        // Puts the in-house file into the converting folder and converts it as the cycle does.
+        void Konvertiere(string datei, params string[] zeilen)
+        {
+            File.WriteAllLines(Path.Combine(dir, "converting", datei), zeilen);
+            valneriomain.start(dir, datei);
+        }
+
+        // The interchanges in [path] outgoing, oldest first, each as its segments.
+        string[][] Ausgang()
+        {
+            return Directory.GetFiles(Path.Combine(dir, "outgoing")).OrderBy(f => f)
+                .Select(f => File.ReadAllText(f).Replace("\r", "").Replace("\n", "").Split(new[] { '\'' }, StringSplitOptions.RemoveEmptyEntries))
+                .ToArray();
+        }
+
+        // UNH..UNT hold as many segments as UNT counts, and UNT/UNZ repeat UNH's and UNB's references.
+        static void Umschlag(string[] edi, string typ)
+        {
+            Assert.Equal("UNA:+.? ", edi[0]);
+            string unb = edi[1].Split('+')[5];
+            Assert.StartsWith("UNH+", edi[2]);
+            Assert.Contains("+" + typ + ":D:", edi[2]);
+            string[] unt = edi[edi.Length - 2].Split('+');
+            Assert.Equal("UNT", unt[0]);
+            Assert.Equal(edi.Length - 3, int.Parse(unt[1]));
+            Assert.Equal(edi[2].Split('+')[1], unt[2]);
+            Assert.Equal("UNZ+1+" + unb, edi[edi.Length - 1]);
+        }
+
+        [Fact]
+        public void OrdersGoesOutWithPdfQueuedAndCountersWritten()
+        {
+            Konvertiere("order.asc", "00E" + Handel, "001Bestellung", "0024711", "00301.03.2024", "0284012345000009;Handel AG;;Marktplatz 5;DE;54321;Handelsstadt",
+                "052EUR", "0684006381333931", "072Schraube M6", "08210", "0911,50", "0684000000000000", "0825", "14516,00");
+
+            string[] edi = Ausgang().Single();
+            Umschlag(edi, "ORDERS");
+            Assert.Equal("UNB+UNOC:3+" + Eigen + ":14+" + Handel + ":14+" + edi[1].Split('+')[4] + "+501+++++EANCOM", edi[1]);
+            Assert.Equal(new[] { "UNH+101+ORDERS:D:01B:UN:EAN010", "BGM+220+4711+9", "DTM+137:20240301:102" }, edi.Skip(2).Take(3));
+            Assert.Contains("NAD+BY+4012345000009::9++Handel AG+Marktplatz 5+Handelsstadt++54321+DE", edi);
+            Assert.Contains("LIN+1++4006381333931:SRV", edi);
+            Assert.Contains("LIN+2++4000000000000:SA", edi);
+            Assert.Contains("PRI+AAA:1.50:::1:PCE", edi);
+            Assert.Contains("MOA+86:16.00", edi);
+            Assert.Contains("CNT+2:2", edi);
+            Assert.Equal("101", valneriomain.IniReadValue("general", "edinr"));
+            Assert.Equal("501", valneriomain.IniReadValue("general", "lfdnr"));
+            string pdf = Directory.GetFiles(Path.Combine(dir, "pdfout")).Single();
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf));
+            Assert.EndsWith(";Handel AG", File.ReadAllLines(Path.Combine(dir, "as2out.csv")).Single());
+            Assert.False(File.Exists(Path.Combine(dir, "converting", "order.asc")));
+            Assert.Single(Directory.GetFiles(Path.Combine(dir, "ediout"), "*_order.asc"));
+        }
+
+        [Fact]
+        public void RecipientChangeClosesTheInterchangeUnderItsOwnRecipient()
+        {
+            Konvertiere("two.asc", "00E" + Handel, "001Bestellung", "0021001", "0684006381333931", "08210",
+                "00E" + Zweit, "001Bestellung", "0021002", "0684006381333931", "0827");
+
+            string[][] edi = Ausgang();
+            Assert.Equal(2, edi.Length);
+            Umschlag(edi[0], "ORDERS");
+            Umschlag(edi[1], "ORDERS");
+            Assert.Contains("+" + Handel + ":14+", edi[0][1]);
+            Assert.Contains("+" + Zweit + ":14+", edi[1][1]);
+            Assert.Contains("UNS+S", edi[0]);
+            Assert.NotEqual(edi[0][1].Split('+')[5], edi[1][1].Split('+')[5]);
+            Assert.Equal("502", valneriomain.IniReadValue("general", "lfdnr"));
+            string[] queue = File.ReadAllLines(Path.Combine(dir, "as2out.csv"));
+            Assert.EndsWith(";Handel AG", queue[0]);
+            Assert.EndsWith(";Zweit KG", queue[1]);
+        }
+    }
+}
