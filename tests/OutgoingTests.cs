@@ -26,7 +26,7 @@ namespace Tests
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
             foreach (string d in new[] { "log", "converting", "outgoing", "ediout", "pdfout", "Waiting", "Time", "messages/Handel AG/gesendet/data", "messages/Zweit KG/gesendet/data" })
                 Directory.CreateDirectory(Path.Combine(dir, d));
-            File.WriteAllText(Path.Combine(dir, "obnoto.ini"), "[master]\r\nfirm1=Muster GmbH\r\ngln=" + Eigen + "\r\nstreet=Hauptstr. 1\r\nzip=12345\r\nloc=Musterstadt\r\ncountry=DE\r\ncurrency=EUR\r\nvat=19\r\n"
+            File.WriteAllText(Path.Combine(dir, "obnoto.ini"), "[master]\r\nfirm1=Muster GmbH\r\nvatid=DE111111111\r\ngln=" + Eigen + "\r\nstreet=Hauptstr. 1\r\nzip=12345\r\nloc=Musterstadt\r\ncountry=DE\r\ncurrency=EUR\r\nvat=19\r\n"
                 + "[general]\r\nedinr=100\r\nlfdnr=500\r\ncpdf=1\r\n[path]\r\nconverting=" + dir + "/converting\r\noutgoing=" + dir + "/outgoing\r\nediout=" + dir + "/ediout\r\npdfout=" + dir + "/pdfout\r\n");
             Sql("create table partner (id integer primary key, name text, as2id text default '', url text default '', zusatztext text default '', gln text default '', ausedi integer default 0, swpricat text default '0', coll integer default 0, editest integer default 0, split integer default 0);"
                 + "create table time (time text, date text, receiver text, message text); create table data (empfaenger text, datei text, belegnr text);"
@@ -100,6 +100,60 @@ namespace Tests
             Assert.EndsWith(";Handel AG", File.ReadAllLines(Path.Combine(dir, "as2out.csv")).Single());
             Assert.False(File.Exists(Path.Combine(dir, "converting", "order.asc")));
             Assert.Single(Directory.GetFiles(Path.Combine(dir, "ediout"), "*_order.asc"));
+        }
+
+        [Theory]
+        [InlineData("Rechnung", "380")]
+        [InlineData("Gutschrift", "381")]
+        [InlineData("Wertgutschrift", "83")]
+        [InlineData("Wertbelastung", "84")]
+        public void InvoicCarriesItsDocumentCodeTaxAndTotals(string art, string bgm)
+        {
+            Konvertiere("rech.asc", "00E" + Handel, "001" + art, "002RE-1", "00305.03.2024", "0114711", "0434000001000005", "05119", "052EUR",
+                "0684006381333931", "08210", "0911,50", "14517,85", "14915,00", "1512,85");
+
+            string[] edi = Ausgang().Single();
+            Umschlag(edi, "INVOIC");
+            Assert.Equal(new[] { "BGM+" + bgm + "+RE-1+9", "DTM+137:20240305:102", "RFF+ON:4711", "NAD+SU+4000001000005::9", "RFF+VA:DE111111111", "TAX+7+VAT+++:::19+S", "CUX+2:EUR:4" }, edi.Skip(3).Take(7));
+            Assert.Equal(new[] { "QTY+47:10:PCE", "PRI+AAB:1.50:::1:PCE", "UNS+S", "MOA+77:17.85", "MOA+79:15.00", "MOA+125:15.00", "MOA+124:2.85" }, edi.Skip(11).Take(7));
+        }
+
+        // Each further message type: its UNH, and a segment only its converter writes from the lines.
+        [Theory]
+        [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "0114711", "0532 Palette", "0684006381333931", "08410", "145" }, new[] { "BGM+351+X-1+9", "CPS+1", "PAC+2++202::9", "QTY+12:10:PCE", "UNS+S", "CNT+2:1" })]
+        [InlineData("IFTSTA", "IFTSTA:D:96A:UN", new[] { "0434000001000005", "068SEND-1", "069geliefert", "070LS-88" }, new[] { "BGM+77", "NAD+CA+4000001000005::9", "CNI+1+SEND-1", "STS+1+21", "RFF+CN:LS-88" })]
+        [InlineData("Inventurbericht", "INVRPT:D:01B:UN:EAN010", new[] { "0684006381333931", "08225" }, new[] { "BGM+35+X-1+9", "LIN+1++4006381333931:SRV", "QTY+145:25" })]
+        [InlineData("OSTENQ", "OSTENQ:D:01B:UN:EAN004", new[] { "068Bestellung;4711", "0704006381333931", "08210" }, new[] { "BGM+347+X-1+9", "DOC+220+4711", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
+        [InlineData("Wareneingang", "RECADV:D:01B:UN:EAN008", new[] { "0684006381333931", "08210", "0839" }, new[] { "BGM+632+X-1+9", "NAD+SU+4000001000005::9++Muster GmbH+Hauptstr. 1+Musterstadt++12345+DE", "CPS+1", "LIN+1++4006381333931:SRV", "QTY+46:10:PCE", "QTY+12:9:PCE", "CNT+2:1" })]
+        public void EachTypeGoesOutWithItsSegments(string art, string unh, string[] zeilen, string[] segmente)
+        {
+            Konvertiere("typ.asc", new[] { "00E" + Handel, "001" + art, "002X-1", "00310.03.2024" }.Concat(zeilen).ToArray());
+
+            string[] edi = Ausgang().Single();
+            Umschlag(edi, unh.Split(':')[0]);
+            Assert.Equal("UNH+101+" + unh, edi[2]);
+            Assert.Equal(segmente, edi.Where(segmente.Contains).ToArray());
+            Assert.Equal(1, edi.Count(x => x == "UNS+S") + (unh.StartsWith("IFTSTA") ? 1 : 0));
+        }
+
+        [Theory]
+        [InlineData("00E" + Handel + ";" + Zweit)]
+        [InlineData(null)]
+        public void PricatIsSplitIntoOneFilePerRecipient(string empfaenger)
+        {
+            Sql("update partner set swpricat = '1'");
+            string[] zeilen = { empfaenger, "001PRICAT", "002PL-1", "00301.01.2024", "0684006381333931", "0911,50" };
+            Konvertiere("pl.asc", zeilen.Where(z => z != null).ToArray());
+
+            Assert.Empty(Ausgang());
+            Assert.False(File.Exists(Path.Combine(dir, "converting", "pl.asc")));
+            foreach (string gln in new[] { Handel, Zweit })
+                valneriomain.start(dir, "Datei_" + gln + ".asc");
+            string[][] edi = Ausgang();
+            Umschlag(edi[0], "PRICAT");
+            Assert.Contains("+" + Handel + ":14+", edi[0][1]);
+            Assert.Contains("+" + Zweit + ":14+", edi[1][1]);
+            Assert.Contains("PRI+AAB:1.50:CA:AAK:1:PCE", edi[1]);
         }
 
         [Fact]

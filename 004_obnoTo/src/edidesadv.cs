@@ -2017,6 +2017,7 @@ namespace obnoTo
                 // countline, including positions opened by 070.
                 result = "UNS+S'";
                 result = result + "\r\nCNT+2:" + valneriomain.countline.ToString() + "'";
+                valneriomain.sw145 = true;
             }
 
 

@@ -55,14 +55,14 @@ namespace obnoTo
                     // Field 1 is taken only from the first 35 characters after the prefix, so a
                     // shorter line throws here; this matches the 35-character limit of an EDIFACT
                     // name element.
-                    back = "NAD+CZ+" + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
+                    back = "NAD+CZ+" + valneriomain.deg(line.Substring(3), 0) + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
                     // Keeps the last party address as name, street and place lines for use after
                     // this segment; every NAD branch except the carrier overwrites it.
                     valneriomain.rempfanger = valneriomain.deg(line.Substring(3), 1) + "\n" + valneriomain.deg(line.Substring(3), 2) + "\n" + valneriomain.deg(line.Substring(3), 3) + "\n" + valneriomain.deg(line.Substring(3), 4) + " " + valneriomain.deg(line.Substring(3), 5) + " " + valneriomain.deg(line.Substring(3), 6);
                 }
                 else
                 {
-                    back = "NAD+CZ+" + editec.laegentest(line.Substring(3)) + "'";
+                    back = "NAD+CZ+" + line.Substring(3) + editec.laegentest(line.Substring(3)) + "'";
 
                     valneriomain.rempfanger = line.Substring(3);
                 }
@@ -74,12 +74,12 @@ namespace obnoTo
                 {
                     string I_country = valneriomain.spz(valneriomain.deg(line.Substring(3), 4));
                     if (I_country.Equals("") || I_country.Equals("D")) I_country = "DE";
-                    back = "NAD+CN+" + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
+                    back = "NAD+CN+" + valneriomain.deg(line.Substring(3), 0) + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
                     valneriomain.rempfanger = valneriomain.deg(line.Substring(3), 1) + "\n" + valneriomain.deg(line.Substring(3), 2) + "\n" + valneriomain.deg(line.Substring(3), 3) + "\n" + valneriomain.deg(line.Substring(3), 4) + " " + valneriomain.deg(line.Substring(3), 5) + " " + valneriomain.deg(line.Substring(3), 6);
                 }
                 else
                 {
-                    back = "NAD+CN+" + editec.laegentest(line.Substring(3)) + "'";
+                    back = "NAD+CN+" + line.Substring(3) + editec.laegentest(line.Substring(3)) + "'";
 
                     valneriomain.rempfanger = line.Substring(3);
                 }
@@ -90,12 +90,12 @@ namespace obnoTo
                 {
                     string I_country = valneriomain.spz(valneriomain.deg(line.Substring(3), 4));
                     if (I_country.Equals("") || I_country.Equals("D")) I_country = "DE";
-                    back = "NAD+SF+" + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
+                    back = "NAD+SF+" + valneriomain.deg(line.Substring(3), 0) + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
                     valneriomain.rempfanger = valneriomain.deg(line.Substring(3), 1) + "\n" + valneriomain.deg(line.Substring(3), 2) + "\n" + valneriomain.deg(line.Substring(3), 3) + "\n" + valneriomain.deg(line.Substring(3), 4) + " " + valneriomain.deg(line.Substring(3), 5) + " " + valneriomain.deg(line.Substring(3), 6);
                 }
                 else
                 {
-                    back = "NAD+SF+" + editec.laegentest(line.Substring(3)) + "'";
+                    back = "NAD+SF+" + line.Substring(3) + editec.laegentest(line.Substring(3)) + "'";
 
                     valneriomain.rempfanger = line.Substring(3);
                 }
@@ -110,11 +110,11 @@ namespace obnoTo
                 {
                     string I_country = valneriomain.spz(valneriomain.deg(line.Substring(3), 4));
                     if (I_country.Equals("") || I_country.Equals("D")) I_country = "DE";
-                    back = "NAD+CA+" + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
+                    back = "NAD+CA+" + valneriomain.deg(line.Substring(3), 0) + editec.laegentest(valneriomain.deg(line.Substring(3), 0)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3, 35), 1)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 3)) + "+" + valneriomain.spz(valneriomain.deg(line.Substring(3), 6)) + "++" + valneriomain.spz(valneriomain.deg(line.Substring(3), 5)) + "+" + I_country + "'";
                 }
                 else
                 {
-                    back = "NAD+CA+" + editec.laegentest(line.Substring(3)) + "'";
+                    back = "NAD+CA+" + line.Substring(3) + editec.laegentest(line.Substring(3)) + "'";
                     t042_5 = line.Substring(3);
                 }
 

@@ -950,8 +950,11 @@ namespace obnoTo
                                 if (!sw10 && (iasc > 10))
                                 {
                                     xasc = ediinvoic.convert("010");
-                                    sw.WriteLine(xasc);
-                                    counter = counter + 1;
+                                    if (!String.IsNullOrEmpty(xasc))
+                                    {
+                                        sw.WriteLine(xasc);
+                                        counter = counter + 1;
+                                    }
                                 }
                                 if (!sw43 && (iasc > 43))
                                 {
@@ -1126,8 +1129,6 @@ namespace obnoTo
                             else if (todo.Equals("RECADV"))
                             {
                                 string xasc = "";
-                                xasc = edirecadv.convert(asc);
-                                int my = xasc.Count(c => c == '\n');
  								Int32 iasc = Convert.ToInt32(asc.Substring(0, 3));
  								if (!sw43 && (iasc > 43))
                                 {
@@ -1138,6 +1139,8 @@ namespace obnoTo
                                         counter = counter + 1;
                                     }
                                 }
+                                xasc = edirecadv.convert(asc);
+                                int my = xasc.Count(c => c == '\n');
                                if (!xasc.Equals(""))
                                {
                                     sw.WriteLine(xasc);
@@ -1633,6 +1636,7 @@ namespace obnoTo
                 sw145 = false;
                 sw148 = false;
                 swgefahrg = false;
+                swcps = false;
                 testdaten = false;
                 sw85 = false;
 
