@@ -22,15 +22,18 @@ namespace Tests
 
         public OutgoingTests()
         {
+            string bin = Path.Combine(Run.Root, "004_obnoTo", "bin", "Debug");
+            File.Copy(Path.Combine(bin, "obnoto.ini"), Path.Combine(dir, "obnoto.ini"));
             Environment.CurrentDirectory = dir;
             Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-            foreach (string d in new[] { "log", "converting", "outgoing", "ediout", "pdfout", "Waiting", "Time", "messages/Handel AG/gesendet/data", "messages/Zweit KG/gesendet/data" })
+            foreach (string d in new[] { "log", "Converting", "Outgoing", "EDIout", "PDFout", "Waiting", "Time", "messages/Handel AG/gesendet/data", "messages/Zweit KG/gesendet/data" })
                 Directory.CreateDirectory(Path.Combine(dir, d));
-            File.WriteAllText(Path.Combine(dir, "obnoto.ini"), "[master]\r\nfirm1=Muster GmbH\r\nvatid=DE111111111\r\ngln=" + Eigen + "\r\nstreet=Hauptstr. 1\r\nzip=12345\r\nloc=Musterstadt\r\ncountry=DE\r\ncurrency=EUR\r\nvat=19\r\n"
-                + "[general]\r\nedinr=100\r\nlfdnr=500\r\ncpdf=1\r\n[path]\r\nconverting=" + dir + "/converting\r\noutgoing=" + dir + "/outgoing\r\nediout=" + dir + "/ediout\r\npdfout=" + dir + "/pdfout\r\n");
-            Sql("create table partner (id integer primary key, name text, as2id text default '', url text default '', zusatztext text default '', gln text default '', ausedi integer default 0, swpricat text default '0', coll integer default 0, editest integer default 0, split integer default 0);"
-                + "create table time (time text, date text, receiver text, message text); create table data (empfaenger text, datei text, belegnr text);"
-                + "insert into partner (name, gln, zusatztext) values ('Handel AG', '" + Handel + "', 'HANDEL'); insert into partner (name, gln) values ('Zweit KG', '" + Zweit + "');");
+            foreach (string[] wert in new[] { new[] { "master", "firm1", "Muster GmbH" }, new[] { "master", "gln", Eigen }, new[] { "master", "street", "Hauptstr. 1" },
+                new[] { "master", "zip", "12345" }, new[] { "master", "loc", "Musterstadt" }, new[] { "master", "vatid", "DE111111111" }, new[] { "general", "cpdf", "1" },
+                new[] { "path", "converting", dir + "/Converting" }, new[] { "path", "outgoing", dir + "/Outgoing" },
+                new[] { "path", "ediout", dir + "/EDIout" }, new[] { "path", "pdfout", dir + "/PDFout" } })
+                stammdaten.IniWriteValue(wert[0], wert[1], wert[2]);
+            Sql(File.ReadAllText(Path.Combine(bin, "obnoto.sql")) + "insert into partner (name, gln, zusatztext) values ('Handel AG', '" + Handel + "', 'HANDEL'); insert into partner (name, gln) values ('Zweit KG', '" + Zweit + "');");
         }
 
         public void Dispose()
@@ -51,14 +54,14 @@ namespace Tests
         // Puts the in-house file into the converting folder and converts it as the cycle does.
         void Konvertiere(string datei, params string[] zeilen)
         {
-            File.WriteAllLines(Path.Combine(dir, "converting", datei), zeilen);
+            File.WriteAllLines(Path.Combine(dir, "Converting", datei), zeilen);
             valneriomain.start(dir, datei);
         }
 
         // The interchanges in [path] outgoing, oldest first, each as its segments.
         string[][] Ausgang()
         {
-            return Directory.GetFiles(Path.Combine(dir, "outgoing")).OrderBy(f => f)
+            return Directory.GetFiles(Path.Combine(dir, "Outgoing")).OrderBy(f => f)
                 .Select(f => File.ReadAllText(f).Replace("\r", "").Replace("\n", "").Split(new[] { '\'' }, StringSplitOptions.RemoveEmptyEntries))
                 .ToArray();
         }
@@ -85,21 +88,21 @@ namespace Tests
 
             string[] edi = Ausgang().Single();
             Umschlag(edi, "ORDERS");
-            Assert.Equal("UNB+UNOC:3+" + Eigen + ":14+" + Handel + ":14+" + edi[1].Split('+')[4] + "+501+++++EANCOM", edi[1]);
-            Assert.Equal(new[] { "UNH+101+ORDERS:D:01B:UN:EAN010", "BGM+220+4711+9", "DTM+137:20240301:102" }, edi.Skip(2).Take(3));
+            Assert.Equal("UNB+UNOC:3+" + Eigen + ":14+" + Handel + ":14+" + edi[1].Split('+')[4] + "+1+++++EANCOM", edi[1]);
+            Assert.Equal(new[] { "UNH+1+ORDERS:D:01B:UN:EAN010", "BGM+220+4711+9", "DTM+137:20240301:102" }, edi.Skip(2).Take(3));
             Assert.Contains("NAD+BY+4012345000009::9++Handel AG+Marktplatz 5+Handelsstadt++54321+DE", edi);
             Assert.Contains("LIN+1++4006381333931:SRV", edi);
             Assert.Contains("LIN+2++4000000000000:SA", edi);
             Assert.Contains("PRI+AAA:1.50:::1:PCE", edi);
             Assert.Contains("MOA+86:16.00", edi);
             Assert.Contains("CNT+2:2", edi);
-            Assert.Equal("101", valneriomain.IniReadValue("general", "edinr"));
-            Assert.Equal("501", valneriomain.IniReadValue("general", "lfdnr"));
-            string pdf = Directory.GetFiles(Path.Combine(dir, "pdfout")).Single();
+            Assert.Equal("1", valneriomain.IniReadValue("general", "edinr"));
+            Assert.Equal("1", valneriomain.IniReadValue("general", "lfdnr"));
+            string pdf = Directory.GetFiles(Path.Combine(dir, "PDFout")).Single();
             Assert.StartsWith("%PDF", File.ReadAllText(pdf));
             Assert.EndsWith(";Handel AG", File.ReadAllLines(Path.Combine(dir, "as2out.csv")).Single());
-            Assert.False(File.Exists(Path.Combine(dir, "converting", "order.asc")));
-            Assert.Single(Directory.GetFiles(Path.Combine(dir, "ediout"), "*_order.asc"));
+            Assert.False(File.Exists(Path.Combine(dir, "Converting", "order.asc")));
+            Assert.Single(Directory.GetFiles(Path.Combine(dir, "EDIout"), "*_order.asc"));
         }
 
         [Theory]
@@ -131,7 +134,7 @@ namespace Tests
 
             string[] edi = Ausgang().Single();
             Umschlag(edi, unh.Split(':')[0]);
-            Assert.Equal("UNH+101+" + unh, edi[2]);
+            Assert.Equal("UNH+1+" + unh, edi[2]);
             Assert.Equal(segmente, edi.Where(segmente.Contains).ToArray());
             Assert.Equal(1, edi.Count(x => x == "UNS+S") + (unh.StartsWith("IFTSTA") ? 1 : 0));
         }
@@ -141,12 +144,12 @@ namespace Tests
         [InlineData(null)]
         public void PricatIsSplitIntoOneFilePerRecipient(string empfaenger)
         {
-            Sql("update partner set swpricat = '1'");
+            Sql("update partner set swpricat = 1");
             string[] zeilen = { empfaenger, "001PRICAT", "002PL-1", "00301.01.2024", "0684006381333931", "0911,50" };
             Konvertiere("pl.asc", zeilen.Where(z => z != null).ToArray());
 
             Assert.Empty(Ausgang());
-            Assert.False(File.Exists(Path.Combine(dir, "converting", "pl.asc")));
+            Assert.False(File.Exists(Path.Combine(dir, "Converting", "pl.asc")));
             foreach (string gln in new[] { Handel, Zweit })
                 valneriomain.start(dir, "Datei_" + gln + ".asc");
             string[][] edi = Ausgang();
@@ -170,7 +173,7 @@ namespace Tests
             Assert.Contains("+" + Zweit + ":14+", edi[1][1]);
             Assert.Contains("UNS+S", edi[0]);
             Assert.NotEqual(edi[0][1].Split('+')[5], edi[1][1].Split('+')[5]);
-            Assert.Equal("502", valneriomain.IniReadValue("general", "lfdnr"));
+            Assert.Equal("2", valneriomain.IniReadValue("general", "lfdnr"));
             string[] queue = File.ReadAllLines(Path.Combine(dir, "as2out.csv"));
             Assert.EndsWith(";Handel AG", queue[0]);
             Assert.EndsWith(";Zweit KG", queue[1]);
