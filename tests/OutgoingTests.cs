@@ -128,6 +128,9 @@ namespace Tests
         [InlineData("Inventurbericht", "INVRPT:D:01B:UN:EAN010", new[] { "0684006381333931", "08225" }, new[] { "BGM+35+X-1+9", "LIN+1++4006381333931:SRV", "QTY+145:25" })]
         [InlineData("OSTENQ", "OSTENQ:D:01B:UN:EAN004", new[] { "068Bestellung;4711", "0704006381333931", "08210" }, new[] { "BGM+347+X-1+9", "DOC+220+4711", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
         [InlineData("Wareneingang", "RECADV:D:01B:UN:EAN008", new[] { "0684006381333931", "08210", "0839" }, new[] { "BGM+632+X-1+9", "NAD+SU+4000001000005::9++Muster GmbH+Hauptstr. 1+Musterstadt++12345+DE", "CPS+1", "LIN+1++4006381333931:SRV", "QTY+46:10:PCE", "QTY+12:9:PCE", "CNT+2:1" })]
+        [InlineData("Auftragsbestaetigung", "ORDRSP:D:01B:UN:EAN008", new[] { "0114711", "0684006381333931", "08210", "0848", "0684000000000000;7", "0825", "0840", "145" }, new[] { "BGM+231+X-1+29", "RFF+ON:4711", "NAD+SU+4000001000005::9++Muster GmbH+Hauptstr. 1+Musterstadt++12345+DE", "TAX+7+VAT+++:::19+S", "CUX+2:EUR:9", "LIN+1+5+4006381333931:SRV", "QTY+113:8:PCE", "LIN+2+7+4000000000000:SA", "CNT+2:2" })]
+        [InlineData("Angebot", "QUOTES:D:01B:UN:EAN010", new[] { "0684006381333931", "08210", "0911,50", "14515,00" }, new[] { "BGM+310+X-1+9", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE", "PRI+AAA:1.50:::1:PCE", "MOA+86:15.00" })]
+        [InlineData("Anfrage", "REQOTE:D:01B:UN:EAN010", new[] { "0684006381333931", "08210" }, new[] { "BGM+311+X-1+9", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
         public void EachTypeGoesOutWithItsSegments(string art, string unh, string[] zeilen, string[] segmente)
         {
             Konvertiere("typ.asc", new[] { "00E" + Handel, "001" + art, "002X-1", "00310.03.2024" }.Concat(zeilen).ToArray());
@@ -137,6 +140,19 @@ namespace Tests
             Assert.Equal("UNH+1+" + unh, edi[2]);
             Assert.Equal(segmente, edi.Where(segmente.Contains).ToArray());
             Assert.Equal(1, edi.Count(x => x == "UNS+S") + (unh.StartsWith("IFTSTA") ? 1 : 0));
+        }
+
+        [Fact]
+        public void ProfileOptionsSuppressOrSwitchRecords()
+        {
+            File.WriteAllLines(Path.Combine(dir, "KUNDE.prf"), new[] { "0304500", "0306802" });
+            Konvertiere("ab.asc", "00E" + Handel, "00PKUNDE", "001ORDRSP", "002AB-1;4", "045DE222222222", "0684006381333931;3", "08210");
+
+            string[] edi = Ausgang().Single();
+            Umschlag(edi, "ORDRSP");
+            Assert.Contains("BGM+231+AB-1+4", edi);
+            Assert.Contains("LIN+1+3+4006381333931:IN", edi);
+            Assert.DoesNotContain(edi, x => x.StartsWith("RFF+VA"));
         }
 
         [Theory]

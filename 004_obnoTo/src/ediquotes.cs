@@ -1,17 +1,14 @@
-using System;
-
 namespace obnoTo
 {
     /// <summary>
-    /// Maps line prefixes of the in-house file to EDIFACT QUOTES segments, like the other edi*
-    /// converters. Declared with the member valneriomain uses; finished with the outgoing
-    /// conversion issue.
+    /// Maps the numbered records of the in-house file to EDIFACT QUOTES segments (offer, BGM 310):
+    /// the records of ediordrsp, with the QUOTES option codes (02...) of prfdaten.
     /// </summary>
     class ediquotes
     {
         public static string convert(string line)
         {
-            throw new NotImplementedException("ediquotes.convert");
+            return ediordrsp.umsetzen(line, "02");
         }
     }
 }

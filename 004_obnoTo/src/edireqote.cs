@@ -1,17 +1,14 @@
-using System;
-
 namespace obnoTo
 {
     /// <summary>
-    /// Maps line prefixes of the in-house file to EDIFACT REQOTE segments, like the other edi*
-    /// converters. Declared with the member valneriomain uses; finished with the outgoing
-    /// conversion issue.
+    /// Maps the numbered records of the in-house file to EDIFACT REQOTE segments (request for
+    /// quote, BGM 311): the records of ediordrsp, with the REQOTE option codes (00...) of prfdaten.
     /// </summary>
     class edireqote
     {
         public static string convert(string line)
         {
-            throw new NotImplementedException("edireqote.convert");
+            return ediordrsp.umsetzen(line, "00");
         }
     }
 }

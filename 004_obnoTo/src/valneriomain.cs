@@ -898,20 +898,29 @@ namespace obnoTo
                                     if (!sw43 && (iasc > 43))
                                     {
                                         xasc = ediordrsp.convert("043");
-                                        sw.WriteLine(xasc);
-                                        counter = counter + 1;
+                                        if (!xasc.Equals(""))
+                                        {
+                                            sw.WriteLine(xasc);
+                                            counter = counter + 1;
+                                        }
                                     }
                                     if (!sw51 && (iasc > 51))
                                     {
                                         xasc = ediordrsp.convert("051");
-                                        sw.WriteLine(xasc);
-                                        counter = counter + 1;
+                                        if (!xasc.Equals(""))
+                                        {
+                                            sw.WriteLine(xasc);
+                                            counter = counter + 1;
+                                        }
                                     }
                                     if ((!sw52) && (iasc > 52))
                                     {
                                         xasc = ediordrsp.convert("052");
-                                        sw.WriteLine(xasc);
-                                        counter = counter + 1;
+                                        if (!xasc.Equals(""))
+                                        {
+                                            sw.WriteLine(xasc);
+                                            counter = counter + 1;
+                                        }
                                     }
                                     xasc = ediordrsp.convert(asc);
                                     int my = xasc.Count(c => c == '\n');
