@@ -155,6 +155,20 @@ namespace Tests
             Assert.DoesNotContain(edi, x => x.StartsWith("RFF+VA"));
         }
 
+        [Fact]
+        public void OttoOfficeProfileFillsTheTaxAmountsOfEachOrder()
+        {
+            foreach (string betrag in new[] { "2,85", "1,90" })
+                Konvertiere("oo.asc", "00E" + Handel, "00POTTOOFFICE", "001Bestellung", "0024711", "05119", "0684006381333931", "08210", "14517,85", "151" + betrag);
+
+            string[] dateien = Directory.GetFiles(Path.Combine(dir, "Outgoing")).OrderBy(f => f).ToArray();
+            Assert.All(dateien, f => Assert.StartsWith("OOfficeorders_" + Eigen + "_", Path.GetFileName(f)));
+            string[][] edi = Ausgang();
+            Umschlag(edi[1], "ORDERS");
+            Assert.Equal(new[] { "TAX+3+VAT+++:::19", "MOA+150:1.90:EUR:9:5" }, edi[1].SkipWhile(x => !x.StartsWith("TAX")).Take(2));
+            Assert.Contains("MOA+79:17.85:EUR:9:9", edi[1]);
+        }
+
         [Theory]
         [InlineData("00E" + Handel + ";" + Zweit)]
         [InlineData(null)]

@@ -635,7 +635,7 @@ namespace obnoTo
                                     {
                                         prfdaten = prf_obi.einlesen(prf);
                                     }
-                                    else if (prf.ToUpper().StartsWith("OTTO"))
+                                    else if (prf.ToUpper().StartsWith("OTTO") && !prf.ToUpper().Equals("OTTOOFFICE"))
                                     {
                                         prfdaten = prf_otto.einlesen();
                                     }
@@ -1661,6 +1661,7 @@ namespace obnoTo
                     {
                         duml = sr.ReadToEnd();
                         duml = duml.Replace("MOA051", seg151_sp);
+                        seg151_sp = "";
                     }
                     using (StreamWriter sw2 = new StreamWriter(dokn))
                     {
