@@ -169,6 +169,24 @@ namespace Tests
             Assert.Contains("MOA+79:17.85:EUR:9:9", edi[1]);
         }
 
+        // zuc2asc: a BCKEDI file or a despatch advice with message record 100 comes back into the
+        // converting folder as an in-house file, which the next cycle converts.
+        [Theory]
+        [InlineData(new[] { "BCKEDI", "00E" + Handel, "001Bestellung" }, "ORDERS")]
+        [InlineData(new[] { "00E" + Handel, "100" }, "DESADV")]
+        public void HeldBackFilesComeBackAsInHouseFiles(string[] kopf, string typ)
+        {
+            Konvertiere("z.asc", kopf.Concat(new[] { "002Z-1", "0684006381333931", "0825" }).ToArray());
+
+            Assert.Empty(Ausgang());
+            string asc = Path.GetFileName(Directory.GetFiles(Path.Combine(dir, "Converting")).Single());
+            Assert.StartsWith("ausgabe", asc);
+            valneriomain.start(dir, asc);
+            string[] edi = Ausgang().Single();
+            Umschlag(edi, typ);
+            Assert.Equal("BGM+" + (typ == "ORDERS" ? "220" : "351") + "+Z-1+9", edi[3]);
+        }
+
         [Theory]
         [InlineData("00E" + Handel + ";" + Zweit)]
         [InlineData(null)]
