@@ -314,6 +314,45 @@ namespace Tests
         }
 
         [Fact]
+        public void OrdersMadeByTheOutgoingConversionReadBackTheSame()
+        {
+            var kultur = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            foreach (string d in new[] { "Converting", "Outgoing", "EDIout", "PDFout", "Waiting", "Time", "messages/Handel AG/gesendet/data" })
+                Directory.CreateDirectory(Path.Combine(dir, d));
+            foreach (string[] wert in new[] { new[] { "master", "gln", "4000001000005" }, new[] { "master", "firm1", "Muster GmbH" },
+                new[] { "general", "edinr", "0" }, new[] { "general", "lfdnr", "0" }, new[] { "path", "converting", dir + "/Converting" },
+                new[] { "path", "outgoing", dir + "/Outgoing" }, new[] { "path", "ediout", dir + "/EDIout" }, new[] { "path", "pdfout", dir + "/PDFout" } })
+                stammdaten.IniWriteValue(wert[0], wert[1], wert[2]);
+            using (var cn = new System.Data.SQLite.SQLiteConnection("Data Source=" + Path.Combine(dir, "obnoto.sqlite")))
+            {
+                cn.Open();
+                new System.Data.SQLite.SQLiteCommand(File.ReadAllText(Path.Combine(Run.Root, "004_obnoTo", "obnoto.sql")) +
+                    "insert into partner (name, gln, zusatztext) values ('Handel AG', '4012345000009', 'HANDEL');", cn).ExecuteNonQuery();
+            }
+            string[] kopf = { "0024711", "00301.03.2024", "00405.03.2024", "0284012345000009;Handel AG;;Marktplatz 5;DE;54321;Handelsstadt", "052EUR" };
+            string[] artikel = { "0684006381333931", "071A-100", "072Schraube M6", "08210", "0911,50", "0684006381333948", "071A-200", "072Mutter M6", "082250", "0910,10" };
+            File.WriteAllLines(Path.Combine(dir, "Converting", "bestellung.asc"), new[] { "00E4012345000009", "001Bestellung" }.Concat(kopf).Concat(artikel));
+            try
+            {
+                valneriomain.start(dir, "bestellung.asc");
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = kultur;
+            }
+
+            string[] asc = Convert("rueck.edi", File.ReadAllText(Directory.GetFiles(Path.Combine(dir, "Outgoing")).Single()));
+
+            Assert.Equal(new[] { "00R4012345000009", "00S4000001000005", "001ORDERS" }, asc.Take(3));
+            Assert.Equal(kopf, asc.Where(l => kopf.Any(k => k.Substring(0, 3) == l.Substring(0, Math.Min(3, l.Length)))));
+            // the description comes back with its empty second text, the price as EDIFACT gives it
+            // (decimal point, per 1 unit), the unit from QTY as 073
+            Assert.Equal(new[] { "0684006381333931", "071A-100", "072Schraube M6;", "073ST", "08210", "0911.50/1", "0684006381333948", "071A-200", "072Mutter M6;", "073ST", "082250", "0910.10/1" },
+                asc.SkipWhile(l => !l.StartsWith("068")).TakeWhile(l => l != ""));
+        }
+
+        [Fact]
         public void MdnErrorsAreLoggedWithTheirCodes()
         {
             int status = mdnfunc.load("Disposition: automatic-action/MDN-sent-automatically; processed/error: decryption-failed");
