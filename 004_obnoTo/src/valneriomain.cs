@@ -354,9 +354,18 @@ namespace obnoTo
                                         {
                                             id = asc.Substring(3);
                                             sw00R = false;
+                                            if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                            {
+                                                sw.WriteLine("UNS+S'");
+                                                counter = counter + 1;
+                                            }
                                             counter = counter + 1;
                                             sw.WriteLine("UNT+" + counter.ToString() + "+" + del1 + "'");
-                                            sw.WriteLine("UNZ+1+" + del2 + "'");
+                                            del2 = (Int32.Parse(del2) + 1).ToString();
+                                            WritePrivateProfileString("general", "lfdnr", del2, Environment.CurrentDirectory + "\\obnoto.ini");
+                                            sw.WriteLine("UNZ+" + unzzae.ToString() + "+" + del2 + "'");
+                                            unzzae = 0;
+                                            sw145 = false;
                                             sw.Dispose();
                                             fs.Dispose();
                                             sw.Close();
@@ -449,15 +458,19 @@ namespace obnoTo
                                     {
                                         if ((nachsplit) | !(empfGLN.Equals(asc.Substring(3))))
                                         {
-                                            empfGLN = getempfaenger(asc.Substring(3));
-                                            if (empfGLN.Equals(""))
-                                            {
-                                                empfGLN = asc.Substring(3);
-                                            }
                                             sw00R = false;
+                                            if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                            {
+                                                sw.WriteLine("UNS+S'");
+                                                counter = counter + 1;
+                                            }
                                             counter = counter + 1;
                                             sw.WriteLine("UNT+" + counter.ToString() + "+" + del1 + "'");
-                                            sw.WriteLine("UNZ+1+" + del2 + "'");
+                                            del2 = (Int32.Parse(del2) + 1).ToString();
+                                            WritePrivateProfileString("general", "lfdnr", del2, Environment.CurrentDirectory + "\\obnoto.ini");
+                                            sw.WriteLine("UNZ+" + unzzae.ToString() + "+" + del2 + "'");
+                                            unzzae = 0;
+                                            sw145 = false;
                                             sw.Dispose();
                                             fs.Dispose();
                                             sw.Close();
@@ -479,6 +492,11 @@ namespace obnoTo
                                                 cmddata.Parameters.AddWithValue("@receiver", empfGLN);
                                                 cmddata.Parameters.AddWithValue("@message", IniReadValue("master", "gln") + "_" + dokd + endung + ".edi");
                                                 cmddata.ExecuteNonQuery();
+                                            }
+                                            empfGLN = getempfaenger(asc.Substring(3));
+                                            if (empfGLN.Equals(""))
+                                            {
+                                                empfGLN = asc.Substring(3);
                                             }
                                             createpdf();
                                             dokd = DateTime.Now.ToString("yyyyMMddHHmmssff");
@@ -617,7 +635,7 @@ namespace obnoTo
                                     {
                                         prfdaten = prf_obi.einlesen(prf);
                                     }
-                                    else if (prf.ToUpper().StartsWith("OTTO"))
+                                    else if (prf.ToUpper().StartsWith("OTTO") && !prf.ToUpper().Equals("OTTOOFFICE"))
                                     {
                                         prfdaten = prf_otto.einlesen();
                                     }
@@ -663,13 +681,19 @@ namespace obnoTo
                                 {
                                     if (!empfGLN.Equals(asc.Substring(3)))
                                     {
-                                        empfGLN = asc.Substring(3);
                                         sw00R = false;
-                                        sw.WriteLine("UNS+S'");
-                                        counter = counter + 1;
+                                        if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                        {
+                                            sw.WriteLine("UNS+S'");
+                                            counter = counter + 1;
+                                        }
                                         counter = counter + 1;
                                         sw.WriteLine("UNT+" + counter.ToString() + "+" + del1 + "'");
-                                        sw.WriteLine("UNZ+1+" + del2 + "'");
+                                        del2 = (Int32.Parse(del2) + 1).ToString();
+                                        WritePrivateProfileString("general", "lfdnr", del2, Environment.CurrentDirectory + "\\obnoto.ini");
+                                        sw.WriteLine("UNZ+" + unzzae.ToString() + "+" + del2 + "'");
+                                        unzzae = 0;
+                                        sw145 = false;
                                         sw.Dispose();
                                         fs.Dispose();
                                         sw.Close();
@@ -693,6 +717,7 @@ namespace obnoTo
                                             cmddata.Parameters.AddWithValue("@message", IniReadValue("master", "gln") + "_" + dokd + endung + ".edi");
                                             cmddata.ExecuteNonQuery();
                                         }
+                                        empfGLN = asc.Substring(3);
                                         createpdf();
                                         dokd = DateTime.Now.ToString("yyyyMMddHHmmssff");
                                         dokn = currentDir + "\\ausgabe" + dokd + ".edi";
@@ -873,20 +898,29 @@ namespace obnoTo
                                     if (!sw43 && (iasc > 43))
                                     {
                                         xasc = ediordrsp.convert("043");
-                                        sw.WriteLine(xasc);
-                                        counter = counter + 1;
+                                        if (!xasc.Equals(""))
+                                        {
+                                            sw.WriteLine(xasc);
+                                            counter = counter + 1;
+                                        }
                                     }
                                     if (!sw51 && (iasc > 51))
                                     {
                                         xasc = ediordrsp.convert("051");
-                                        sw.WriteLine(xasc);
-                                        counter = counter + 1;
+                                        if (!xasc.Equals(""))
+                                        {
+                                            sw.WriteLine(xasc);
+                                            counter = counter + 1;
+                                        }
                                     }
                                     if ((!sw52) && (iasc > 52))
                                     {
                                         xasc = ediordrsp.convert("052");
-                                        sw.WriteLine(xasc);
-                                        counter = counter + 1;
+                                        if (!xasc.Equals(""))
+                                        {
+                                            sw.WriteLine(xasc);
+                                            counter = counter + 1;
+                                        }
                                     }
                                     xasc = ediordrsp.convert(asc);
                                     int my = xasc.Count(c => c == '\n');
@@ -925,8 +959,11 @@ namespace obnoTo
                                 if (!sw10 && (iasc > 10))
                                 {
                                     xasc = ediinvoic.convert("010");
-                                    sw.WriteLine(xasc);
-                                    counter = counter + 1;
+                                    if (!String.IsNullOrEmpty(xasc))
+                                    {
+                                        sw.WriteLine(xasc);
+                                        counter = counter + 1;
+                                    }
                                 }
                                 if (!sw43 && (iasc > 43))
                                 {
@@ -1101,8 +1138,6 @@ namespace obnoTo
                             else if (todo.Equals("RECADV"))
                             {
                                 string xasc = "";
-                                xasc = edirecadv.convert(asc);
-                                int my = xasc.Count(c => c == '\n');
  								Int32 iasc = Convert.ToInt32(asc.Substring(0, 3));
  								if (!sw43 && (iasc > 43))
                                 {
@@ -1113,6 +1148,8 @@ namespace obnoTo
                                         counter = counter + 1;
                                     }
                                 }
+                                xasc = edirecadv.convert(asc);
+                                int my = xasc.Count(c => c == '\n');
                                if (!xasc.Equals(""))
                                {
                                     sw.WriteLine(xasc);
@@ -1608,6 +1645,7 @@ namespace obnoTo
                 sw145 = false;
                 sw148 = false;
                 swgefahrg = false;
+                swcps = false;
                 testdaten = false;
                 sw85 = false;
 
@@ -1623,6 +1661,7 @@ namespace obnoTo
                     {
                         duml = sr.ReadToEnd();
                         duml = duml.Replace("MOA051", seg151_sp);
+                        seg151_sp = "";
                     }
                     using (StreamWriter sw2 = new StreamWriter(dokn))
                     {
