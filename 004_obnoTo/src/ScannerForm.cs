@@ -45,15 +45,41 @@ namespace obnoTo
             listScanners();
            
         }
-        //Auflistung der Scanner (kommt mit dem Scanner-Issue; bis dahin ohne Geräte)
+        //Auflistung der Scanner
         private void listScanners()
         {
+            deviceManager = new WIA.DeviceManager();
+
+            for (int i = 1; i <= deviceManager.DeviceInfos.Count; i++)
+            {
+                ListViewItem item = new ListViewItem(i.ToString());
+                item.SubItems.Add(deviceManager.DeviceInfos[i].Properties["Name"].get_Value().ToString());
+                scanner.Items.Add(item);
+            }
         }
 
-        //Scan mit dem ausgewählten Scanner (kommt mit dem Scanner-Issue)
+        //Scan mit dem ausgewählten Scanner, Anzeige in der Vorschau
         private void scanner_MouseDoubleClick(object sender, EventArgs e)
         {
-            throw new NotImplementedException("ScannerForm.scanner_MouseDoubleClick");
+            if (scanner.SelectedItems.Count == 0)
+            {
+                status.Text = "Scanner auswählen";
+                return;
+            }
+            standardScanner = scanner.SelectedItems[0].Text;
+            status.Text = "Scan läuft";
+
+            WIA.Device device = deviceManager.DeviceInfos[Convert.ToInt32(standardScanner)].Connect();
+            Scanner.scan(device, "scan.jpeg", true);
+
+            using (System.Drawing.Image bild = System.Drawing.Image.FromFile("scan.jpeg"))
+            {
+                vorschau.Image = new System.Drawing.Bitmap(bild, vorschau.Size);
+            }
+            vorschau.Visible = true;
+            vorschauClear.Enabled = true;
+            convert.Enabled = true;
+            status.Text = "Scan abgeschlossen";
         }
 
         //Einrichtung der Scanner-Liste
