@@ -1,7 +1,12 @@
 // Stand-in for the COM library IWshRuntimeLibrary (Windows Script Host Object Model), which
 // Dienst.cs uses to write Windows shortcuts (.lnk). There is no Windows Script Host here: these are
-// the members the code calls. Saving a shortcut is not done yet (issue 12 does it).
+// the members the code calls. Save writes the shortcut as a text file under its .lnk name: a desktop
+// entry with the target, arguments and working directory. A .lnk keeps its link flags at bytes
+// 0x14-0x17, and Dienst sets "run as administrator" by writing 0x22 (a '"') at byte 0x15: here that
+// byte is the '-' that ends the first line, a comment.
 using System;
+using System.IO;
+using System.Text;
 
 namespace IWshRuntimeLibrary
 {
@@ -35,7 +40,14 @@ namespace IWshRuntimeLibrary
 
         public void Save()
         {
-            throw new NotImplementedException("IWshRuntimeLibrary stand-in: shortcut not written");
+            // Like WSH, it does not create a missing folder.
+            File.WriteAllText(FullName,
+                "# WshShortcut RunAs: -\n" +
+                "[Desktop Entry]\n" +
+                "Type=Application\n" +
+                "Name=" + Path.GetFileNameWithoutExtension(FullName) + "\n" +
+                "Exec=\"" + TargetPath + "\" " + Arguments + "\n" +
+                "Path=" + WorkingDirectory + "\n", new UTF8Encoding(false));
         }
     }
 }
