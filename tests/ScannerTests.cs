@@ -36,7 +36,8 @@ namespace Tests
             using (var conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
             {
                 conn.Open();
-                new SQLiteCommand("CREATE TABLE partner (name TEXT); INSERT INTO partner VALUES ('Muster GmbH'), ('obnoToServer')", conn).ExecuteNonQuery();
+                new SQLiteCommand(File.ReadAllText(Path.Combine(Run.Root, "004_obnoTo", "obnoto.sql")), conn).ExecuteNonQuery();
+                new SQLiteCommand("INSERT INTO partner (name) VALUES ('Muster GmbH'), ('obnoToServer')", conn).ExecuteNonQuery();
             }
 
             using (var form = new ScannerForm())
