@@ -124,7 +124,7 @@ namespace obnoTo
             // settings are written and before the working files are removed.
             try
             {
-                File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\certs\\" + gln + ".cer");
+                File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
             }
             catch (IOException)
             {
@@ -134,8 +134,8 @@ namespace obnoTo
                 {
                     if (result == DialogResult.OK)
                     {
-                        File.Delete(Environment.CurrentDirectory + "\\certs\\" + gln + ".cer");
-                        File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\certs\\" + gln + ".cer");
+                        File.Delete(Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
+                        File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
                     }
                     else
                     {
@@ -153,7 +153,7 @@ namespace obnoTo
             // The same confirmation applies to the PFX in certs.
             try
             {
-                File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\certs\\" + gln + ".pfx");
+                File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
             }
             catch (IOException)
             {
@@ -161,8 +161,8 @@ namespace obnoTo
                 DialogResult result = MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.OK)
                 {
-                    File.Delete(Environment.CurrentDirectory + "\\certs\\" + gln + ".pfx");
-                    File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\certs\\" + gln + ".pfx");
+                    File.Delete(Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
+                    File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
                 }
                 else
                 {
@@ -175,8 +175,6 @@ namespace obnoTo
             {
                 if (start)
                 {
-                    // "Certs" and "certs" name the same folder on the case-insensitive Windows
-                    // file system.
                     stammdaten.IniWriteValue("path", "cert", Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
                     stammdaten.IniWriteValue("path", "cert2", Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
                     stammdaten.IniWriteValue("general", "passwd", passwd);
