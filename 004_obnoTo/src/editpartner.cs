@@ -1,11 +1,13 @@
 using System;
+using System.Data.SQLite;
+using System.IO;
 using System.Windows.Forms;
 
 namespace obnoTo
 {
     /// <summary>
-    /// Edits the partner row of that name. Declared so that its callers compile; its controls and
-    /// work come with the settings and partners issue.
+    /// Edits the partner row of that name, with the fields partneu sets. The name stays as it is,
+    /// because the partner's folders under messages carry it.
     /// </summary>
     public partial class editpartner : Form
     {
@@ -13,8 +15,75 @@ namespace obnoTo
 
         public editpartner(string name)
         {
-            this.Name = "editpartner";
+            InitializeComponent();
             partner = name;
+
+            SQLiteConnection sql_con = new SQLiteConnection("Data Source=obnoto.sqlite");
+            sql_con.Open();
+            SQLiteCommand fsql = new SQLiteCommand("SELECT * FROM partner Where name = @name", sql_con);
+            fsql.Parameters.AddWithValue("@name", partner);
+            SQLiteDataReader rdr = fsql.ExecuteReader();
+            while (rdr.Read())
+            {
+                txtname.Text = rdr.GetString(rdr.GetOrdinal("name"));
+                txtas2id.Text = rdr.GetString(rdr.GetOrdinal("as2id"));
+                txturl.Text = rdr.GetString(rdr.GetOrdinal("url"));
+                txtgln.Text = rdr.GetString(rdr.GetOrdinal("gln"));
+                txtbetreff.Text = rdr.GetString(rdr.GetOrdinal("betreff"));
+                txtzusatz.Text = rdr.GetString(rdr.GetOrdinal("zusatztext"));
+                txtzert.Text = rdr.GetString(rdr.GetOrdinal("partzert"));
+                chksign.Checked = rdr.GetInt32(rdr.GetOrdinal("signv")) == 1;
+                chkcrypt.Checked = rdr.GetInt32(rdr.GetOrdinal("encv")) == 1;
+                chkkomprim.Checked = rdr.GetInt32(rdr.GetOrdinal("komprim")) == 1;
+                // ausedi 0 and 1 are both EANCOM in the partner list.
+                cmbsyntax.SelectedIndex = rdr.GetInt32(rdr.GetOrdinal("ausedi")) == 2 ? 1 : 0;
+            }
+            rdr.Close();
+            sql_con.Close();
+        }
+
+        private void btnsave_Click(object sender, EventArgs e)
+        {
+            SQLiteConnection sql_con = new SQLiteConnection("Data Source=obnoto.sqlite");
+            sql_con.Open();
+            SQLiteCommand update = new SQLiteCommand("UPDATE partner SET betreff=@betreff,as2id=@as2id,url=@url,partzert=@partzert,signv=@sign,signe=@sign,encv=@crypt,ence=@crypt,signmdn=@sign,gln=@gln,zusatztext=@zusatztext,komprim=@komprim,ausedi=@ausedi WHERE name=@name", sql_con);
+            update.Parameters.AddWithValue("@name", partner);
+            update.Parameters.AddWithValue("@betreff", txtbetreff.Text);
+            update.Parameters.AddWithValue("@as2id", txtas2id.Text.Trim());
+            update.Parameters.AddWithValue("@url", txturl.Text.Trim());
+            update.Parameters.AddWithValue("@partzert", txtzert.Text.Trim());
+            update.Parameters.AddWithValue("@sign", chksign.Checked ? 1 : 0);
+            update.Parameters.AddWithValue("@crypt", chkcrypt.Checked ? 1 : 0);
+            update.Parameters.AddWithValue("@gln", txtgln.Text.Replace(" ", ""));
+            update.Parameters.AddWithValue("@zusatztext", txtzusatz.Text);
+            update.Parameters.AddWithValue("@komprim", chkkomprim.Checked ? 1 : 0);
+            update.Parameters.AddWithValue("@ausedi", cmbsyntax.SelectedIndex + 1);
+            update.ExecuteNonQuery();
+            sql_con.Close();
+            this.Close();
+        }
+
+        /// <summary>
+        /// As in partneu: the certificate is copied into Certs and partzert holds its file name.
+        /// </summary>
+        private void btnzert_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog opf = new OpenFileDialog();
+            opf.Filter = "Zertifikate (*.cer;*.crt;*.pem)|*.cer;*.crt;*.pem|All files (*.*)|*.*";
+            if (opf.ShowDialog() == DialogResult.OK)
+            {
+                string ziel = Environment.CurrentDirectory + "\\Certs\\" + Path.GetFileName(opf.FileName);
+                if (!File.Exists(ziel))
+                {
+                    File.Copy(opf.FileName, ziel);
+                }
+                txtzert.Text = Path.GetFileName(opf.FileName);
+            }
+        }
+
+        private void btncancel_Click(object sender, EventArgs e)
+        {
+            this.Close();
         }
     }
 }
