@@ -156,7 +156,7 @@ namespace obnoTo
             // The key is opened writable because a value may be written just below. If the key
             // does not exist it is created, and the save handler relies on that when it opens the
             // key again.
-            mykey = Registry.CurrentUser.OpenSubKey(@"Software\lanrera\obnoTo\", true);
+            mykey = Registry.CurrentUser.OpenSubKey(@"Software\lanrera\obnoTo", true);
             if (mykey == null)
             {
                 mykey = Registry.CurrentUser.CreateSubKey(@"Software\lanrera\obnoTo");
@@ -830,7 +830,7 @@ namespace obnoTo
             // The key was created in the constructor if absent, so it is expected to exist here.
             // The password is written last, after the INI entries and the optional sample
             // quotation.
-            mykey = Registry.CurrentUser.OpenSubKey(@"Software\lanrera\obnoTo\", true);
+            mykey = Registry.CurrentUser.OpenSubKey(@"Software\lanrera\obnoTo", true);
             mykey.SetValue("pdfowner", txtpdfpassw.Text);
 
             this.Close();
