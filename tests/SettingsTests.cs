@@ -132,7 +132,7 @@ namespace Tests
                 Klick(neu, "btnsave_Click");
             }
             Assert.True(Directory.Exists(Path.Combine(dir, "messages", "Baumarkt", "empfangen", "data")));
-            Assert.True(Directory.Exists(Path.Combine(dir, "messages", "Baumarkt", "gesendet", "communication")));
+            Assert.True(Directory.Exists(Path.Combine(dir, "messages", "Baumarkt", "cert")));
 
             using (editpartner edit = new editpartner("Baumarkt"))
             {

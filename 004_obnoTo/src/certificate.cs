@@ -119,7 +119,7 @@ namespace obnoTo
             startInfo.Arguments = "-pvk " + gln + ".pvk -spc " + gln + ".cer -pfx " + gln + ".pfx -pi " + QuoteArgument(passwd) + " -f";
             exeProcess = Process.Start(startInfo);
             exeProcess.WaitForExit();
-            // An existing public certificate in certs makes the copy throw. The user must confirm
+            // An existing public certificate in Certs makes the copy throw. The user must confirm
             // the overwrite, and the default button is Cancel. Cancelling returns before the
             // settings are written and before the working files are removed.
             try
@@ -150,7 +150,7 @@ namespace obnoTo
                 }
 
             }
-            // The same confirmation applies to the PFX in certs.
+            // The same confirmation applies to the PFX in Certs.
             try
             {
                 File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");

@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace obnoTo
 {
     /// <summary>
-    /// A new partner: its row in the partner table and its folders under messages, as insertwir
-    /// builds them for the own entry. Signing and encryption each set both directions and the MDN
+    /// A new partner: its row in the partner table, filled as insertwir fills the own entry, and
+    /// its folders under messages. Signing and encryption each set both directions and the MDN
     /// signature goes with signing, as the partner update in mdnfunc writes them.
     /// </summary>
     public partial class partneu : Form
@@ -41,9 +41,9 @@ namespace obnoTo
                 return;
             }
 
-            // aktiv 9 and the empty text columns are those insertwir gives a new row; ausedi is 1
-            // for EANCOM and 2 for EDITEC, as the partner list reads it.
-            SQLiteCommand insert = new SQLiteCommand("insert into partner (name,betreff,as2id,url,localurl,partzert,signv,signe,encv,ence,signmdn,gln,zusatztext,altablage,zusablage,contenttype,sslzert,httpuser,httppassw,partpassw,komprim,aktiv,ausedi,swpricat,coll,editest,split) values (@name,@betreff,@as2id,@url,'',@partzert,@sign,@sign,@crypt,@crypt,@sign,@gln,@zusatztext,'','','','','','','',@komprim,9,@ausedi,0,0,0,0)", sql_con);
+            // aktiv 9 is what insertwir gives a new row; ausedi is 1 for EANCOM and 2 for EDITEC, as
+            // the partner list reads it. The other columns keep the schema's defaults.
+            SQLiteCommand insert = new SQLiteCommand("insert into partner (name,betreff,as2id,url,partzert,signv,signe,encv,ence,signmdn,gln,zusatztext,komprim,aktiv,ausedi) values (@name,@betreff,@as2id,@url,@partzert,@sign,@sign,@crypt,@crypt,@sign,@gln,@zusatztext,@komprim,9,@ausedi)", sql_con);
             insert.Parameters.AddWithValue("@name", partner);
             insert.Parameters.AddWithValue("@betreff", txtbetreff.Text);
             insert.Parameters.AddWithValue("@as2id", txtas2id.Text.Trim());
@@ -58,18 +58,7 @@ namespace obnoTo
             insert.ExecuteNonQuery();
             sql_con.Close();
 
-            // Ordnerstruktur
-            string dir = Environment.CurrentDirectory;
-            if (!Directory.Exists(dir + "\\messages\\" + partner))
-            {
-                Directory.CreateDirectory(dir + "\\messages\\" + partner);
-                Directory.CreateDirectory(dir + "\\messages\\" + partner + "\\gesendet");
-                Directory.CreateDirectory(dir + "\\messages\\" + partner + "\\gesendet\\data");
-                Directory.CreateDirectory(dir + "\\messages\\" + partner + "\\gesendet\\communication");
-                Directory.CreateDirectory(dir + "\\messages\\" + partner + "\\empfangen");
-                Directory.CreateDirectory(dir + "\\messages\\" + partner + "\\empfangen\\data");
-                Directory.CreateDirectory(dir + "\\messages\\" + partner + "\\cert");
-            }
+            Program.insertfolder(partner);
             this.Close();
         }
 
