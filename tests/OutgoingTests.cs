@@ -4,7 +4,10 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Microsoft.Win32;
 using obnoTo;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 using Xunit;
 
 namespace Tests
@@ -185,6 +188,38 @@ namespace Tests
             string[] edi = Ausgang().Single();
             Umschlag(edi, typ);
             Assert.Equal("BGM+" + (typ == "ORDERS" ? "220" : "351") + "+Z-1+9", edi[3]);
+        }
+
+        // The password for the PDF rights is the registry value pdfowner that stammdaten writes.
+        [Fact]
+        public void EncryptedPdfNeedsThePdfownerPasswordForChanges()
+        {
+            const string Key = "HKEY_CURRENT_USER\\Software\\lanrera\\obnoTo";
+            object alt = Registry.GetValue(Key, "pdfowner", null);
+            string datei = Path.Combine(dir, "Beleg.pdf");
+            var doc = new PdfDocument();
+            doc.AddPage();
+            doc.Save(datei);
+            byte[] offen = File.ReadAllBytes(datei);
+            try
+            {
+                Registry.SetValue(Key, "pdfowner", "");
+                pdfclass.encryptpdf(datei);
+                Assert.Equal(offen, File.ReadAllBytes(datei));
+
+                Registry.SetValue(Key, "pdfowner", "geheim");
+                pdfclass.encryptpdf(datei);
+                Assert.ThrowsAny<Exception>(() => PdfReader.Open(datei, PdfDocumentOpenMode.Modify));
+                Assert.Equal(1, PdfReader.Open(datei, PdfDocumentOpenMode.Import).PageCount);
+                Assert.False(PdfReader.Open(datei, "geheim", PdfDocumentOpenMode.Modify).SecuritySettings.PermitModifyDocument);
+            }
+            finally
+            {
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey("Software\\lanrera\\obnoTo"))
+                {
+                    if (alt == null) k.DeleteValue("pdfowner", false); else k.SetValue("pdfowner", alt);
+                }
+            }
         }
 
         [Theory]
