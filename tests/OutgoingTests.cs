@@ -54,6 +54,15 @@ namespace Tests
             }
         }
 
+        string Wert(string sql)
+        {
+            using (var cn = new SQLiteConnection("Data Source=" + Path.Combine(dir, "obnoto.sqlite")))
+            {
+                cn.Open();
+                return (string)new SQLiteCommand(sql, cn).ExecuteScalar();
+            }
+        }
+
         // Puts the in-house file into the converting folder and converts it as the cycle does.
         void Konvertiere(string datei, params string[] zeilen)
         {
@@ -220,6 +229,62 @@ namespace Tests
                     if (alt == null) k.DeleteValue("pdfowner", false); else k.SetValue("pdfowner", alt);
                 }
             }
+        }
+
+        // The recipient may be named by the partner's zusatztext; a partner with coll=1 collects
+        // its interchanges in Waiting (data row), a file with 00Z waits in Time for its hour (time row).
+        [Theory]
+        [InlineData("HANDEL", "00T", "Waiting", "select empfaenger || '|' || datei from data")]
+        [InlineData(Handel, "00Z24.12.2024;06:30", "Time", "select receiver || '|' || message || '|' || time || '|' || date from time")]
+        public void InterchangeWaitsWhereThePartnerRowOrTimeSays(string empfaenger, string steuer, string ordner, string abfrage)
+        {
+            Sql("update partner set coll = 1 where zusatztext = '" + empfaenger + "'");
+            Konvertiere("w.asc", "00E" + empfaenger, steuer, "001Bestellung", "0021", "0684006381333931", "0821");
+
+            Assert.Empty(Ausgang());
+            string datei = Directory.GetFiles(Path.Combine(dir, ordner)).Single();
+            Assert.Contains("+" + Handel + ":14+", File.ReadAllLines(datei)[1]);
+            Assert.StartsWith(Handel + "|" + Path.GetFileName(datei), Wert(abfrage));
+            Assert.EndsWith(ordner == "Time" ? "|0630|24.12.2024" : ".edi", Wert(abfrage));
+        }
+
+        // Dates go out as CCYYMMDD (formats 102/203), calendar weeks as their Friday.
+        [Theory]
+        [InlineData("01.03.2024", "20240301")]
+        [InlineData("01.03.24", "20240301")]
+        [InlineData("01-03-24", "20240301")]
+        [InlineData("2024-03-01", "20240301")]
+        [InlineData("2024.03.01", "20240301")]
+        [InlineData("01/03/2024", "20240301")]
+        [InlineData("2024/03/01", "20240301")]
+        [InlineData("KW 10 2024", "20240308")]
+        [InlineData("20240301", "20240301")]
+        public void DatesBecomeCcyymmdd(string datum, string edifact)
+        {
+            Assert.Equal(edifact, valneriomain.dat2jmt(datum));
+        }
+
+        // Amounts: German decimal comma to the EDIFACT point with two places; GTIN-8/12/13/14 by check digit.
+        [Theory]
+        [InlineData("1,5", "1.50")]
+        [InlineData("1.234,56", "1234.56")]
+        [InlineData("16", "16")]
+        public void AmountsTakeTheDecimalPoint(string betrag, string edifact)
+        {
+            Assert.Equal(edifact, valneriomain.k2p(betrag));
+        }
+
+        [Theory]
+        [InlineData("4006381333931", true)]
+        [InlineData("4006381333932", false)]
+        [InlineData("96385074", true)]
+        [InlineData("036000291452", true)]
+        [InlineData("10012345678902", true)]
+        [InlineData("400638133393", false)]
+        [InlineData("A006381333931", false)]
+        public void GtinIsCheckedByLengthAndCheckDigit(string gtin, bool gueltig)
+        {
+            Assert.Equal(gueltig, valneriomain.IsValidGtin(gtin));
         }
 
         [Theory]

@@ -3176,12 +3176,12 @@ namespace obnoTo
                 }
                 else if (dat_in.Length == 8 && dat_in.IndexOf('.') == 2)
                 {
-                    dat_out = dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
+                    dat_out = "20" + dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
                     return dat_out;
                 }
                 else if (dat_in.Length > 8 && dat_in.IndexOf('.') == 4)
                 {
-                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(5, 2) + dat_in.Substring(8, 4);
+                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(5, 2) + dat_in.Substring(8, 2);
                     return dat_out;
                 }
                 else if (dat_in.Length == 8 && dat_in.IndexOf('.') == 4)
@@ -3199,7 +3199,7 @@ namespace obnoTo
                 }
                 else if (dat_in.Length == 8 && dat_in.IndexOf('-') == 2)
                 {
-                    dat_out = dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
+                    dat_out = "20" + dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
                     return dat_out;
                 }
                 else if (dat_in.Length > 8 && dat_in.IndexOf('-') == 4)
@@ -3222,7 +3222,7 @@ namespace obnoTo
                 }
                 else if (dat_in.Length > 8 && dat_in.IndexOf('/') == 4)
                 {
-                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(3, 2) + dat_in.Substring(6, 4);
+                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(5, 2) + dat_in.Substring(8, 2);
                     return dat_out;
                 }
             }
