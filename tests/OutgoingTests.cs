@@ -308,6 +308,18 @@ namespace Tests
         }
 
         [Fact]
+        public void TwoMessagesToOneRecipientShareTheInterchangeEachWithItsSummary()
+        {
+            Konvertiere("two.asc", "00E" + Handel, "001Bestellung", "0021", "0684006381333931", "0821", "1451,00",
+                "001Bestellung", "0022", "0684006381333931", "0822");
+
+            string[] edi = Ausgang().Single();
+            Assert.Equal(new[] { "UNT+10+1", "UNT+8+2" }, edi.Where(x => x.StartsWith("UNT")));
+            Assert.Equal(2, edi.Count(x => x == "UNS+S"));
+            Assert.Equal("UNZ+2+1", edi.Last());
+        }
+
+        [Fact]
         public void RecipientChangeClosesTheInterchangeUnderItsOwnRecipient()
         {
             Konvertiere("two.asc", "00E" + Handel, "001Bestellung", "0021001", "0684006381333931", "08210",

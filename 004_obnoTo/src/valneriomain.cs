@@ -1288,6 +1288,7 @@ namespace obnoTo
                                     sw51 = false;
                                     sw52 = false;
                                     sw73 = false;
+                                    sw145 = false;
                                 }
                                 if (asc.Substring(3).ToLower().Trim().Equals("rechnung") | asc.Substring(3).ToLower().Trim().Equals("invoice") | asc.Substring(3).ToLower().Trim().Equals("invoic") | (asc.Substring(3).ToLower().Trim().Equals("warenrechnung")) | asc.Substring(3).ToLower().Trim().StartsWith("gutschrift") | asc.Substring(3).ToLower().Trim().StartsWith("wertgutschrift") | asc.Substring(3).ToLower().Trim().StartsWith("wertbelastung"))
                                 {
