@@ -133,9 +133,9 @@ namespace Tests
             Assert.Equal(new[] { "QTY+47:10:PCE", "PRI+AAB:1.50:::1:PCE", "UNS+S", "MOA+77:17.85", "MOA+79:15.00", "MOA+125:15.00", "MOA+124:2.85" }, edi.Skip(11).Take(7));
         }
 
-        // Each further message type: its UNH, and a segment only its converter writes from the lines.
+        // Each further message type: its UNH, and the segments its converter writes from the lines.
         [Theory]
-        [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "0114711", "0532 Palette", "0684006381333931", "08410", "145" }, new[] { "BGM+351+X-1+9", "CPS+1", "PAC+2++202::9", "QTY+12:10:PCE", "UNS+S", "CNT+2:1" })]
+        [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "0114711", "0532 Palette", "0684006381333931", "073kg", "08410", "145" }, new[] { "BGM+351+X-1+9", "CPS+1", "PAC+2++202::9", "QTY+12:10:KGM", "UNS+S", "CNT+2:1" })]
         [InlineData("IFTSTA", "IFTSTA:D:96A:UN", new[] { "0434000001000005", "068SEND-1", "069geliefert", "070LS-88" }, new[] { "BGM+77", "NAD+CA+4000001000005::9", "CNI+1+SEND-1", "STS+1+21", "RFF+CN:LS-88" })]
         [InlineData("Inventurbericht", "INVRPT:D:01B:UN:EAN010", new[] { "0684006381333931", "08225" }, new[] { "BGM+35+X-1+9", "LIN+1++4006381333931:SRV", "QTY+145:25" })]
         [InlineData("OSTENQ", "OSTENQ:D:01B:UN:EAN004", new[] { "068Bestellung;4711", "0704006381333931", "08210" }, new[] { "BGM+347+X-1+9", "DOC+220+4711", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
@@ -317,6 +317,17 @@ namespace Tests
             Assert.Equal(new[] { "UNT+10+1", "UNT+8+2" }, edi.Where(x => x.StartsWith("UNT")));
             Assert.Equal(2, edi.Count(x => x == "UNS+S"));
             Assert.Equal("UNZ+2+1", edi.Last());
+        }
+
+        [Fact]
+        public void NothingOfOneFileCarriesIntoTheNext()
+        {
+            Konvertiere("des.asc", "00E" + Handel, "001Liefermeldung", "002LS-1", "0532 Palette", "0684006381333931", "073kg", "08410");
+            Konvertiere("rec.asc", "00E" + Handel, "001Wareneingang", "002WE-1", "0684006381333931", "08210");
+
+            string[][] edi = Ausgang();
+            Assert.Contains("QTY+12:10:KGM", edi[0]);
+            Assert.Equal(new[] { "CPS+1", "LIN+1++4006381333931:SRV", "QTY+46:10:PCE" }, edi[1].SkipWhile(x => x != "CPS+1").Take(3));
         }
 
         [Fact]

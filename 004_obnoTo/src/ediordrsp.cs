@@ -223,7 +223,7 @@ namespace obnoTo
                 if (valneriomain.countline == 1)
                 {
                     valneriomain.posheight = valneriomain.height;
-                    string[] kopf = { "Pos", "Artikelnr", "Bezeichnung", "Menge", "bestätigt", "Einzelpreis" };
+                    string[] kopf = { "Pos", "Artikelnr", "Bezeichnung", "Menge", art.Equals("03") ? "bestätigt" : "", "Einzelpreis" };
                     int[] spalte = { 40, 65, 140, 380, 420, 470 };
                     for (int i = 0; i < kopf.Length; i++)
                     {

@@ -1647,6 +1647,7 @@ namespace obnoTo
                 sw148 = false;
                 swgefahrg = false;
                 swcps = false;
+                meinh = "PCE";
                 // die Angaben des PDF-Fußes gehören nur zu diesem Beleg
                 ges145 = ges148 = ges149 = ges150 = ges151 = mwstsatz = vzahl1 = vzahl2 = vlbed = "";
                 rempfanger = v33 = lanschrift = v35 = v37 = abhol = v39 = v40 = eempfanger = v42 = spediteur = v47 = sonst = "";
