@@ -4,7 +4,10 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using Microsoft.Win32;
 using obnoTo;
+using PdfSharp.Pdf;
+using PdfSharp.Pdf.IO;
 using Xunit;
 
 namespace Tests
@@ -48,6 +51,15 @@ namespace Tests
             {
                 cn.Open();
                 new SQLiteCommand(text, cn).ExecuteNonQuery();
+            }
+        }
+
+        string Wert(string sql)
+        {
+            using (var cn = new SQLiteConnection("Data Source=" + Path.Combine(dir, "obnoto.sqlite")))
+            {
+                cn.Open();
+                return (string)new SQLiteCommand(sql, cn).ExecuteScalar();
             }
         }
 
@@ -121,9 +133,9 @@ namespace Tests
             Assert.Equal(new[] { "QTY+47:10:PCE", "PRI+AAB:1.50:::1:PCE", "UNS+S", "MOA+77:17.85", "MOA+79:15.00", "MOA+125:15.00", "MOA+124:2.85" }, edi.Skip(11).Take(7));
         }
 
-        // Each further message type: its UNH, and a segment only its converter writes from the lines.
+        // Each further message type: its UNH, and the segments its converter writes from the lines.
         [Theory]
-        [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "0114711", "0532 Palette", "0684006381333931", "08410", "145" }, new[] { "BGM+351+X-1+9", "CPS+1", "PAC+2++202::9", "QTY+12:10:PCE", "UNS+S", "CNT+2:1" })]
+        [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "0114711", "0532 Palette", "0684006381333931", "073kg", "08410", "145" }, new[] { "BGM+351+X-1+9", "CPS+1", "PAC+2++202::9", "QTY+12:10:KGM", "UNS+S", "CNT+2:1" })]
         [InlineData("IFTSTA", "IFTSTA:D:96A:UN", new[] { "0434000001000005", "068SEND-1", "069geliefert", "070LS-88" }, new[] { "BGM+77", "NAD+CA+4000001000005::9", "CNI+1+SEND-1", "STS+1+21", "RFF+CN:LS-88" })]
         [InlineData("Inventurbericht", "INVRPT:D:01B:UN:EAN010", new[] { "0684006381333931", "08225" }, new[] { "BGM+35+X-1+9", "LIN+1++4006381333931:SRV", "QTY+145:25" })]
         [InlineData("OSTENQ", "OSTENQ:D:01B:UN:EAN004", new[] { "068Bestellung;4711", "0704006381333931", "08210" }, new[] { "BGM+347+X-1+9", "DOC+220+4711", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
@@ -187,6 +199,94 @@ namespace Tests
             Assert.Equal("BGM+" + (typ == "ORDERS" ? "220" : "351") + "+Z-1+9", edi[3]);
         }
 
+        // The password for the PDF rights is the registry value pdfowner that stammdaten writes.
+        [Fact]
+        public void EncryptedPdfNeedsThePdfownerPasswordForChanges()
+        {
+            const string Key = "HKEY_CURRENT_USER\\Software\\lanrera\\obnoTo";
+            object alt = Registry.GetValue(Key, "pdfowner", null);
+            string datei = Path.Combine(dir, "Beleg.pdf");
+            var doc = new PdfDocument();
+            doc.AddPage();
+            doc.Save(datei);
+            byte[] offen = File.ReadAllBytes(datei);
+            try
+            {
+                Registry.SetValue(Key, "pdfowner", "");
+                pdfclass.encryptpdf(datei);
+                Assert.Equal(offen, File.ReadAllBytes(datei));
+
+                Registry.SetValue(Key, "pdfowner", "geheim");
+                pdfclass.encryptpdf(datei);
+                Assert.ThrowsAny<Exception>(() => PdfReader.Open(datei, PdfDocumentOpenMode.Modify));
+                Assert.Equal(1, PdfReader.Open(datei, PdfDocumentOpenMode.Import).PageCount);
+                Assert.False(PdfReader.Open(datei, "geheim", PdfDocumentOpenMode.Modify).SecuritySettings.PermitModifyDocument);
+            }
+            finally
+            {
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey("Software\\lanrera\\obnoTo"))
+                {
+                    if (alt == null) k.DeleteValue("pdfowner", false); else k.SetValue("pdfowner", alt);
+                }
+            }
+        }
+
+        // The recipient may be named by the partner's zusatztext; a partner with coll=1 collects
+        // its interchanges in Waiting (data row), a file with 00Z waits in Time for its hour (time row).
+        [Theory]
+        [InlineData("HANDEL", "00T", "Waiting", "select empfaenger || '|' || datei from data")]
+        [InlineData(Handel, "00Z24.12.2024;06:30", "Time", "select receiver || '|' || message || '|' || time || '|' || date from time")]
+        public void InterchangeWaitsWhereThePartnerRowOrTimeSays(string empfaenger, string steuer, string ordner, string abfrage)
+        {
+            Sql("update partner set coll = 1 where zusatztext = '" + empfaenger + "'");
+            Konvertiere("w.asc", "00E" + empfaenger, steuer, "001Bestellung", "0021", "0684006381333931", "0821");
+
+            Assert.Empty(Ausgang());
+            string datei = Directory.GetFiles(Path.Combine(dir, ordner)).Single();
+            Assert.Contains("+" + Handel + ":14+", File.ReadAllLines(datei)[1]);
+            Assert.StartsWith(Handel + "|" + Path.GetFileName(datei), Wert(abfrage));
+            Assert.EndsWith(ordner == "Time" ? "|0630|24.12.2024" : ".edi", Wert(abfrage));
+        }
+
+        // Dates go out as CCYYMMDD (formats 102/203), calendar weeks as their Friday.
+        [Theory]
+        [InlineData("01.03.2024", "20240301")]
+        [InlineData("01.03.24", "20240301")]
+        [InlineData("01-03-24", "20240301")]
+        [InlineData("2024-03-01", "20240301")]
+        [InlineData("2024.03.01", "20240301")]
+        [InlineData("01/03/2024", "20240301")]
+        [InlineData("2024/03/01", "20240301")]
+        [InlineData("KW 10 2024", "20240308")]
+        [InlineData("20240301", "20240301")]
+        public void DatesBecomeCcyymmdd(string datum, string edifact)
+        {
+            Assert.Equal(edifact, valneriomain.dat2jmt(datum));
+        }
+
+        // Amounts: German decimal comma to the EDIFACT point with two places; GTIN-8/12/13/14 by check digit.
+        [Theory]
+        [InlineData("1,5", "1.50")]
+        [InlineData("1.234,56", "1234.56")]
+        [InlineData("16", "16")]
+        public void AmountsTakeTheDecimalPoint(string betrag, string edifact)
+        {
+            Assert.Equal(edifact, valneriomain.k2p(betrag));
+        }
+
+        [Theory]
+        [InlineData("4006381333931", true)]
+        [InlineData("4006381333932", false)]
+        [InlineData("96385074", true)]
+        [InlineData("036000291452", true)]
+        [InlineData("10012345678902", true)]
+        [InlineData("400638133393", false)]
+        [InlineData("A006381333931", false)]
+        public void GtinIsCheckedByLengthAndCheckDigit(string gtin, bool gueltig)
+        {
+            Assert.Equal(gueltig, valneriomain.IsValidGtin(gtin));
+        }
+
         [Theory]
         [InlineData("00E" + Handel + ";" + Zweit)]
         [InlineData(null)]
@@ -205,6 +305,29 @@ namespace Tests
             Assert.Contains("+" + Handel + ":14+", edi[0][1]);
             Assert.Contains("+" + Zweit + ":14+", edi[1][1]);
             Assert.Contains("PRI+AAB:1.50:CA:AAK:1:PCE", edi[1]);
+        }
+
+        [Fact]
+        public void TwoMessagesToOneRecipientShareTheInterchangeEachWithItsSummary()
+        {
+            Konvertiere("two.asc", "00E" + Handel, "001Bestellung", "0021", "0684006381333931", "0821", "1451,00",
+                "001Bestellung", "0022", "0684006381333931", "0822");
+
+            string[] edi = Ausgang().Single();
+            Assert.Equal(new[] { "UNT+10+1", "UNT+8+2" }, edi.Where(x => x.StartsWith("UNT")));
+            Assert.Equal(2, edi.Count(x => x == "UNS+S"));
+            Assert.Equal("UNZ+2+1", edi.Last());
+        }
+
+        [Fact]
+        public void NothingOfOneFileCarriesIntoTheNext()
+        {
+            Konvertiere("des.asc", "00E" + Handel, "001Liefermeldung", "002LS-1", "0532 Palette", "0684006381333931", "073kg", "08410");
+            Konvertiere("rec.asc", "00E" + Handel, "001Wareneingang", "002WE-1", "0684006381333931", "08210");
+
+            string[][] edi = Ausgang();
+            Assert.Contains("QTY+12:10:KGM", edi[0]);
+            Assert.Equal(new[] { "CPS+1", "LIN+1++4006381333931:SRV", "QTY+46:10:PCE" }, edi[1].SkipWhile(x => x != "CPS+1").Take(3));
         }
 
         [Fact]

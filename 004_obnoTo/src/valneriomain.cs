@@ -1288,6 +1288,7 @@ namespace obnoTo
                                     sw51 = false;
                                     sw52 = false;
                                     sw73 = false;
+                                    sw145 = false;
                                 }
                                 if (asc.Substring(3).ToLower().Trim().Equals("rechnung") | asc.Substring(3).ToLower().Trim().Equals("invoice") | asc.Substring(3).ToLower().Trim().Equals("invoic") | (asc.Substring(3).ToLower().Trim().Equals("warenrechnung")) | asc.Substring(3).ToLower().Trim().StartsWith("gutschrift") | asc.Substring(3).ToLower().Trim().StartsWith("wertgutschrift") | asc.Substring(3).ToLower().Trim().StartsWith("wertbelastung"))
                                 {
@@ -1646,6 +1647,10 @@ namespace obnoTo
                 sw148 = false;
                 swgefahrg = false;
                 swcps = false;
+                meinh = "PCE";
+                // die Angaben des PDF-Fußes gehören nur zu diesem Beleg
+                ges145 = ges148 = ges149 = ges150 = ges151 = mwstsatz = vzahl1 = vzahl2 = vlbed = "";
+                rempfanger = v33 = lanschrift = v35 = v37 = abhol = v39 = v40 = eempfanger = v42 = spediteur = v47 = sonst = "";
                 testdaten = false;
                 sw85 = false;
 
@@ -3176,12 +3181,12 @@ namespace obnoTo
                 }
                 else if (dat_in.Length == 8 && dat_in.IndexOf('.') == 2)
                 {
-                    dat_out = dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
+                    dat_out = "20" + dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
                     return dat_out;
                 }
                 else if (dat_in.Length > 8 && dat_in.IndexOf('.') == 4)
                 {
-                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(5, 2) + dat_in.Substring(8, 4);
+                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(5, 2) + dat_in.Substring(8, 2);
                     return dat_out;
                 }
                 else if (dat_in.Length == 8 && dat_in.IndexOf('.') == 4)
@@ -3199,7 +3204,7 @@ namespace obnoTo
                 }
                 else if (dat_in.Length == 8 && dat_in.IndexOf('-') == 2)
                 {
-                    dat_out = dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
+                    dat_out = "20" + dat_in.Substring(6, 2) + dat_in.Substring(3, 2) + dat_in.Substring(0, 2);
                     return dat_out;
                 }
                 else if (dat_in.Length > 8 && dat_in.IndexOf('-') == 4)
@@ -3222,7 +3227,7 @@ namespace obnoTo
                 }
                 else if (dat_in.Length > 8 && dat_in.IndexOf('/') == 4)
                 {
-                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(3, 2) + dat_in.Substring(6, 4);
+                    dat_out = dat_in.Substring(0, 4) + dat_in.Substring(5, 2) + dat_in.Substring(8, 2);
                     return dat_out;
                 }
             }
