@@ -61,9 +61,9 @@ namespace Tests
 
         string[] Convert(string name, string edi)
         {
-            File.WriteAllText(Path.Combine(dir, "Incoming", name), edi);
+            File.WriteAllText(Path.Combine(dir, "Incoming", name), edi, System.Text.Encoding.Default);
             edi2txtmain.start(dir, name);
-            return File.ReadAllLines(Path.Combine(dir, "ediin", Path.ChangeExtension(name, ".asc")));
+            return File.ReadAllLines(Path.Combine(dir, "ediin", Path.ChangeExtension(name, ".asc")), System.Text.Encoding.Default);
         }
 
         [Fact]
@@ -256,7 +256,7 @@ namespace Tests
 
             Assert.True(empfang.Wait(20000));
             listener.Stop();
-            Assert.Equal(File.ReadAllText(Path.Combine(dir, "ediin", "order.asc")), empfang.Result);
+            Assert.Equal(File.ReadAllText(Path.Combine(dir, "ediin", "order.asc"), System.Text.Encoding.Default), empfang.Result);
         }
 
         [Fact]

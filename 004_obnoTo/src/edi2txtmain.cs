@@ -2508,7 +2508,7 @@ namespace obnoTo
 						}
 					}
 					
-					StreamWriter ano = new StreamWriter (valneriomain.IniReadValue ("path", "ediin") + "\\" + data.Substring(0,data.Length-4)+".asc");
+					StreamWriter ano = new StreamWriter (valneriomain.IniReadValue ("path", "ediin") + "\\" + data.Substring(0,data.Length-4)+".asc", false, Encoding.Default);
 					ano.WriteLine(sb.ToString());	
 					ano.Close();
 					sb.Clear();
