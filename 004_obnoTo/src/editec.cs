@@ -125,6 +125,15 @@ namespace obnoTo
             string posgrp = "";
             string protofile = currentDir + "\\log\\proto.log";
 
+            // every document starts with fresh message state (the statics below are shared with the converters)
+            counter = 0; countline = 1; pos = false; meinh = ""; asp = ""; aspv = "";
+            sw43 = sw45 = sw52 = sw95 = sw97 = sw98 = sw147 = sw148 = false;
+            var061.Clear();
+            kopftext = postext = mwstsatz = vzahl1 = vzahl2 = vlbed = v33 = "";
+            rempfanger = lanschrift = abhol = eempfanger = spediteur = sonst = "";
+            ges145 = ges148 = ges149 = ges150 = ges151 = "";
+            seg11_sp = seg12_sp = seg13_sp = seg14_sp = seg21_sp = seg004_sp = seg100_sp = pbetr_sp = pkond_sp = "";
+
             // Datei Öffnen zum Senden				        
             try {
                 string line;
@@ -252,19 +261,20 @@ namespace obnoTo
                                        // are expected to be set by the converter once a group is
                                        // written.
                                        if (!sw43 && satzart > 43){
-                                         // These filled-in segments are written without being
-                                         // added to counter, so the UNT segment count does not
-                                         // include them.
+                                         // Each filled-in segment counts for UNT.
                                          resultinvoic = editecinvoic.convert("043");
-                                         sw.WriteLine(resultinvoic);                                         
+                                         sw.WriteLine(resultinvoic);
+                                         counter = counter + 1;
                                         }                                 
                                      if (!sw45 && satzart > 45){
                                           resultinvoic = editecinvoic.convert("045");
-                                          sw.WriteLine(resultinvoic);                                         
+                                          sw.WriteLine(resultinvoic);
+                                         counter = counter + 1;
                                          }
                                      if (!sw52 && satzart > 52){
                                          resultinvoic = editecinvoic.convert("052");
-                                         sw.WriteLine(resultinvoic);                                         
+                                         sw.WriteLine(resultinvoic);
+                                         counter = counter + 1;
                                      }
                                      // The position groups 095, 097 and 098 are filled in only
                                      // when their pending value was collected earlier, so an empty
@@ -272,15 +282,18 @@ namespace obnoTo
                                      // emitted.
                                      if (!sw95 && satzart > 95 && (!seg12_sp.Equals(""))){
                                          resultinvoic = editecinvoic.convert("095");
-                                          sw.WriteLine(resultinvoic);                                         
+                                          sw.WriteLine(resultinvoic);
+                                         counter = counter + 1;
                                       }
                                       if (!sw97 && satzart > 97 && (!seg13_sp.Equals(""))){
                                           resultinvoic = editecinvoic.convert("097");
-                                          sw.WriteLine(resultinvoic);                                         
+                                          sw.WriteLine(resultinvoic);
+                                         counter = counter + 1;
                                        }
                                      if (!sw98 && satzart > 98 && (!seg14_sp.Equals(""))){
                                           resultinvoic = editecinvoic.convert("098");
-                                          sw.WriteLine(resultinvoic);                                         
+                                          sw.WriteLine(resultinvoic);
+                                         counter = counter + 1;
                                        }
 
                                      resultinvoic = editecinvoic.convert(line);
@@ -368,6 +381,9 @@ namespace obnoTo
                                     File.Copy(anh, valneriomain.IniReadValue("path", "Anhangout") + "\\" + empfaenger + "_" + dateiTemp + "_" + sourcefilename);
                                 }
                                 string[] divs = line.Split(';');
+                                // editecorders, editecordrsp and editecinvoic take the document
+                                // kind for BGM from kennung
+                                kennung = line.Substring(3);
 
                                 string gal = ":ZZZ";
                                 string gae = ":ZZZ";
@@ -625,19 +641,19 @@ namespace obnoTo
                     // messages and counts as one segment.
                     if (posgrp.Equals("ORDERS") || posgrp.Equals("ORDRSP")) { sw.WriteLine("UNS+S'"); counter = counter + 1; }
 
-                    // The collected lines in var061 go after the body but are not added to
-                    // counter, so they are missing from the UNT count.
+                    // The collected lines in var061 go after the body and count for UNT.
                     var anzgr061 = var061.Count;
                     if(anzgr061 > 0) {
                         for (int xx = 0; xx < anzgr061; xx++) {
                             sw.WriteLine(var061[xx]);
+                            counter = counter + 1;
                         }
                     }
 
 
-                    // UNT carries the segment count and must repeat the UNH reference; UNZ closes
-                    // the interchange with the same reference.
-                    sw.WriteLine("UNT+" + counter.ToString() + "+" + ordr + "'");
+                    // UNT carries the segment count, UNH to UNT, and must repeat the UNH
+                    // reference; UNZ closes the interchange with the same reference.
+                    sw.WriteLine("UNT+" + (counter + 1).ToString() + "+" + ordr + "'");
                     sw.WriteLine("UNZ+1+" + ordr + "'");
                     sw.Close();
                     fout2.Close();

@@ -778,7 +778,7 @@ namespace obnoTo {
                                                                     // ges145 keeps the converted amount for later use.
                                                                     // ges148, ges149 and ges151 do the same for their
                                                                     // totals.
-                                                                    str = "MOA+9:" + valneriomain.k2p(line.Substring(3)) + "'";
+                                                                    str = str + "\r\nMOA+9:" + valneriomain.k2p(line.Substring(3)) + "'";
                                                                     editec.ges145 = valneriomain.k2p(line.Substring(3));
                                                                 }
                                                                 else if (line.StartsWith("147") ) {
