@@ -192,7 +192,7 @@ namespace obnoTo
                     Rectangle pagesize = new Rectangle(PageSize.A4);
                     Document doc = new Document(pagesize);
                     belegnr = valneriomain.IniReadValue("general", "edinr");
-                    PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream("Beleg_" + belegnr + ".pdf", FileMode.Create));
+                    PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream("Beleg.pdf", FileMode.Create));
 
                     if (valneriomain.IniReadValue("general", "cpdf").Equals("1"))
                     {
@@ -1595,7 +1595,7 @@ namespace obnoTo
                         }
                         if (!rabatt.Equals(""))
                         {
-                            SQLquery14 += "<ram:AllowanceTotalAmount currencyID=\"EUR\">" + (Convert.ToDouble(valneriomain.k2p(rabatt)) * -1).ToString() + "</ram:AllowanceTotalAmount>\r\n";
+                            SQLquery14 += "<ram:AllowanceTotalAmount currencyID=\"EUR\">" + (Convert.ToDouble(valneriomain.k2p(rabatt), System.Globalization.CultureInfo.InvariantCulture) * -1).ToString(System.Globalization.CultureInfo.InvariantCulture) + "</ram:AllowanceTotalAmount>\r\n";
                         }
                         else
                         {
@@ -2205,7 +2205,7 @@ namespace obnoTo
                         Process compiler = new Process();
                         try
                         {
-                            compiler.StartInfo = new ProcessStartInfo(currentDir + "\\pdftk.exe", "" + "\"" + valneriomain.zugferdFile.Trim() + "\"" + " attach_files " + ffilename + " output " + outputzugf + "");
+                            compiler.StartInfo = new ProcessStartInfo(currentDir + "\\pdftk.exe", "" + "\"" + valneriomain.zugferdFile.Trim() + "\"" + " attach_files " + ffilename + " output \"" + outputzugf + "\"");
                             compiler.Start();
                             Thread.Sleep(5000);
                             compiler.WaitForExit();
@@ -2217,7 +2217,7 @@ namespace obnoTo
                             Console.WriteLine("Fehler beim erstellen des PDFs");
                         }
 
-                        System.IO.File.Copy(valneriomain.IniReadValue("path", "converting") + "\\" + data, valneriomain.IniReadValue("path", "ediout") + "\\" + System.DateTime.Now.ToString("yyyyMMddHHmmssff") + "_" + data);
+                        // the in-house file goes to ediout once, after the PDF, as with cpdf 1
                         string kan2 = xmlfile.TrimEnd().Substring(xmlfile.LastIndexOf('\\') + 1);
                         System.IO.File.Copy(xmlfile, valneriomain.IniReadValue("path", "anhangout") + "\\" + System.DateTime.Now.ToString("yyyyMMddHHmmssff") + "_" + kan2);
                         string kan4 = outputzugf.TrimEnd().Substring(outputzugf.LastIndexOf('\\') + 1);
@@ -2225,6 +2225,7 @@ namespace obnoTo
                         Console.WriteLine(empfaenger);
                         if ((empfaenger.Contains("@")) && (File.Exists("license.key")))
                         {
+                            Directory.CreateDirectory(valneriomain.IniReadValue("path", "outgoing") + "\\email");
                             System.IO.File.Copy(outputzugf, valneriomain.IniReadValue("path", "outgoing") + "\\email\\" + valneriomain.IniReadValue("master", "gln") + "_" + signtim + doktypnr + ".pdf");
                             string toemail = valneriomain.IniReadValue("path", "outgoing") + "\\email\\" + valneriomain.IniReadValue("master", "gln") + "_" + signtim + doktypnr + ".pdf";
                             email.sendmail(empfaenger, toemail, sndistri);
@@ -2317,6 +2318,7 @@ namespace obnoTo
                         }
                         if ((empfaenger.Contains("@")) && (File.Exists("license.key")))
                         {
+                            Directory.CreateDirectory(valneriomain.IniReadValue("path", "outgoing") + "\\email");
                             System.IO.File.Copy("Beleg.pdf", valneriomain.IniReadValue("path", "outgoing") + "\\email\\" + valneriomain.IniReadValue("master", "gln") + "_" + signtim + doktypnr + ".pdf");
                             string toemail = valneriomain.IniReadValue("path", "outgoing") + "\\email\\" + valneriomain.IniReadValue("master", "gln") + "_" + signtim + doktypnr + ".pdf";
                             email.sendmail(empfaenger, toemail, sndistri);
@@ -2341,6 +2343,7 @@ namespace obnoTo
                                 outputpfad = valneriomain.IniReadValue("Path", "pdfout") + "\\" + valneriomain.IniReadValue("master", "gln") + "_" + signtim + doktypnr + ".pdf";
                             }
                             pdffile = outputpfad;
+                            System.IO.File.Copy("Beleg.pdf", outputpfad);
                         }
                         SQLiteConnection sqlite_conn;
                         SQLiteCommand makeit;
