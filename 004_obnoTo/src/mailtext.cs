@@ -1,66 +1,14 @@
-using System;
-using System.Data.SQLite;
-using System.Windows.Forms;
-
 namespace obnoTo
 {
     /// <summary>
     /// The mail texts of the whitelist (table Mailtext) that whitelist offers for a sender: added
     /// and deleted here.
     /// </summary>
-    public partial class mailtext : Form
+    public class mailtext : namensliste
     {
         public mailtext()
+            : base("mailtext", "Mailtext", "bezeichnung", "Mailtexte")
         {
-            InitializeComponent();
-            einlesen();
-        }
-
-        public void einlesen()
-        {
-            lbliste.Items.Clear();
-            SQLiteConnection conn = new SQLiteConnection("Data Source=obnoto.sqlite");
-            conn.Open();
-            SQLiteCommand comm = new SQLiteCommand("SELECT * FROM Mailtext ORDER BY bezeichnung", conn);
-            SQLiteDataReader read = comm.ExecuteReader();
-            while (read.Read())
-            {
-                lbliste.Items.Add(read.GetString(read.GetOrdinal("bezeichnung")));
-            }
-            conn.Close();
-        }
-
-        private void ausfuehren(string sql, string wert)
-        {
-            SQLiteConnection conn = new SQLiteConnection("Data Source=obnoto.sqlite");
-            conn.Open();
-            SQLiteCommand comm = new SQLiteCommand(sql, conn);
-            comm.Parameters.AddWithValue("@wert", wert);
-            comm.ExecuteNonQuery();
-            conn.Close();
-            einlesen();
-        }
-
-        private void btnadd_Click(object sender, EventArgs e)
-        {
-            if (!txtneu.Text.Trim().Equals(""))
-            {
-                ausfuehren("INSERT INTO Mailtext (bezeichnung) VALUES (@wert)", txtneu.Text.Trim());
-                txtneu.Text = "";
-            }
-        }
-
-        private void btndel_Click(object sender, EventArgs e)
-        {
-            if (lbliste.SelectedItem != null)
-            {
-                ausfuehren("DELETE FROM Mailtext WHERE bezeichnung = @wert", lbliste.SelectedItem.ToString());
-            }
-        }
-
-        private void btnclose_Click(object sender, EventArgs e)
-        {
-            Close();
         }
     }
 }

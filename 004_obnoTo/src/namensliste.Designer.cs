@@ -1,6 +1,6 @@
 namespace obnoTo
 {
-    partial class savewhitelist
+    partial class namensliste
     {
         private System.Windows.Forms.ListBox lbliste;
         private System.Windows.Forms.TextBox txtneu;
@@ -73,7 +73,7 @@ namespace obnoTo
             this.btnclose.UseVisualStyleBackColor = true;
             this.btnclose.Click += new System.EventHandler(this.btnclose_Click);
             // 
-            // savewhitelist
+            // namensliste
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -84,8 +84,7 @@ namespace obnoTo
             this.Controls.Add(this.txtneu);
             this.Controls.Add(this.lbliste);
             this.Icon = global::obnoTo.Properties.Resources.lanrera;
-            this.Name = "savewhitelist";
-            this.Text = "Speicherkonfigurationen";
+            this.Name = "namensliste";
             this.ResumeLayout(false);
             this.PerformLayout();
 
