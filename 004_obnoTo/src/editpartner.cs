@@ -1,21 +1,22 @@
 using System;
 using System.Data.SQLite;
-using System.IO;
-using System.Windows.Forms;
 
 namespace obnoTo
 {
     /// <summary>
-    /// Edits the partner row of that name, with the fields partneu sets. The name stays as it is,
-    /// because the partner's folders under messages carry it.
+    /// Edits the partner row of that name in partneu's form, with the fields partneu sets. The name
+    /// stays as it is, because the partner's folders under messages carry it.
     /// </summary>
-    public partial class editpartner : Form
+    public class editpartner : partneu
     {
         private string partner;
 
         public editpartner(string name)
+            : base(name)
         {
-            InitializeComponent();
+            txtname.ReadOnly = true;
+            this.Name = "editpartner";
+            this.Text = "Partner bearbeiten";
             partner = name;
 
             SQLiteConnection sql_con = new SQLiteConnection("Data Source=obnoto.sqlite");
@@ -42,7 +43,7 @@ namespace obnoTo
             sql_con.Close();
         }
 
-        private void btnsave_Click(object sender, EventArgs e)
+        protected override void btnsave_Click(object sender, EventArgs e)
         {
             SQLiteConnection sql_con = new SQLiteConnection("Data Source=obnoto.sqlite");
             sql_con.Open();
@@ -60,29 +61,6 @@ namespace obnoTo
             update.Parameters.AddWithValue("@ausedi", cmbsyntax.SelectedIndex + 1);
             update.ExecuteNonQuery();
             sql_con.Close();
-            this.Close();
-        }
-
-        /// <summary>
-        /// As in partneu: the certificate is copied into Certs and partzert holds its file name.
-        /// </summary>
-        private void btnzert_Click(object sender, EventArgs e)
-        {
-            OpenFileDialog opf = new OpenFileDialog();
-            opf.Filter = "Zertifikate (*.cer;*.crt;*.pem)|*.cer;*.crt;*.pem|All files (*.*)|*.*";
-            if (opf.ShowDialog() == DialogResult.OK)
-            {
-                string ziel = Environment.CurrentDirectory + "\\Certs\\" + Path.GetFileName(opf.FileName);
-                if (!File.Exists(ziel))
-                {
-                    File.Copy(opf.FileName, ziel);
-                }
-                txtzert.Text = Path.GetFileName(opf.FileName);
-            }
-        }
-
-        private void btncancel_Click(object sender, EventArgs e)
-        {
             this.Close();
         }
     }

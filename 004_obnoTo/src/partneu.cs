@@ -18,7 +18,15 @@ namespace obnoTo
             cmbsyntax.SelectedIndex = 0;
         }
 
-        private void btnsave_Click(object sender, EventArgs e)
+        /// <summary>
+        /// The same form for editpartner, which sets the syntax from the partner row.
+        /// </summary>
+        protected partneu(string partner)
+        {
+            InitializeComponent();
+        }
+
+        protected virtual void btnsave_Click(object sender, EventArgs e)
         {
             string partner = txtname.Text.Trim();
             if (partner.Equals(""))
