@@ -7,20 +7,8 @@ namespace Tests
 {
     // 004: obnoTo's settings go through kernel32's profile functions, which Mono sends to the
     // stand-in in stubs/winapi through the dllmap of obnoTo.exe.config.
-    public class IniTests : IDisposable
+    public class IniTests : InTempDir
     {
-        readonly string alt = Environment.CurrentDirectory;
-
-        public IniTests()
-        {
-            Environment.CurrentDirectory = Run.TempDir();
-        }
-
-        public void Dispose()
-        {
-            Environment.CurrentDirectory = alt;
-        }
-
         [Fact]
         public void ValneriomainReadsWhatStammdatenWrote()
         {

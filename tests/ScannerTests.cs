@@ -11,20 +11,8 @@ namespace Tests
 {
     // 004: ScannerForm scans through the WIA stand-in and queues the scan as PDF; Dienst writes the
     // log files and rolls them over.
-    public class ScannerTests : IDisposable
+    public class ScannerTests : InTempDir
     {
-        readonly string alt = Environment.CurrentDirectory;
-
-        public ScannerTests()
-        {
-            Environment.CurrentDirectory = Run.TempDir();
-        }
-
-        public void Dispose()
-        {
-            Environment.CurrentDirectory = alt;
-        }
-
         static void Click(ScannerForm form, string handler)
         {
             typeof(ScannerForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });

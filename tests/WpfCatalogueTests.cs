@@ -9,20 +9,8 @@ namespace Tests
 {
     // 005: DataAccess and IniConf, the parts that touch no WPF type (MainWindow cannot load under
     // Mono). Both read from the working directory, so every test runs in a fresh one.
-    public class WpfCatalogueTests : IDisposable
+    public class WpfCatalogueTests : InTempDir
     {
-        readonly string alt = Environment.CurrentDirectory;
-
-        public WpfCatalogueTests()
-        {
-            Environment.CurrentDirectory = Run.TempDir();
-        }
-
-        public void Dispose()
-        {
-            Environment.CurrentDirectory = alt;
-        }
-
         static SQLiteConnection ArtList()
         {
             var conn = new SQLiteConnection("Data Source=" + Environment.CurrentDirectory + @"\ArtList.sqlite");
