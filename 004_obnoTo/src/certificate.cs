@@ -119,12 +119,12 @@ namespace obnoTo
             startInfo.Arguments = "-pvk " + gln + ".pvk -spc " + gln + ".cer -pfx " + gln + ".pfx -pi " + QuoteArgument(passwd) + " -f";
             exeProcess = Process.Start(startInfo);
             exeProcess.WaitForExit();
-            // An existing public certificate in certs makes the copy throw. The user must confirm
+            // An existing public certificate in Certs makes the copy throw. The user must confirm
             // the overwrite, and the default button is Cancel. Cancelling returns before the
             // settings are written and before the working files are removed.
             try
             {
-                File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\certs\\" + gln + ".cer");
+                File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
             }
             catch (IOException)
             {
@@ -134,8 +134,8 @@ namespace obnoTo
                 {
                     if (result == DialogResult.OK)
                     {
-                        File.Delete(Environment.CurrentDirectory + "\\certs\\" + gln + ".cer");
-                        File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\certs\\" + gln + ".cer");
+                        File.Delete(Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
+                        File.Copy(Environment.CurrentDirectory + "\\config\\" + gln + ".cer", Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
                     }
                     else
                     {
@@ -150,10 +150,10 @@ namespace obnoTo
                 }
 
             }
-            // The same confirmation applies to the PFX in certs.
+            // The same confirmation applies to the PFX in Certs.
             try
             {
-                File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\certs\\" + gln + ".pfx");
+                File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
             }
             catch (IOException)
             {
@@ -161,8 +161,8 @@ namespace obnoTo
                 DialogResult result = MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
                 if (result == DialogResult.OK)
                 {
-                    File.Delete(Environment.CurrentDirectory + "\\certs\\" + gln + ".pfx");
-                    File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\certs\\" + gln + ".pfx");
+                    File.Delete(Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
+                    File.Copy(Environment.CurrentDirectory + "\\" + gln + ".pfx", Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
                 }
                 else
                 {
@@ -175,8 +175,6 @@ namespace obnoTo
             {
                 if (start)
                 {
-                    // "Certs" and "certs" name the same folder on the case-insensitive Windows
-                    // file system.
                     stammdaten.IniWriteValue("path", "cert", Environment.CurrentDirectory + "\\Certs\\" + gln + ".cer");
                     stammdaten.IniWriteValue("path", "cert2", Environment.CurrentDirectory + "\\Certs\\" + gln + ".pfx");
                     stammdaten.IniWriteValue("general", "passwd", passwd);

@@ -1,16 +1,14 @@
-using System;
-using System.Windows.Forms;
-
 namespace obnoTo
 {
     /// <summary>
-    /// Outside programs of the whitelist (table extwhitelist). Declared so that its callers compile; its controls and work come with the messages issue.
+    /// The outside programs of the whitelist (table extwhitelist) that whitelist offers for a
+    /// sender: added and deleted here.
     /// </summary>
-    public partial class extwhitelist : Form
+    public class extwhitelist : namensliste
     {
         public extwhitelist()
+            : base("extwhitelist", "extwhitelist", "software", "Software")
         {
-            this.Name = "extwhitelist";
         }
     }
 }

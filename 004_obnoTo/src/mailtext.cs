@@ -1,16 +1,14 @@
-using System;
-using System.Windows.Forms;
-
 namespace obnoTo
 {
     /// <summary>
-    /// Mail texts of the whitelist (table Mailtext). Declared so that its callers compile; its controls and work come with the messages issue.
+    /// The mail texts of the whitelist (table Mailtext) that whitelist offers for a sender: added
+    /// and deleted here.
     /// </summary>
-    public partial class mailtext : Form
+    public class mailtext : namensliste
     {
         public mailtext()
+            : base("mailtext", "Mailtext", "bezeichnung", "Mailtexte")
         {
-            this.Name = "mailtext";
         }
     }
 }

@@ -1,16 +1,14 @@
-using System;
-using System.Windows.Forms;
-
 namespace obnoTo
 {
     /// <summary>
-    /// Save rules of the whitelist (table savewhitelist). Declared so that its callers compile; its controls and work come with the messages issue.
+    /// The save configurations of the whitelist (table savewhitelist) that whitelist offers for
+    /// "speichern": added and deleted here.
     /// </summary>
-    public partial class savewhitelist : Form
+    public class savewhitelist : namensliste
     {
         public savewhitelist()
+            : base("savewhitelist", "savewhitelist", "description", "Speicherkonfigurationen")
         {
-            this.Name = "savewhitelist";
         }
     }
 }
