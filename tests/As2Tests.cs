@@ -196,5 +196,19 @@ namespace Tests
             Assert.Contains("enveloped-data", File.ReadAllText(Path.Combine(dir, "messages", "haendler", "empfangen", "data", "orders.edi")));
             Assert.False(File.Exists(Path.Combine(dir, "Incoming", "orders.edi")));
         }
+
+        [Fact]
+        public void MdnIsReadAsProcessedErrorOrTheVendorsDownloadList()
+        {
+            string mdn = "--MDNBoundary\r\nContent-Type: message/disposition-notification\r\n\r\nOriginal-Message-ID: <1@4000001000005>\r\nDisposition: automatic-action/MDN-sent-automatically; ";
+
+            Assert.Equal(1, mdnfunc.load(mdn + "processed\r\n\r\n--MDNBoundary--\r\n"));
+            Assert.Equal(8, mdnfunc.load(mdn + "processed/error: decryption-failed\r\n\r\n--MDNBoundary--\r\n"));
+            string[] fehler = File.ReadAllLines(Path.Combine(dir, "log", "error.log"));
+            Assert.Contains(" - 303 ", fehler[0]);
+            Assert.Contains(" - 300 ", fehler[1]);
+            Assert.Equal(1, mdnfunc.load("Antwort obnoToServer\r\nDownload: 4000002000002_ORDERS_4711.edi#rechnung.pdf\r\n"));
+            Assert.Equal(new[] { "4000002000002_ORDERS_4711.edi", "rechnung.pdf" }, File.ReadAllLines(Path.Combine(dir, "download.asc")));
+        }
     }
 }
