@@ -206,7 +206,7 @@ namespace obnoTo
                             }
                             catch (System.Net.WebException)
                             {
-                                request = WebRequest.Create("http://192.168.2.108/obnoto/" + valneriomain.IniReadValue("as2", "as2id") + "/messages/");
+                                request = WebRequest.Create(Program.oem().Split(':')[0] + ":" + Program.oem().Split(':')[1] + "/obnoto/" + valneriomain.IniReadValue("as2", "as2id") + "/messages/");
                                 request.Credentials = CredentialCache.DefaultCredentials;
                                 response = request.GetResponse();
                                 error.fehler(200, "Es konnte keine Verbindung zum Partner aufgebaut werden");
