@@ -210,5 +210,20 @@ namespace Tests
             Assert.Equal(1, mdnfunc.load("Antwort obnoToServer\r\nDownload: 4000002000002_ORDERS_4711.edi#rechnung.pdf\r\n"));
             Assert.Equal(new[] { "4000002000002_ORDERS_4711.edi", "rechnung.pdf" }, File.ReadAllLines(Path.Combine(dir, "download.asc")));
         }
+
+        [Fact]
+        public void PartnerStateGoesOutAsStatusFileAndComesInThroughBuild()
+        {
+            Sql("INSERT INTO partner (name, as2id, aktiv) VALUES ('haendler', 'HAENDLERAS2', 9)");
+
+            receive.statusok("HAENDLERAS2");
+
+            Assert.Equal(new[] { dir + "\\status.txt;haendler;" }, File.ReadAllLines(Path.Combine(dir, "as2out.csv")));
+            Assert.Equal("9", File.ReadAllText(Path.Combine(dir, "status.txt")).Trim());
+            string header = "AS2-From: HAENDLERAS2\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-2@haendler>\r\n"
+                + "Content-Type: application/octet-stream; name=2026010112000000_status.txt\r\nContent-Disposition: attachment; filename=2026010112000000_status.txt\r\n\r\n";
+            mdnfunc.build(header, header, "", "0\r\n", "", "");
+            Assert.Equal("1\n", Read("SELECT aktiv FROM partner WHERE name = 'haendler'"));
+        }
     }
 }
