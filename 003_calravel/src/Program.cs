@@ -54,7 +54,7 @@ namespace calravel
             // Wenn wir uns bis hierhin durchgearbeitet haben, sollte das Update abgeschlossen sein - theoretisch.
             log.Close();
             logFile.Close();
-            System.Diagnostics.Process.Start(Environment.CurrentDirectory + "\\obnoTo.exe");
+            System.Diagnostics.Process.Start(System.IO.Path.Combine(Environment.CurrentDirectory, "obnoTo.exe"));
             Console.ReadLine();
 
             if (replace == true) Environment.Exit(0);

@@ -94,8 +94,7 @@ namespace obnoTo
                 byte[] byDatas = new byte[fsize];
                 fsize = datas.Read(byDatas, 0, fsize);
                 datas.Close();
-                // under Mono Encoding.Default is UTF-8: who appends to the emptied file writes its byte order mark first
-                string sbytes = ansi.GetString(byDatas).Replace("\u00EF\u00BB\u00BF", "");
+                string sbytes = ansi.GetString(byDatas);
                 byte[] b = ansi.GetBytes(sbytes);
 
                 string[] a = sbytes.Split('\n');

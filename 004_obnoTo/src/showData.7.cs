@@ -185,7 +185,7 @@ namespace obnoTo
             valneriomain.tf.DrawString(GetVersionFromRegistry(), valneriomain.font, XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
 
-            check.verbindung("obnoTo", "http://203.0.113.17:8100");
+            check.verbindung("obnoTo", Program.oem());
 
             // The 80-point jump leaves room for the .NET version text drawn above, which has one
             // line per registry key inside a 232-high rect.
