@@ -53,15 +53,15 @@ namespace Tests
             form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
-        // Answers every message box the action shows with its first button (OK).
-        static void Bestaetigen(Action aktion)
+        // Answers every message box the action shows with the given button.
+        static void Antworten(DialogResult antwort, Action aktion)
         {
             var timer = new Timer { Interval = 300 };
             timer.Tick += delegate
             {
                 foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name.Contains("MessageBox")).ToArray())
                 {
-                    box.DialogResult = DialogResult.OK;
+                    box.DialogResult = antwort;
                 }
             };
             timer.Start();
@@ -159,6 +159,37 @@ namespace Tests
         }
 
         [Fact]
+        public void PartnerIsDeletedFromTheViewerOnlyWhenConfirmed()
+        {
+            using (partneu neu = new partneu())
+            {
+                Feld<TextBox>(neu, "txtname").Text = "Baumarkt";
+                Feld<TextBox>(neu, "txtgln").Text = "4012345000009";
+                Klick(neu, "btnsave_Click");
+            }
+            using (showData viewer = new showData())
+            using (var conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
+            {
+                viewer.Show();
+                conn.Open();
+                var zeilen = new SQLiteCommand("SELECT count(*) FROM partner WHERE name = 'Baumarkt'", conn);
+                ListView liste = Feld<ListView>(viewer, "listpartner");
+                Action<DialogResult> loeschen = antwort =>
+                {
+                    liste.Items.Cast<ListViewItem>().Single(i => i.Text == "Baumarkt").Selected = true;
+                    Antworten(antwort, () => Klick(viewer, "btdelpart_Click"));
+                };
+
+                loeschen(DialogResult.Cancel);
+                Assert.Equal(1L, zeilen.ExecuteScalar());
+                loeschen(DialogResult.OK);
+                Assert.Equal(0L, zeilen.ExecuteScalar());
+                Assert.DoesNotContain(liste.Items.Cast<ListViewItem>(), i => i.Text == "Baumarkt");
+                viewer.Close();
+            }
+        }
+
+        [Fact]
         public void CertificateIsMadeCopiedAndRegistrationQueued()
         {
             string config = Path.Combine(Run.Root, "004_obnoTo", "bin", "Debug", "config");
@@ -175,7 +206,7 @@ namespace Tests
                 Feld<TextBox>(form, "txtort").Text = "Berlin";
                 Feld<TextBox>(form, "txtland").Text = "DE";
                 Feld<TextBox>(form, "txtpassw").Text = "geheim";
-                Bestaetigen(() => Klick(form, "button1_Click"));
+                Antworten(DialogResult.OK, () => Klick(form, "button1_Click"));
             }
             Application.OpenForms["firstconfig"].Close();
 
