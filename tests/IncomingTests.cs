@@ -81,6 +81,18 @@ namespace Tests
         }
 
         [Fact]
+        public void AFailedFileLeavesNothingInTheNextFilesInhouseLines()
+        {
+            File.WriteAllText(Path.Combine(dir, "Incoming", "kaputt.edi"), "UNB+UNOC:3+4000000000017:14+4000000000024:14+261214:0800+K1'\nU'\nUNZ+1+K1'\n");
+            edi2txtmain.start(dir, "kaputt.edi");
+
+            string[] asc = Convert("order.edi", Orders);
+
+            Assert.Equal(new[] { "00R4000002000002", "00S4000001000005", "001ORDERS" }, asc.Take(3));
+            Assert.Contains("Fehler", File.ReadAllText(Path.Combine(dir, "log", "incoming.txt")));
+        }
+
+        [Fact]
         public void PricatOnOneLineIsSplitIntoSegmentsAndArticles()
         {
             string[] asc = Convert("pricat.edi",
@@ -145,7 +157,7 @@ namespace Tests
         public void XmlNamesSenderReceiverPartiesAndPositions()
         {
             stammdaten.IniWriteValue("general", "xml", "1");
-            File.WriteAllText(Path.Combine(dir, "Incoming", "order.edi"), Orders.Substring(Orders.IndexOf("UNB")));
+            File.WriteAllText(Path.Combine(dir, "Incoming", "order.edi"), Orders.Substring(Orders.IndexOf("UNB")), System.Text.Encoding.Default);
 
             edi2txtmain.start(dir, "order.edi");
 
@@ -226,12 +238,12 @@ namespace Tests
                 "<DELIVERY_DATE><DELIVERY_START_DATE>2024-01-20</DELIVERY_START_DATE><DELIVERY_END_DATE>2024-01-22</DELIVERY_END_DATE></DELIVERY_DATE>" +
                 "<PARTIES><PARTY><PARTY_ROLE>buyer</PARTY_ROLE><ADDRESS><bmecat:NAME>Muster GmbH</bmecat:NAME></ADDRESS></PARTY>" +
                 "<PARTY><PARTY_ROLE>supplier</PARTY_ROLE><ADDRESS><bmecat:NAME>Lieferant AG</bmecat:NAME></ADDRESS></PARTY></PARTIES>" +
-                "<PAYMENT><PAYMENT_TERMS><PAYMENT_TERM type=\"unece\">30 Tage netto</PAYMENT_TERM></PAYMENT_TERMS></PAYMENT>" +
+                "<PAYMENT><PAYMENT_TERMS><PAYMENT_TERM type=\"unece\">30 Tage netto</PAYMENT_TERM><TIME_FOR_PAYMENT><DAYS>45</DAYS></TIME_FOR_PAYMENT></PAYMENT_TERMS></PAYMENT>" +
                 "</ORDER_INFO></ORDER_HEADER><ORDER_ITEM_LIST/></ORDER>");
 
             opentransorder.start("order.xml");
 
-            Assert.Equal(new[] { "001Bestellung", "002OT-4711", "0032024-01-15", "0042024-01-20;2024-01-22", "05330 Tage netto", "053", "Muster GmbH", "Lieferant AG" },
+            Assert.Equal(new[] { "001Bestellung", "002OT-4711", "0032024-01-15", "0042024-01-20;2024-01-22", "05330 Tage netto", "05345", "Muster GmbH", "Lieferant AG" },
                 File.ReadAllLines(Path.Combine(dir, "testxml.asc")));
         }
 

@@ -199,6 +199,23 @@ namespace obnoTo {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.opentrans.org/XMLSchema/2.1")]
     [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.opentrans.org/XMLSchema/2.1", IsNullable=false)]
     public partial class TIME_FOR_PAYMENT {
+        
+        private string dAYSField;
+        
+        /// <remarks/>
+        public string DAYS {
+            get {
+                return this.dAYSField;
+            }
+            set {
+                this.dAYSField = value;
+            }
+        }
+        
+        /// <remarks/>
+        public override string ToString() {
+            return this.dAYSField;
+        }
     }
     
     /// <remarks/>

@@ -2539,6 +2539,7 @@ namespace obnoTo
 				} catch (System.Exception ez) {
 					Console.WriteLine("Incoming 3098 " +ez.ToString());
 					sw.WriteLine (ztime + " Fehler: " + ez);
+					sb.Clear();
 				}
 			} catch (IOException e1) {
 				Console.WriteLine (e1);

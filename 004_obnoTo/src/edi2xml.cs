@@ -135,7 +135,7 @@ namespace obnoTo
                     StreamWriter sw;
                     string middleDateTime;
 
-                    using (StreamReader sr = new StreamReader(bstream))
+                    using (StreamReader sr = new StreamReader(bstream, Encoding.Default))
                     {
                         while ((line = sr.ReadLine()) != null)
                         {
@@ -3144,7 +3144,7 @@ namespace obnoTo
                     }
                     swlog.Close(); streamin.Close();
 
-                    sw = new StreamWriter(valneriomain.IniReadValue("path", "ediin") + "\\" + data.Substring(0, data.Length - 4) + ".xml");
+                    sw = new StreamWriter(valneriomain.IniReadValue("path", "ediin") + "\\" + data.Substring(0, data.Length - 4) + ".xml", false, Encoding.Default);
                     sw.WriteLine(bufferhead.ToString());
                     sw.Close();
 
