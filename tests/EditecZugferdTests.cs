@@ -175,6 +175,17 @@ namespace Tests
             Assert.Single(Directory.GetFiles(Path.Combine(dir, "EDIout"), "*_zugferd.asc"));
         }
 
+        [Fact]
+        public void ZugferdWritesEveryInvoiceOfARun()
+        {
+            Zugferd("zugferd1.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).ToArray());
+            Zugferd("zugferd2.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).ToArray());
+
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(dir, "Outgoing"), Eigen + "_*4.xml").Length);
+            Assert.Equal(2, Directory.GetFiles(Path.Combine(dir, "PDFout")).Length);
+            Assert.Empty(Directory.GetFiles(Path.Combine(dir, "Converting")));
+        }
+
         // cpdf 0: the own invoice PDF named by 00F gets the XML attached by pdftk.
         [Fact]
         public void ZugferdAttachesTheXmlToTheOwnPdf()

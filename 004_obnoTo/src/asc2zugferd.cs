@@ -192,7 +192,8 @@ namespace obnoTo
                     Rectangle pagesize = new Rectangle(PageSize.A4);
                     Document doc = new Document(pagesize);
                     belegnr = valneriomain.IniReadValue("general", "edinr");
-                    PdfWriter writer = PdfWriter.GetInstance(doc, new FileStream("Beleg.pdf", FileMode.Create));
+                    FileStream belegpdf = new FileStream("Beleg.pdf", FileMode.Create);
+                    PdfWriter writer = PdfWriter.GetInstance(doc, belegpdf);
 
                     if (valneriomain.IniReadValue("general", "cpdf").Equals("1"))
                     {
@@ -2269,6 +2270,7 @@ namespace obnoTo
                         doc.Close();
                         writer.Close();
                     }
+                    belegpdf.Close();
 
                     if (valneriomain.IniReadValue("general", "encpdf").Equals("1"))
                     {

@@ -1627,32 +1627,7 @@ namespace obnoTo
                 counter = counter + 1;
                 sw.WriteLine("UNT+" + counter.ToString() + "+" + del1 + "'");
                 sw.WriteLine("UNZ+" + unzzae.ToString() + "+" + del2 + "'");
-                unzzae = 0;
-                cpscounter = 1;
-                prfdaten = null;
-                cellborder = false;
-                d01b = false;
-                pos = false;
-                sw51 = false;
-                sw00R = false;
-                sw43 = false;
-                sw45 = false;
-                sw52 = false;
-                sw53 = false;
-                sw55 = false;
-                sw89 = false;
-                sw97 = false;
-                sw46 = false;
-                sw145 = false;
-                sw148 = false;
-                swgefahrg = false;
-                swcps = false;
-                meinh = "PCE";
-                // die Angaben des PDF-Fußes gehören nur zu diesem Beleg
-                ges145 = ges148 = ges149 = ges150 = ges151 = mwstsatz = vzahl1 = vzahl2 = vlbed = "";
-                rempfanger = v33 = lanschrift = v35 = v37 = abhol = v39 = v40 = eempfanger = v42 = spediteur = v47 = sonst = "";
-                testdaten = false;
-                sw85 = false;
+                zuruecksetzen();
 
                 sw.Close();
                 fs.Close();
@@ -1766,7 +1741,39 @@ namespace obnoTo
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                zuruecksetzen();
             }
+        }
+
+        // setzt den Zustand der Konvertierung zurück, so dass die nächste Datei mit einem neuen Austausch beginnt
+        private static void zuruecksetzen()
+        {
+            unzzae = 0;
+            cpscounter = 1;
+            prfdaten = null;
+            cellborder = false;
+            d01b = false;
+            pos = false;
+            sw51 = false;
+            sw00R = false;
+            sw43 = false;
+            sw45 = false;
+            sw52 = false;
+            sw53 = false;
+            sw55 = false;
+            sw89 = false;
+            sw97 = false;
+            sw46 = false;
+            sw145 = false;
+            sw148 = false;
+            swgefahrg = false;
+            swcps = false;
+            meinh = "PCE";
+            // die Angaben des PDF-Fußes gehören nur zu diesem Beleg
+            ges145 = ges148 = ges149 = ges150 = ges151 = mwstsatz = vzahl1 = vzahl2 = vlbed = "";
+            rempfanger = v33 = lanschrift = v35 = v37 = abhol = v39 = v40 = eempfanger = v42 = spediteur = v47 = sonst = "";
+            testdaten = false;
+            sw85 = false;
         }
 
         // Methode zum Ablegen der erzeugten EDI-Datei und der zugehörigen PDF- und Anhangsdateien
