@@ -111,3 +111,7 @@ CREATE TABLE IF NOT EXISTS mailtext (
   id INTEGER PRIMARY KEY AUTOINCREMENT,
   bezeichnung TEXT NOT NULL DEFAULT ''
 );
+-- obnoToServer, the vendor server's own partner entry (never deleted): its URL is [as2] oem of the
+-- shipped obnoto.ini; messages go signed, not encrypted; aktiv 9 as the code gives a new partner.
+INSERT INTO partner (name, as2id, url, signv, signe, aktiv) SELECT 'obnoToServer', 'obnoToServer', 'http://127.0.0.1:80', 1, 1, 9
+  WHERE NOT EXISTS (SELECT 1 FROM partner WHERE name = 'obnoToServer');

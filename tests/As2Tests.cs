@@ -105,7 +105,7 @@ namespace Tests
 
         void Partner(string name, int sign, int encrypt)
         {
-            Sql("INSERT INTO partner (name, betreff, as2id, url, partzert, signv, encv, signe, ence) VALUES (@p0, 'Bestellung', 'HAENDLERAS2', @p1, 'partner.pem', @p2, @p3, @p2, @p3)", name, url, sign, encrypt);
+            Sql("DELETE FROM partner WHERE name = @p0; INSERT INTO partner (name, betreff, as2id, url, partzert, signv, encv, signe, ence) VALUES (@p0, 'Bestellung', 'HAENDLERAS2', @p1, 'partner.pem', @p2, @p3, @p2, @p3)", name, url, sign, encrypt);
         }
 
         // Sends order.edi to each partner through as2out.csv; returns what the partner received.

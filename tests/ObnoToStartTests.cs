@@ -47,8 +47,9 @@ namespace Tests
             using (var conn = new SQLiteConnection("Data Source=obnoto.sqlite"))
             {
                 conn.Open();
+                Assert.Equal(1L, new SQLiteCommand("SELECT count(*) FROM partner WHERE name = 'obnoToServer'", conn).ExecuteScalar());
                 new SQLiteCommand("insert into partner (name) values ('wir')", conn).ExecuteNonQuery();
-                SQLiteDataReader reader = new SQLiteCommand("SELECT * FROM partner", conn).ExecuteReader();
+                SQLiteDataReader reader = new SQLiteCommand("SELECT * FROM partner WHERE name = 'wir'", conn).ExecuteReader();
                 reader.Read();
                 Assert.Equal("wir", reader.GetString(0));
                 Assert.Equal("", reader.GetString(reader.GetOrdinal("gln")));

@@ -16,8 +16,8 @@ using Microsoft.Win32;
 namespace obnoTo
 {
     /// <summary>
-    /// Start of obnoTo and the state the forms and converters share. Declared with the members the
-    /// files use; Main, the licence check and the rest are finished with the start issue.
+    /// Start of obnoTo and the state the forms and converters share: Main, the first start (database,
+    /// folders, registry), the background cycle, the licence check and the vendor server's address.
     /// </summary>
     static class Program
     {
