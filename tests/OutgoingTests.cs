@@ -334,6 +334,7 @@ namespace Tests
         public void AFailedFileLeavesTheNextItsOwnInterchange()
         {
             Konvertiere("kaputt.asc", "00E" + Handel, "001Rechnung", "002R-14100", "00305.03.2026", "010", "028" + Handel, "043", "0684006381333931", "08210", "0912,50", "14529,75");
+            Thread.Sleep(20); // the work file ausgabe<time>.edi is named to the hundredth of a second
             Konvertiere("order.asc", "00E" + Handel, "001Bestellung", "002B-14777", "00301.03.2026", "028" + Handel, "0684006381333931", "08210", "0910,12", "1451,20");
 
             Umschlag(Ausgang().Single(), "ORDERS");
