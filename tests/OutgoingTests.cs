@@ -323,6 +323,7 @@ namespace Tests
         public void NothingOfOneFileCarriesIntoTheNext()
         {
             Konvertiere("des.asc", "00E" + Handel, "001Liefermeldung", "002LS-1", "0532 Palette", "0684006381333931", "073kg", "08410");
+            Thread.Sleep(20); // the interchange in Outgoing is named to the hundredth of a second
             Konvertiere("rec.asc", "00E" + Handel, "001Wareneingang", "002WE-1", "0684006381333931", "08210");
 
             string[][] edi = Ausgang();
