@@ -76,6 +76,7 @@ namespace Tests
             catch (NullReferenceException)
             {
             }
+            Thread.Sleep(20); // the next invoice's XML and PDF are named to the hundredth of a second
         }
 
         // The newest interchange in [path] outgoing as its segments.
@@ -179,7 +180,6 @@ namespace Tests
         public void ZugferdWritesEveryInvoiceOfARun()
         {
             Zugferd("zugferd1.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).ToArray());
-            Thread.Sleep(20); // the outgoing XML and PDF are named to the hundredth of a second
             Zugferd("zugferd2.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).ToArray());
 
             Assert.Equal(2, Directory.GetFiles(Path.Combine(dir, "Outgoing"), Eigen + "_*4.xml").Length);

@@ -68,6 +68,7 @@ namespace Tests
         {
             File.WriteAllLines(Path.Combine(dir, "Converting", datei), zeilen);
             valneriomain.start(dir, datei);
+            Thread.Sleep(20); // the next file's work file and interchange are named to the hundredth of a second
         }
 
         // The interchanges in [path] outgoing, oldest first, each as its segments.
@@ -323,7 +324,6 @@ namespace Tests
         public void NothingOfOneFileCarriesIntoTheNext()
         {
             Konvertiere("des.asc", "00E" + Handel, "001Liefermeldung", "002LS-1", "0532 Palette", "0684006381333931", "073kg", "08410");
-            Thread.Sleep(20); // the interchange in Outgoing is named to the hundredth of a second
             Konvertiere("rec.asc", "00E" + Handel, "001Wareneingang", "002WE-1", "0684006381333931", "08210");
 
             string[][] edi = Ausgang();
@@ -335,7 +335,6 @@ namespace Tests
         public void AFailedFileLeavesTheNextItsOwnInterchange()
         {
             Konvertiere("kaputt.asc", "00E" + Handel, "001Rechnung", "002R-14100", "00305.03.2026", "010", "028" + Handel, "043", "0684006381333931", "08210", "0912,50", "14529,75");
-            Thread.Sleep(20); // the work file ausgabe<time>.edi is named to the hundredth of a second
             Konvertiere("order.asc", "00E" + Handel, "001Bestellung", "002B-14777", "00301.03.2026", "028" + Handel, "0684006381333931", "08210", "0910,12", "1451,20");
 
             Umschlag(Ausgang().Single(), "ORDERS");
