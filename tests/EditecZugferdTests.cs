@@ -62,6 +62,7 @@ namespace Tests
         {
             File.WriteAllLines(Path.Combine(dir, "Converting", datei), zeilen);
             valneriomain.start(dir, datei);
+            Thread.Sleep(20); // the next file's work file and EDITEC output are named to the hundredth of a second
         }
 
         // asc2zugferd.start as valneriomain calls it once the licence allows ZUGFeRD. It ends by

@@ -300,7 +300,10 @@ namespace Tests
             Assert.Empty(Ausgang());
             Assert.False(File.Exists(Path.Combine(dir, "Converting", "pl.asc")));
             foreach (string gln in new[] { Handel, Zweit })
+            {
                 valneriomain.start(dir, "Datei_" + gln + ".asc");
+                Thread.Sleep(20); // the next file's work file and interchange are named to the hundredth of a second
+            }
             string[][] edi = Ausgang();
             Umschlag(edi[0], "PRICAT");
             Assert.Contains("+" + Handel + ":14+", edi[0][1]);
