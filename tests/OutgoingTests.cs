@@ -67,6 +67,12 @@ namespace Tests
         void Konvertiere(string datei, params string[] zeilen)
         {
             File.WriteAllLines(Path.Combine(dir, "Converting", datei), zeilen);
+            Starte(datei);
+        }
+
+        // Converts a file that stands in the converting folder as the cycle does.
+        void Starte(string datei)
+        {
             valneriomain.start(dir, datei);
             Thread.Sleep(20); // the next file's work file and interchange are named to the hundredth of a second
         }
@@ -300,10 +306,7 @@ namespace Tests
             Assert.Empty(Ausgang());
             Assert.False(File.Exists(Path.Combine(dir, "Converting", "pl.asc")));
             foreach (string gln in new[] { Handel, Zweit })
-            {
-                valneriomain.start(dir, "Datei_" + gln + ".asc");
-                Thread.Sleep(20); // the next file's work file and interchange are named to the hundredth of a second
-            }
+                Starte("Datei_" + gln + ".asc");
             string[][] edi = Ausgang();
             Umschlag(edi[0], "PRICAT");
             Assert.Contains("+" + Handel + ":14+", edi[0][1]);
