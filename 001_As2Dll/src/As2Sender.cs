@@ -53,11 +53,32 @@ namespace As2Dll
 					int boundaryIndex = messageText.IndexOf("boundary", 0);
 					System.Console.WriteLine(boundaryIndex.ToString());
 					System.Console.WriteLine("inahlt" + messageText);
-					var requestBytes = latin1.GetBytes(messageText);
+					string contentType = null;
+					int bodyStart = 0;
+					while (bodyStart < messageText.Length)
+					{
+						int lineEnd = messageText.IndexOf('\n', bodyStart);
+						if (lineEnd < 0)
+						{
+							break;
+						}
+						string headerLine = messageText.Substring(bodyStart, lineEnd - bodyStart).TrimEnd('\r');
+						bodyStart = lineEnd + 1;
+						if (headerLine.Length == 0)
+						{
+							break;
+						}
+						if (headerLine.StartsWith("Content-Type:", System.StringComparison.OrdinalIgnoreCase))
+						{
+							contentType = headerLine.Substring(13).Trim();
+						}
+					}
+					var requestBytes = latin1.GetBytes(messageText.Substring(bodyStart));
 					System.Net.WebRequest request = System.Net.WebRequest.Create(fields[5]);
 					request.Credentials = System.Net.CredentialCache.DefaultCredentials;
 					((System.Net.HttpWebRequest)request).UserAgent = "Test Client";
 					request.Method = "POST";
+					request.ContentType = contentType;
 					request.Headers.Add("Subject: " + fields[1]);
 					// Random is newly seeded per line; two lines in the same tick can get the same
 					// Message-ID.
