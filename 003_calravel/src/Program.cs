@@ -17,7 +17,7 @@ namespace calravel
             // Da dieses Programm das Update für obnoTo ist, müssen wir warten, bis alle Instanzen von obnoTo
             // nicht mehr im Arbeitsspeicher verweilen.
             var lanreraProcesses = System.Diagnostics.Process.GetProcessesByName("obnoTo");
-            while (lanreraProcesses.Length > 1)
+            while (lanreraProcesses.Length > 0)
             {
                 Console.WriteLine("Wait");
                 Thread.Sleep(2000);

@@ -1205,7 +1205,7 @@ namespace obnoTo
                     {
                         Console.WriteLine("obnoTo Update existiert schon");
                     }
-                    Program.Execute(@"config\calravel.exe", "\"" + updateordner + "\"");
+                    System.Diagnostics.Process.Start(@"config\calravel.exe", "\"" + updateordner + "\"");
                     Program.notico.Dispose();
                     Environment.Exit(0);
 
