@@ -208,6 +208,11 @@ namespace obnoTo
 							ersteZeile = ersteZeile.Replace("'", "'" + System.Environment.NewLine);
 							ersteZeile = ersteZeile.Replace("#", "'");
 							ersteZeile = ersteZeile.Replace("~", "~" + System.Environment.NewLine);
+							if (!ersteZeile.EndsWith(System.Environment.NewLine))
+							{
+								ersteZeile += System.Environment.NewLine;
+							}
+							ersteZeile += reader.ReadToEnd();
 							umbruch = true;
 						}
 					}
@@ -217,9 +222,9 @@ namespace obnoTo
 					// line.
 					if (umbruch)
 					{
-						System.IO.FileStream fsOut = System.IO.File.Open(currentDir + "\\" + data, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
+						System.IO.FileStream fsOut = System.IO.File.Open(currentDir + "\\" + data, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None);
 						System.IO.StreamWriter writer = new System.IO.StreamWriter(fsOut, System.Text.Encoding.Default);
-						writer.WriteLine(ersteZeile);
+						writer.Write(ersteZeile);
 						writer.Close();
 						fsOut.Close();
 					}
