@@ -35,8 +35,10 @@ namespace obnoTo
             if (mdnsig)
             {
                 // Runs before the request stream opens and works on fixed file names; the body
-                // written below is still the unsigned text.
+                // written below is the signed output.
                 Program.Execute(@"config\openssl.exe", "smime -sign -in eingang.mdn -text -out mdn.msg -signer Certs/mycert.pem");
+                mdndat = File.ReadAllBytes("mdn.msg");
+                mdnrequest.ContentLength = mdndat.Length;
             }
 
             Stream mdnStream = mdnrequest.GetRequestStream();
@@ -74,10 +76,12 @@ namespace obnoTo
             {
                 // If the port cannot be bound the method returns quietly, before Accept is
                 // reached.
+                sockMail.Close();
                 return;
             }
 
             Socket mailsock = sockMail.Accept();
+            sockMail.Close();
 
             Byte[] mailread = new Byte[4048];
             // Reads are taken in three fixed steps: up to 4048 bytes of header, up to 4 bytes of
