@@ -254,7 +254,7 @@ namespace obnoTo
             }
             else
             {
-                fc.Close();
+                fc.Show();
                 fc.TopMost = true;
                 fc.BringToFront();
                 fc.Focus();
