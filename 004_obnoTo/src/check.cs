@@ -161,10 +161,15 @@ namespace obnoTo
 		{
 			bool test = false;
 			string[] url_split = url.Split('/');
+			if (url_split.Length < 3)
+			{
+				log += "Die Partner-URL enthält keinen Server, Verbindungstest nicht möglich\r\n";
+				return "0";
+			}
 			string[] url_nameserverid_split = url_split[2].Split(':');
 			
 			string nameserver = url_nameserverid_split[0];
-			int Port = Convert.ToInt32(url_nameserverid_split[1]);
+			int Port = url_nameserverid_split.Length > 1 ? Convert.ToInt32(url_nameserverid_split[1]) : new Uri(url).Port;
 			
 			//Test, ob Internet funktioniert
 			if(Program.CheckInternetConnection()){
