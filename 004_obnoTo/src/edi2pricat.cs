@@ -49,66 +49,70 @@ namespace obnoTo
         public static int i = 0;
 
         /// <summary>
+        /// Section flags, pending flags and lists carried from one segment to the next.
+        /// </summary>
+        private static ArrayList data = new ArrayList();
+        private static ArrayList sus = new ArrayList();
+        private static ArrayList uns = new ArrayList();
+        private static string priceUnitSuffix = "";
+        private static bool orderRef = false;
+        private static bool aboRef = false;
+        private static bool dqRef = false;
+        private static bool supplierContact = false;
+        private static bool buyerRef = false;
+        private static bool payeeRef = false;
+        private static bool invoiceeRef = false;
+        private static bool contractRef = false;
+        private static bool priceListRef = false;
+        private static bool customerRef = false;
+        private static bool promotionRef = false;
+        private static bool despatchRef = false;
+        private static bool pickupRef = false;
+        private static bool agreementRef = false;
+        private static bool blanketOrderRef = false;
+        private static bool vendorRef = false;
+        private static bool buyerParty = false;
+        private static bool supplierParty = false;
+        private static bool deliveryParty = false;
+        private static bool payeeParty = false;
+        private static bool consigneeParty = false;
+        private static bool otherParty = false;
+        private static bool invoiceeParty = false;
+        private static bool pickupParty = false;
+        private static bool adContact = false;
+        private static bool ocContact = false;
+        private static bool ocSupplierContact = false;
+        private static bool otherContact = false;
+        private static bool inHeader = false;
+        private static bool inItems = false;
+        private static bool inSummary = false;
+        private static bool unitPricePending = false;
+        private static bool pricePending = false;
+        private static bool inPackage = false;
+        private static bool firstPackLevel = false;
+        private static bool taxSeen = false;
+        private static bool group76 = false;
+        private static bool group75 = false;
+        private static bool group84 = false;
+        private static string packDates = "";
+        private static string[] invoiceeInfo = new string[5];
+        private static string[] buyerInfo = new string[5];
+        private static string[] deliveryInfo = new string[5];
+        private static string[] supplierInfo = new string[6];
+        private static string[] orderUnits = new string[4];
+        private static string[] priceQty = new string[2];
+        private static string[] priceQty2 = new string[3];
+        private static string[] classification = new string[13];
+
+        /// <summary>
         /// Classifies the segment by its first three characters and routes values into data (header
-        /// records), uns (article records) or sus (summary records). It always returns an empty
-        /// string. A line shorter than three characters throws at Substring.
+        /// records), uns (article records) or sus (summary records). It returns the records
+        /// written by this call. A line shorter than three characters throws at Substring.
         /// </summary>
         public static string convert(string line)
         {
-            var data = new ArrayList();
-            var sus = new ArrayList();
-            var uns = new ArrayList();
             var sb = new StringBuilder();
             var fb = new StringBuilder();
-            var priceUnitSuffix = "";
-            var orderRef = false;
-            var aboRef = false;
-            var dqRef = false;
-            var supplierContact = false;
-            var buyerRef = false;
-            var payeeRef = false;
-            var invoiceeRef = false;
-            var contractRef = false;
-            var priceListRef = false;
-            var customerRef = false;
-            var promotionRef = false;
-            var despatchRef = false;
-            var pickupRef = false;
-            var agreementRef = false;
-            var blanketOrderRef = false;
-            var vendorRef = false;
-            var buyerParty = false;
-            var supplierParty = false;
-            var deliveryParty = false;
-            var payeeParty = false;
-            var consigneeParty = false;
-            var otherParty = false;
-            var invoiceeParty = false;
-            var pickupParty = false;
-            var adContact = false;
-            var ocContact = false;
-            var ocSupplierContact = false;
-            var otherContact = false;
-            var inHeader = false;
-            var inItems = false;
-            var inSummary = false;
-            var unitPricePending = false;
-            var pricePending = false;
-            var inPackage = false;
-            var firstPackLevel = false;
-            var taxSeen = false;
-            var group76 = false;
-            var group75 = false;
-            var group84 = false;
-            var packDates = "";
-            var invoiceeInfo = new string[5];
-            var buyerInfo = new string[5];
-            var deliveryInfo = new string[5];
-            var supplierInfo = new string[6];
-            var orderUnits = new string[4];
-            var priceQty = new string[2];
-            var priceQty2 = new string[3];
-            var classification = new string[13];
             var joined = "";
             // Record prefixes are fixed-width three-digit numbers. Sorting the lists as strings
             // therefore puts records in prefix order before they are appended.
@@ -247,7 +251,7 @@ namespace obnoTo
                             joined = joined + value + ";";
                         }
 
-                        if (!joined.Equals(";;"))
+                        if (!joined.Equals(";;;;"))
                         {
                             uns.Add("086" + joined);
                             i++;
@@ -261,7 +265,7 @@ namespace obnoTo
                 }
                 case "CAV":
                 {
-                    if (!edi2txtmain.deg(line, 1, 3).Equals("91") ||
+                    if (!edi2txtmain.deg(line, 1, 3).Equals("91") &&
                         !edi2txtmain.deg(line, 1, 3).Equals("246"))
                     {
                         var086[1] = edi2txtmain.deg(line, 1, 0);
@@ -1046,23 +1050,23 @@ namespace obnoTo
                 // record carrying its raw components.
                 case "IMD":
                 {
-                    if (line.Substring(3).Equals("IMD"))
+                    joined = "";
+                    foreach (var value in classification)
                     {
-                        joined = "";
-                        foreach (var value in classification)
-                        {
-                            joined = joined + value + ";";
-                        }
+                        joined = joined + value + ";";
+                    }
 
-                        // classification has thirteen slots. The IMD and PIA+GU paths close the
-                        // current classification block as 069 before a new one starts.
-                        if (!joined.Equals(";;;;;;;;;;;;;"))
-                        {
-                            uns.Add("069" + joined);
-                            i++;
-                            Array.Clear(classification, 0, 12);
-                        }
+                    // classification has thirteen slots. The IMD and PIA+GU paths close the
+                    // current classification block as 069 before a new one starts.
+                    if (!joined.Equals(";;;;;;;;;;;;;"))
+                    {
+                        uns.Add("069" + joined);
+                        i++;
+                        Array.Clear(classification, 0, 12);
+                    }
 
+                    if (line.StartsWith("IMD+A"))
+                    {
                         // IMD+A writes any pending free-form description (072) before its own
                         // value replaces pri072[0].
                         if (line.StartsWith("IMD+A"))
@@ -1257,7 +1261,7 @@ namespace obnoTo
                     {
                         uns.Add("072" + edi2txtmain.deg(line, 3, 3));
                     }
-                    else if (line.StartsWith("IMD+C++"))
+                    else if (line.StartsWith("IMD+C++") && !line.StartsWith("IMD+C++ORU"))
                     {
                         try
                         {
@@ -1422,7 +1426,7 @@ namespace obnoTo
                     {
                         uns.Add("07210039;" + edi2txtmain.deg(line, 3, 3));
                     }
-                    else if (line.StartsWith("IMD+C+13"))
+                    else if (line.StartsWith("IMD+C+13") && !line.StartsWith("IMD+C+134"))
                     {
                         if (line.Contains("EI1"))
                         {
@@ -1618,7 +1622,7 @@ namespace obnoTo
                                 joined = joined + value + ";;";
                             }
 
-                            if (!joined.Equals(";"))
+                            if (!joined.Equals(";;;;;;"))
                             {
                                 uns.Add("070" + joined);
                                 i++;
@@ -1679,7 +1683,7 @@ namespace obnoTo
                                 i++;
                             }
 
-                            Array.Clear(pri076, 0, 3);
+                            Array.Clear(pri076, 0, 4);
                         }
 
                         if (pri078.Length != 0)
@@ -1707,13 +1711,13 @@ namespace obnoTo
                                 joined = joined + value + ";";
                             }
 
-                            if (!joined.Equals(";;;;;;"))
+                            if (!joined.Equals(";;;;;;;"))
                             {
                                 uns.Add("081" + joined);
                                 i++;
                             }
 
-                            Array.Clear(var081, 0, 6);
+                            Array.Clear(var081, 0, 7);
                         }
 
                         if (var083.Length != 0)
@@ -1741,7 +1745,7 @@ namespace obnoTo
                                 joined = joined + value + ";";
                             }
 
-                            if (!joined.Equals(";;"))
+                            if (!joined.Equals(";;;;"))
                             {
                                 uns.Add("086" + joined);
                                 i++;
@@ -2528,7 +2532,7 @@ namespace obnoTo
                     {
                         classification[9] = edi2txtmain.deg(line, 2, 0);
                     }
-                    else if (line.Contains("PI"))
+                    else if (line.Substring(3).Contains("PI"))
                     {
                         classification[10] = edi2txtmain.deg(line, 2, 0);
                     }
@@ -2857,14 +2861,6 @@ namespace obnoTo
                         joined = "";
                     }
 
-                    // The records gathered so far are appended here, before 07210041, 07210044 and
-                    // 07210048 are added to uns.
-                    uns.Sort();
-                    foreach (string entry in uns)
-                    {
-                        fb.AppendLine(entry);
-                    }
-
                     if (var10041.Length != 0)
                     {
                         foreach (var value in var10041)
@@ -2872,7 +2868,7 @@ namespace obnoTo
                             joined = joined + value + ";";
                         }
 
-                        if (!joined.Equals(";;;;;;"))
+                        if (!joined.Equals(";;;;;;;"))
                         {
                             uns.Add("07210041;" + joined);
                             i++;
@@ -2916,6 +2912,16 @@ namespace obnoTo
                         joined = "";
                     }
 
+                    // The records gathered so far, including 07210041, 07210044 and 07210048, are
+                    // appended here.
+                    uns.Sort();
+                    foreach (string entry in uns)
+                    {
+                        fb.AppendLine(entry);
+                    }
+
+                    uns.Clear();
+
                     // QTY+47, +12 and +21 write the quantity as 082. The unit, when present in
                     // 1:2, goes out as a separate 073 record.
                     if (line.StartsWith("QTY+47"))
@@ -2927,7 +2933,7 @@ namespace obnoTo
                             uns.Add("073" + edi2txtmain.package(edi2txtmain.deg(line, 1, 2)));
                         }
                     }
-                    else if (line.StartsWith("QTY+12"))
+                    else if (line.StartsWith("QTY+12") && !line.StartsWith("QTY+129"))
                     {
                         uns.Add("082" + edi2txtmain.deg(line, 1, 1));
                         if (!edi2txtmain.deg(line, 1, 2).Equals(""))
@@ -3247,7 +3253,7 @@ namespace obnoTo
                 }
             }
 
-            return "";
+            return fb.ToString();
         }
     }
 }
