@@ -189,7 +189,7 @@ namespace obnoTo
 					bsync.Close();
 					if (cne1==true)
 					{
-						FileStream fsok = File.Open(fname, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+						FileStream fsok = File.Open(fname, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
 						StreamWriter sok = new StreamWriter((Stream)fsok, Encoding.Default);
 						sok.Write(cnd);
 						cne1=false;
@@ -213,14 +213,19 @@ namespace obnoTo
 							cnd1=cnd1.Replace("'","'"+Environment.NewLine);
 							cnd1=cnd1.Replace("#","'");
 							cnd1=cnd1.Replace("~","~"+Environment.NewLine);
+							if (!cnd1.EndsWith(Environment.NewLine))
+							{
+								cnd1 += Environment.NewLine;
+							}
+							cnd1 += sync.ReadToEnd();
 							cne2=true;
 						}
 					}
 					if (cne2==true)
 					{
-						FileStream fsok = File.Open(fname, FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+						FileStream fsok = File.Open(fname, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
 						StreamWriter sok = new StreamWriter((Stream)fsok, Encoding.Default);
-						sok.WriteLine(cnd1);
+						sok.Write(cnd1);
 						cne2=false;
 						sok.Close();
 						fsok.Close();
@@ -361,7 +366,7 @@ namespace obnoTo
 									foreach (string item in var086) {
 										cci086 = cci086 + item + ";";
 									}
-									if (!cci086.Equals (";;")) {
+									if (!cci086.Equals (";;;;")) {
 										posara.Add ("086" + cci086);
 										i++;
 									}
@@ -371,7 +376,7 @@ namespace obnoTo
 								break;
 
 							case "CAV":
-								if (!deg (line, 1, 3).Equals ("91") || !deg (line, 1, 3).Equals ("246")) {
+								if (!deg (line, 1, 3).Equals ("91") && !deg (line, 1, 3).Equals ("246")) {
 									var086 [1] = deg (line, 1, 0);
 								} else {
 									var086 [1] = deg (line, 1, 3);
@@ -815,7 +820,7 @@ namespace obnoTo
 											posara.Add ("076" + posflush);
 											i++;
 										}
-										Array.Clear(pri076,0,3);
+										Array.Clear(pri076,0,4);
 									}
 									if (pri078.Length != 0 && nachrart.Equals ("PRICAT")) {
 										String posflush = "";
@@ -1093,7 +1098,7 @@ namespace obnoTo
 									imtd [8] = deg (line, 2, 0);
 								} else if (line.Contains("BRI")) {
 									imtd [9] = deg (line, 2, 0);
-								} else if (line.Contains("PI")) {
+								} else if (line.Substring (3).Contains("PI")) {
 									imtd [10] = deg (line, 2, 0);
 								} else if (line.Contains("BLS")) {
 									imtd [11] = deg (line, 2, 0);
@@ -1236,7 +1241,7 @@ namespace obnoTo
 										pri072 [3] = deg (line, 3, 3);
 									} else if (line.StartsWith ("IMD+F++")) {
 										posara.Add ("072" + deg (line, 3, 3));
-									} else if (line.StartsWith ("IMD+C++")) {
+									} else if (line.StartsWith ("IMD+C++") && !line.StartsWith ("IMD+C++ORU")) {
 										try {
 											posara.Add ("07210010;" + deg (line, 3, 0));
 										} catch (Exception) {
@@ -1317,7 +1322,7 @@ namespace obnoTo
 										posara.Add ("07210038;Vorbestellartikel");
 									} else if (line.StartsWith ("IMD+E+")) {
 										posara.Add ("07210039;" + deg (line, 3, 3));
-									} else if (line.StartsWith ("IMD+C+13")) {
+									} else if (line.StartsWith ("IMD+C+13") && !line.StartsWith ("IMD+C+134")) {
 										if (line.Contains ("EI1")) {
 											var10040 [0] = deg (line, 3, 0);
 										} else {
@@ -2424,7 +2429,7 @@ namespace obnoTo
 										}
 									}
 								}
-								else if ((line.StartsWith ("QTY+12") || line.StartsWith ("QTY+46")|| line.StartsWith ("QTY+131"))  && (nachrart.Equals ("DESADV") || nachrart.Equals ("PRICAT"))) {						
+								else if (((line.StartsWith ("QTY+12") && !(line.StartsWith ("QTY+129") && nachrart.Equals ("PRICAT"))) || line.StartsWith ("QTY+46")|| line.StartsWith ("QTY+131"))  && (nachrart.Equals ("DESADV") || nachrart.Equals ("PRICAT"))) {						
 									if (nachrart.Equals ("DESADV")) {
 										posara.Add ("084" + deg (line, 1, 1));
 										if (!deg (line, 1, 2).Equals ("")) { //Inhalt Gebinde							        	
@@ -3057,7 +3062,7 @@ namespace obnoTo
 					posara.Add ("076" + proj076);
 					i++;
 				}
-				Array.Clear(pri076,0,3);
+				Array.Clear(pri076,0,4);
 			}
 			if (pri078.Length != 0 && nachrart.Equals("PRICAT")) {
 				String pri078_t = "";
@@ -3260,6 +3265,7 @@ namespace obnoTo
 					sb.AppendLine (amis);
 				}
 			}
+			posara.Clear ();
 			if (var10041.Length != 0) {
 				String pnua = "";
 				foreach (string item in var10041) {
