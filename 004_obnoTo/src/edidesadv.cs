@@ -290,9 +290,9 @@ namespace obnoTo
                     if (line.Contains("SUR"))
                     {
                         // The SUR text is split after 70 payload characters into two text
-                        // components. The line must be at least 76 characters long, or Substring
-                        // throws.
-                        result = "FTX+SUR+++" + line.Substring(6, 70) + ":" + line.Substring(76) + "'";
+                        // components. A shorter text goes into the first component only.
+                        if (line.Length > 76) result = "FTX+SUR+++" + line.Substring(6, 70) + ":" + line.Substring(76) + "'";
+                        else result = "FTX+SUR+++" + line.Substring(6) + "'";
                     }
                     else if (line.Contains("ZZZ"))
                     {
@@ -639,9 +639,9 @@ namespace obnoTo
                 {
                     if (line.Contains(";"))
                     {
-                        // CTA and RFF+VA are both gated on field 1, the contact. Field 0 alone
-                        // does not produce RFF+VA.
-                        if (!valneriomain.deg(line.Substring(3), 1).Equals(""))
+                        // RFF+VA is written when field 0, the number, is not empty, and CTA when
+                        // field 1, the contact, is not empty.
+                        if (!valneriomain.deg(line.Substring(3), 0).Equals(""))
                         {
                             result = "RFF+VA:" + valneriomain.deg(line.Substring(3), 0) + "'";
                         }
@@ -667,6 +667,7 @@ namespace obnoTo
                         {
                             result = result + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
                         }
+                        result = result.TrimStart('\r', '\n');
 
                         valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.merkheight, (double)250, 232);
                         valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
@@ -1206,6 +1207,10 @@ namespace obnoTo
                     {
                         result = result + "AAD+" + valneriomain.deg(line.Substring(3), 1) + "::92'";
                     }
+                    else
+                    {
+                        result = result + "'";
+                    }
                 }
                 else
                 {
@@ -1432,9 +1437,9 @@ namespace obnoTo
                 }
 
                 // The item-number type is chosen here. A valid GTIN is marked EN, or SRV when d01b
-                // is set. Otherwise it is IN under profile 02, else SA. The check uses the whole
-                // payload, including any ";" part.
-                if (valneriomain.IsValidGtin(line.Substring(3)))
+                // is set. Otherwise it is IN under profile 02, else SA. The check uses the item
+                // number only, without any ";" part.
+                if (valneriomain.IsValidGtin(line.Substring(3).Split(';')[0]))
 
                 {
                     if (valneriomain.d01b) result += "SRV'"; else result += "EN'";
@@ -1465,12 +1470,12 @@ namespace obnoTo
                 else
                 {
                     // Without an open LIN from 068, record 070 starts its own position: it numbers
-                    // it, opens CPS+1 for the first one, and adds the number as PIA+5. With an
+                    // it, opens CPS+1 for the first one unless a CPS exists, and adds the number as PIA+5. With an
                     // open LIN it adds PIA+1 to it instead.
                     if (!valneriomain.pos)
                     {
                         valneriomain.countline = valneriomain.countline + 1;
-                        if (valneriomain.countline == 1)
+                        if (valneriomain.countline == 1 && !valneriomain.swcps)
                         {
                             result = "CPS+1'\r\n";
                         }
@@ -1676,7 +1681,7 @@ namespace obnoTo
                 }
                 else
                 {
-                    result = "MEA+PD+AAW:::+LTR:+" + line.Substring(3) + "'";
+                    result = "MEA+PD+AAW:::+LTR:" + line.Substring(3) + "'";
                 }
             }
 
@@ -1979,7 +1984,7 @@ namespace obnoTo
                 }
                 else
                 {
-                    result = "GIN+BX:" + line.Substring(3) + "'";
+                    result = "GIN+BX+" + line.Substring(3) + "'";
                 }
             }
 
