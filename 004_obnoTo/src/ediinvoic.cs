@@ -82,14 +82,13 @@ namespace obnoTo
                 }
                 else if ((valneriomain.prfdaten != null) && (Array.IndexOf(valneriomain.prfdaten, "0401013") > -1))
                 {
-                    // Substring(3, 70) needs at least 73 characters on the line. A shorter head
-                    // text throws ArgumentOutOfRangeException in this branch and in the AAI and
-                    // SUR branches that use the same call.
-                    line2 = line2 + "FTX+AAK+++" + line.Substring(3, 70) + "'";
+                    // At most 70 characters of the head text are taken, here and in the AAI and
+                    // SUR branches. A shorter head text is taken whole.
+                    line2 = line2 + "FTX+AAK+++" + line.Substring(3, Math.Min(70, line.Length - 3)) + "'";
                 }
                 else if ((valneriomain.prfdaten != null) && (Array.IndexOf(valneriomain.prfdaten, "0401030") > -1))
                 {
-                    line2 = line2 + "FTX+AAI+++" + line.Substring(3, 70) + "'";
+                    line2 = line2 + "FTX+AAI+++" + line.Substring(3, Math.Min(70, line.Length - 3)) + "'";
                 }
                 else if ((valneriomain.prfdaten != null) && (Array.IndexOf(valneriomain.prfdaten, "0401035") > -1))
                 {
@@ -135,7 +134,7 @@ namespace obnoTo
                                 s1 = s1 + "+" + valneriomain.deg(line.Substring(3), 7);
                             }
                             s1 = s1 + "'";
-                            line2 = s1;
+                            line2 = line2 + s1;
                         }
                         catch (Exception e1)
                         {
@@ -144,8 +143,8 @@ namespace obnoTo
                    else if (line.Contains("SUR"))
                         {
                             // Drops the first three payload characters (the "SUR" marker) and
-                            // takes 70 characters. The line must be at least 76 characters long.
-                            line2 = line2 + "FTX+SUR+++" + line.Substring(6, 70) + "'";
+                            // takes at most 70 characters. A shorter text is taken whole.
+                            line2 = line2 + "FTX+SUR+++" + line.Substring(6, Math.Min(70, line.Length - 6)) + "'";
                         }
                         else if (line.Contains("ZZZ"))
                         {
@@ -1495,13 +1494,12 @@ namespace obnoTo
                 }
                 else
                 {
-                    // The "99999" segment is overwritten by any of the branches below, since each
-                    // of them assigns line2.
+                    // The "99999" segment replaces the branches below.
                     if (valneriomain.deg(line.Substring(3), 0).Equals("99999"))
                     {
                         line2 = "QTY+" + valneriomain.deg(line.Substring(3), 1) + ":" + valneriomain.k2p(valneriomain.deg(line.Substring(3),2)) + ":" + valneriomain.mewahl(valneriomain.deg(line.Substring(3), 3)) + "'";
                     }
-                    if ((valneriomain.prfdaten != null) && (Array.IndexOf(valneriomain.prfdaten, "0408202") > -1))
+                    else if ((valneriomain.prfdaten != null) && (Array.IndexOf(valneriomain.prfdaten, "0408202") > -1))
                     {
                         // 0408202 sends the same quantity as both invoiced (47) and delivered
                         // (46).
