@@ -158,9 +158,9 @@ namespace obnoTo
                 {
                     if (line.Contains(";"))     //--- Wenn Trennzeichen ; vorhanden, dann ist es eine Adresse an sich -------
                     {
-                        // The VA reference is written only when field 1, the contact, is not
-                        // empty, although the value comes from field 0.
-                        if (!valneriomain.deg(line.Substring(3), 1).Equals(""))
+                        // The VA reference is written only when field 0, the number, is not
+                        // empty.
+                        if (!valneriomain.deg(line.Substring(3), 0).Equals(""))
                         {
                             s = "RFF+VA:" + valneriomain.deg(line.Substring(3), 0) + "'"; // VA = VAT Registration Number
                         }
@@ -187,6 +187,7 @@ namespace obnoTo
                         {
                             s += "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
                         }
+                        s = s.TrimStart('\r', '\n');
                     }
                     else
                     {
@@ -289,9 +290,9 @@ namespace obnoTo
                     {
                         s = pia + "PIA+" + vonei + "+"
                              + valneriomain.deg(line.Substring(3), 0) + ":BP'";  //BP = Mitgl Natnr.
-                        // When the line holds ";", this assignment replaces the BP segment built
-                        // just before, so only the IN segment is returned.
-                        s = pia + "PIA+1+" + valneriomain.deg(line.Substring(3), 1) + ":IN'";  //IN = Vendors Item Number.
+                        // When the line holds ";", the IN segment is appended after the BP
+                        // segment built just before.
+                        s += "\r\nPIA+1+" + valneriomain.deg(line.Substring(3), 1) + ":IN'";  //IN = Vendors Item Number.
 
                     }
                     else
