@@ -222,9 +222,10 @@ namespace obnoTo
                     else if (line.Contains("SUR"))
                     {
                         // This relies on fixed positions: characters 6 to 75 form the first text
-                        // component and the rest forms the second, so the line must be at least 76
-                        // characters long or Substring throws.
-                        trse = "FTX+SUR+++" + line.Substring(6, 70) + ":" + line.Substring(76) + "'";
+                        // component and the rest forms the second. A shorter text goes into the
+                        // first component only.
+                        if (line.Length > 76) trse = "FTX+SUR+++" + line.Substring(6, 70) + ":" + line.Substring(76) + "'";
+                        else trse = "FTX+SUR+++" + line.Substring(6) + "'";
                     }
                     else if (line.Contains("ZZZ"))
                     {
@@ -287,6 +288,7 @@ namespace obnoTo
                                 if (lenght == 6)
                                 {
                                     trse = trse + "+DE'" + "\r\n" + "FTX+ZZZ+1++" + valneriomain.deg(line.Substring(3), i).Trim();
+                                    lenght = 1;
                                 }
                                 else if (i == 0)
                                 {
@@ -1154,33 +1156,33 @@ namespace obnoTo
                     {
                         trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 2) + ":TE'";
                     }
-                    if (cnt48 >= 3 && !valneriomain.deg(line.Substring(3), 2).Equals(""))
+                    if (cnt48 >= 3 && !valneriomain.deg(line.Substring(3), 3).Equals(""))
                     {
-                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 2) + ":EM'";
+                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 3) + ":EM'";
                     }
-                    if (cnt48 >= 4 && !valneriomain.deg(line.Substring(3), 2).Equals(""))
+                    if (cnt48 >= 4 && !valneriomain.deg(line.Substring(3), 4).Equals(""))
                     {
-                        trse = "CTA+GR+:" + valneriomain.deg(line.Substring(3), 1) + "'";
+                        trse = trse + "\r\nCTA+GR+:" + valneriomain.deg(line.Substring(3), 4) + "'";
                     }
-                    if (cnt48 >= 5 && !valneriomain.deg(line.Substring(3), 2).Equals(""))
+                    if (cnt48 >= 5 && !valneriomain.deg(line.Substring(3), 5).Equals(""))
                     {
-                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 2) + ":TE'";
+                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 5) + ":TE'";
                     }
-                    if (cnt48 >= 6 && !valneriomain.deg(line.Substring(3), 2).Equals(""))
+                    if (cnt48 >= 6 && !valneriomain.deg(line.Substring(3), 6).Equals(""))
                     {
-                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 2) + ":EM'";
+                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 6) + ":EM'";
                     }
-                    if (cnt48 >= 7 && !valneriomain.deg(line.Substring(3), 2).Equals(""))
+                    if (cnt48 >= 7 && !valneriomain.deg(line.Substring(3), 7).Equals(""))
                     {
-                        trse = "CTA+IC+:" + valneriomain.deg(line.Substring(3), 1) + "'";
+                        trse = trse + "\r\nCTA+IC+:" + valneriomain.deg(line.Substring(3), 7) + "'";
                     }
-                    if (cnt48 >= 8 && !valneriomain.deg(line.Substring(3), 2).Equals(""))
+                    if (cnt48 >= 8 && !valneriomain.deg(line.Substring(3), 8).Equals(""))
                     {
-                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 2) + ":TE'";
+                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 8) + ":TE'";
                     }
-                    if (cnt48 >= 9 && !valneriomain.deg(line.Substring(3), 2).Equals(""))
+                    if (cnt48 >= 9 && !valneriomain.deg(line.Substring(3), 9).Equals(""))
                     {
-                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 2) + ":EM'";
+                        trse = trse + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 9) + ":EM'";
                     }
                 }
             }
@@ -1547,7 +1549,7 @@ namespace obnoTo
                         valneriomain.countline = valneriomain.countline + 1;
                         if (valneriomain.prfdaten != null && Array.IndexOf(valneriomain.prfdaten, "0106803") >= 0)
                         {
-                            trse = "LIN+" + valneriomain.countline.ToString() + "++0:EN";
+                            trse = "LIN+" + valneriomain.countline.ToString() + "++0:EN'\r\n";
                         }
                         else
                         {
@@ -1844,7 +1846,8 @@ namespace obnoTo
                         trse = "DTM+361:" + valneriomain.dat2jmt(valneriomain.deg(line.Substring(3), 0)) + ":102'";
                         try
                         {
-                            trse = "DTM+364:" + valneriomain.dat2jmt(valneriomain.deg(line.Substring(3), 0)) + ":102'";
+                            if (!valneriomain.deg(line.Substring(3), 1).Equals(""))
+                            trse = trse + "\r\nDTM+364:" + valneriomain.dat2jmt(valneriomain.deg(line.Substring(3), 1)) + ":102'";
                         }
                         catch (Exception)
                         {
