@@ -127,12 +127,13 @@ namespace obnoTo
                     edifact = edifact + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
 
                     // stdout fuer Replikat
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 10;
 
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+                    valneriomain.height += 10;
 
                 }
 
@@ -175,12 +176,13 @@ namespace obnoTo
                     edifact = edifact + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
 
                     // stdout fuer Replikat
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 10;
 
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+                    valneriomain.height += 10;
 
 
                 }
@@ -223,12 +225,13 @@ namespace obnoTo
                     edifact = edifact + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
 
                     // stdout fuer Replikat
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 10;
 
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+                    valneriomain.height += 10;
 
                 }
 
@@ -270,12 +273,13 @@ namespace obnoTo
                     edifact = edifact + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
 
                     // stdout fuer Replikat
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 10;
 
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+                    valneriomain.height += 10;
 
 
                 }
@@ -334,12 +338,13 @@ namespace obnoTo
                     edifact = edifact + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
 
                     // stdout fuer Replikat
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 10;
 
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+                    valneriomain.height += 10;
 
                 }
 
@@ -390,12 +395,13 @@ namespace obnoTo
                     edifact = edifact + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
 
                     // stdout fuer Replikat
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 10;
 
-                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+                    valneriomain.height += 10;
                     
                 }
 
