@@ -154,9 +154,9 @@ namespace obnoTo
      else if (line.Contains("SUR"))
      {
       // The SUR text comes from fixed columns: 70 characters from offset 6, then everything after
-      // column 76 as a second component. This only works if the line is at least 76 characters
-      // long.
-      pricat = "FTX+SUR+++"+line.Substring(6,70)+":"+line.Substring(76)+"'";
+      // column 76 as a second component. A shorter text goes into the first component only.
+      if (line.Length > 76) pricat = "FTX+SUR+++"+line.Substring(6,70)+":"+line.Substring(76)+"'";
+      else pricat = "FTX+SUR+++"+line.Substring(6)+"'";
      }	
      else if (line.Contains("ZZZ"))
      {
@@ -923,6 +923,7 @@ namespace obnoTo
       valneriomain.countline += 1;
       lin069 = "LIN+"+valneriomain.countline.ToString()+"'\r\n";	
      } 
+     pricat = lin069;
      if (! valneriomain.deg (line.Substring(3),0).Equals(""))
      {
       pricat = lin069+"PIA+1+"+valneriomain.deg(line.Substring(3),0)+":GU'";
@@ -1095,7 +1096,7 @@ namespace obnoTo
       {
        pricat += "\r\n";
       }
-      pricat = "PIA+1+"+valneriomain.deg(line.Substring(3),1)+":IN'";
+      pricat += "PIA+1+"+valneriomain.deg(line.Substring(3),1)+":IN'";
      }
      else
      {
@@ -1445,7 +1446,13 @@ namespace obnoTo
       }
       else
       if (   (art072 == 10034 || valneriomain.sw10034)
-          && ! line.Contains("{}")
+          && line.Contains("{}")
+         )
+      {
+       pricat = "";
+      }
+      else
+      if (   (art072 == 10034 || valneriomain.sw10034)
          )
       {
        // This works like the 10009 description block, but for the TDS text with the flag sw10034.
@@ -1908,7 +1915,7 @@ namespace obnoTo
       else
       if (valneriomain.deg(line.Substring(3),1).Equals(""))
       {
-       valneriomain.dtm_pri78 = "DTM+361:"+valneriomain.dat2jmt(line.Substring(3))+":102'";
+       valneriomain.dtm_pri78 = "DTM+361:"+valneriomain.dat2jmt(valneriomain.deg(line.Substring(3),0))+":102'";
       }
       else
       if (! valneriomain.deg(line.Substring(3),0).Equals(""))
@@ -2062,8 +2069,10 @@ namespace obnoTo
       }
       pricat = "MEA+PD+LN:4+"+valneriomain.mewahl(w080a)+":"
         +w080[0].Substring(3)+"'";
+      if (cnt080 >= 1)
       pricat += "\r\nMEA+PD+WD:4+"+valneriomain.mewahl(w080a)+":"
         +w080[1]+"'";
+      if (cnt080 >= 2)
       pricat += "\r\nMEA+PD+HT:4+"+valneriomain.mewahl(w080a)+":"
         +w080[2]+"'";
 
@@ -2596,10 +2605,11 @@ namespace obnoTo
     {
      // The GHS CCI and CAV pair is put in front only once; the flag is cleared after it has been
      // used.
+     string ghs086 = "";
      if (valneriomain.swgefahrg)
      {
-      pricat += "CCI+++GHS::9'";
-      pricat += "\r\nCAV+:::TRUE'\r\n";
+      ghs086 += "CCI+++GHS::9'";
+      ghs086 += "\r\nCAV+:::TRUE'\r\n";
       valneriomain.swgefahrg = false;
      }
      if (line.Contains(";"))
@@ -2616,6 +2626,7 @@ namespace obnoTo
        pricat = valneriomain.pricatcci(valneriomain.deg(line.Substring (3),0),
         valneriomain.deg(line.Substring (3),1),"","");
       }		
+      if (line.Count(c => c == ';') < 3)
       try
       {
        pricat = valneriomain.pricatcci(valneriomain.deg(line.Substring (3),0),
@@ -2676,6 +2687,7 @@ namespace obnoTo
      {
       pricat += "CCI+++"+valneriomain.deg(line.Substring (3),0)+"'";
      }
+     pricat = ghs086 + pricat;
     }
    }
 
@@ -2755,9 +2767,9 @@ namespace obnoTo
     if (line.Contains(";"))
     {
      pricat = "PRI+AAB:"+valneriomain.deg(line,0).Replace(',','.')+":CA:LIU:"+w089n+":"
-        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line.Substring(3),2)))+"'";
+        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line,2)))+"'";
      pricat += "\r\nPRI+AAB:"+valneriomain.deg(line,1).Replace(',','.')+":CA:PRP:"+w089n+":"
-        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line.Substring(3),2)))+"'";
+        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line,2)))+"'";
     }
     else	
     {
@@ -2906,9 +2918,9 @@ namespace obnoTo
      if (line.Contains(";"))
      {
       pricat = "PRI+AAE:"+valneriomain.k2p(valneriomain.deg(line,0))+"::SRP:"+w093n+":"
-        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line.Substring(3),2)))+"'";
+        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line,2)))+"'";
       pricat += "\r\nPRI+AAB:"+valneriomain.k2p(valneriomain.deg(line,1))+":CA:AAL:"+w093n+":"
-        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line.Substring(3),2)))+"'";
+        +valneriomain.mewahl(valneriomain.k2p(valneriomain.deg(line,2)))+"'";
      }	
      else
      {
@@ -3034,17 +3046,17 @@ namespace obnoTo
       pricat = "PAC+++CT+"+line.Substring(3)+"'";      
      }
      else
-     if (line.Substring(3,3).Equals("MHD"))
+     if (line.Substring(3).StartsWith("MHD", StringComparison.Ordinal))
      {
       pricat = "PAC++:31+:::FRESH'";
      }
      else 
-     if (line.Substring(3,3).Equals("PRI"))
+     if (line.Substring(3).StartsWith("PRI", StringComparison.Ordinal))
      {
       pricat = "PAC++:53'";
      }
      else 
-     if (line.Substring(3,3).Equals("ZUT"))
+     if (line.Substring(3).StartsWith("ZUT", StringComparison.Ordinal))
      {
       pricat = "PAC++:54'";
      }
@@ -3105,12 +3117,12 @@ namespace obnoTo
       pricat = "MEA+PD+LN:4+"+wei098+":"+wb098[0].Substring(3)+"'";
       sw098 = true;
      }
-     if (! wb098[1].Equals(""))
+     if (cnt098 >= 1 && ! wb098[1].Equals(""))
      {
       pricat += "\r\nMEA+PD+WD:4+"+wei098+":"+wb098[1]+"'";
       sw098 = true;
      }
-     if (! wb098[2].Equals(""))
+     if (cnt098 >= 2 && ! wb098[2].Equals(""))
      {
       pricat += "\r\nMEA+PD+HT:4+"+wei098+":"+wb098[2]+"'";
       sw098 = true;
@@ -3160,7 +3172,7 @@ namespace obnoTo
      }
      if (cnt098 >= 10 && ! wb098[10].Equals(""))
      {
-      pricat += "\r\nMEA+CT+NPL+PCEE:"+valneriomain.k2p(wb098[10])+"'";
+      pricat += "\r\nMEA+CT+NPL+PCE:"+valneriomain.k2p(wb098[10])+"'";
      }
     }
    }
