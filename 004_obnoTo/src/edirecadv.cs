@@ -203,7 +203,7 @@ namespace obnoTo
                 {
                     if (line.Contains(";"))
                     {
-                        if (!valneriomain.deg(line.Substring(3), 1).Equals(""))
+                        if (!valneriomain.deg(line.Substring(3), 0).Equals(""))
                         {
                             e = "RFF+VA:" + valneriomain.deg(line.Substring(3), 0) + "'";
                         }
@@ -227,6 +227,7 @@ namespace obnoTo
                         {
                             e = e + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
                         }
+                        e = e.TrimStart('\r', '\n');
                     }
                     else
                     {
@@ -525,9 +526,9 @@ namespace obnoTo
                 {
                     e = e + "LIN+" + valneriomain.countline.ToString() + "++" + line.Substring(3) + ":";
                 }
-                // The product id qualifier depends on the whole record text. A valid GTIN is
+                // The product id qualifier depends on the item id. A valid GTIN is
                 // marked SRV when d01b is set and EN otherwise. Any other id is marked SA.
-                if(valneriomain.IsValidGtin(line.Substring(3)))
+                if(valneriomain.IsValidGtin(line.Contains(";") ? valneriomain.deg(line.Substring(3), 0) : line.Substring(3)))
                 {
                     if (valneriomain.d01b) e += "SRV'";
                     else e += "EN'";
@@ -578,11 +579,12 @@ namespace obnoTo
                 else
                 {
                     // With no open LIN, 070 starts its own item: countline goes up, a CPS+1 is
-                    // added for the first item, and the id is written as PIA+5 with code list 92.
+                    // added for the first item unless a CPS exists, and the id is written as PIA+5
+                    // with code list 92.
                     if (!valneriomain.pos)
                     {
                         valneriomain.countline++;
-                        if (valneriomain.countline == 1)
+                        if (valneriomain.countline == 1 && valneriomain.swcps == false)
                         {
                             e = "CPS+1'\r\n";
                         }
@@ -754,7 +756,7 @@ namespace obnoTo
                 {
                     // PCI+36E is always followed by a GIN+BX that carries the vendor package id.
                     e = "PCI+36E'\r\n";
-                    e = e + "GIN+BX:" + line.Substring(3) + "'";
+                    e = e + "GIN+BX+" + line.Substring(3) + "'";
                 }
             }
             else if (line.StartsWith("105"))//srv
