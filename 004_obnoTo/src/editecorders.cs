@@ -547,14 +547,14 @@ namespace obnoTo
             {                
                 if (line.Contains(";"))
                 {
-                    // When both fields are filled, the second wins and only RFF+LI is returned.
+                    // When both fields are filled, RFF+CO and RFF+LI are both returned.
                     if (!valneriomain.deg(line.Substring(3), 0).Equals(""))
                     {
                         convert_string = "RFF+CO:" + valneriomain.deg(line.Substring(3), 0) + "'";
                     }
                     if (!valneriomain.deg(line.Substring(3), 1).Equals(""))
                     {
-                        convert_string = "RFF+LI:" + valneriomain.deg(line.Substring(3), 1) + "'";
+                        convert_string = (convert_string.Equals("") ? "" : convert_string + "\r\n") + "RFF+LI:" + valneriomain.deg(line.Substring(3), 1) + "'";
                     }
                 }
                 else
@@ -616,7 +616,7 @@ namespace obnoTo
             valneriomain.rect = new XRect(372, valneriomain.height, 112, 232);
             // The percent sign follows the closing bracket, so a rate of 19 prints as
             // "Steuerbetrag (19)%:".
-            valneriomain.tf.DrawString("Steuerbetrag (" + valneriomain.mwstsatz + ")%: ", schriftgross, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+            valneriomain.tf.DrawString("Steuerbetrag (" + editec.mwstsatz + ")%: ", schriftgross, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
             valneriomain.rect = new XRect(472, valneriomain.height, 82, 232);
             valneriomain.tf.Alignment = XParagraphAlignment.Right;
             valneriomain.tf.DrawString(valneriomain.ges151 + " " + valneriomain.IniReadValue("master", "currency"), schriftgross, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
@@ -652,12 +652,12 @@ namespace obnoTo
                 valneriomain.height += 40;
                 valneriomain.gfx.DrawLine(XPens.Black, 40, valneriomain.height, 552, valneriomain.height);
             }
-            if (!valneriomain.lanschrift.Equals(""))
+            if (!editec.lanschrift.Equals(""))
             {
                 valneriomain.rect = new XRect(40, valneriomain.height, 250, 232);
                 valneriomain.tf.DrawString("Lieferanschrift", schriftkleinfett, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                 valneriomain.rect = new XRect(40, valneriomain.height + 6, 250, 232);
-                valneriomain.tf.DrawString(valneriomain.lanschrift, schriftklein, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
+                valneriomain.tf.DrawString(editec.lanschrift, schriftklein, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                 valneriomain.rect = new XRect(340, valneriomain.height + 6, 250, 232);
                 valneriomain.tf.DrawString(valneriomain.v35, schriftklein, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                 valneriomain.rect = new XRect(240, valneriomain.height + 12, 250, 232);
