@@ -179,7 +179,7 @@ namespace obnoTo
                 if (line.Contains(";"))
                 {
                     SEG = "RFF+AEP:" + valneriomain.deg(line.Substring(3), 0) + "'";
-                    SEG = "RFF+AFO:" + valneriomain.deg(line.Substring(3), 1).Substring(3, 30) + "'";
+                    SEG = SEG + "\r\nRFF+AFO:" + valneriomain.deg(line.Substring(3), 1).Substring(3, 30) + "'";
                     // The AFP reference is added only when field 1 is longer than 33 characters.
                     // Field 1 must have at least 33 characters for the 30-character AFO part
                     // starting at index 3.
@@ -727,7 +727,7 @@ namespace obnoTo
                 if (line.Contains(";"))
                 {
                     SEG = "PRI+NTP:" + valneriomain.k2p(valneriomain.deg(line.Substring(3), 0)) + "::1:" + editec.meinh + "'";
-                    SEG = "PRI+GRP:" + valneriomain.k2p(valneriomain.deg(line.Substring(3), 1)) + "::1:" + editec.meinh + "'";
+                    SEG = SEG + "\r\nPRI+GRP:" + valneriomain.k2p(valneriomain.deg(line.Substring(3), 1)) + "::1:" + editec.meinh + "'";
                 }
                 else
                 {
@@ -750,7 +750,7 @@ namespace obnoTo
                     }
                     if (!valneriomain.deg(line.Substring(3), 1).Equals(""))
                     {
-                        SEG = "RFF+LI:" + valneriomain.deg(line.Substring(3), 1) + "'";
+                        SEG = (SEG.Equals("") ? "" : SEG + "\r\n") + "RFF+LI:" + valneriomain.deg(line.Substring(3), 1) + "'";
                     }
                 }
                 else
@@ -828,9 +828,9 @@ namespace obnoTo
             }
             else if (line.StartsWith("107"))
             {
-                // SCC+22 has no terminator of its own, and the QTY segment follows it after a CRLF
+                // SCC+22 ends with its own terminator, and the QTY segment follows it after a CRLF
                 // in the same returned string.
-                SEG = "SCC+22";
+                SEG = "SCC+22'";
                 SEG = SEG + "\r\nQTY+11:" + valneriomain.k2p(line.Substring(3)) + ":" + editec.meinh + "'";
             }
             else if (line.StartsWith("108"))
@@ -907,7 +907,7 @@ namespace obnoTo
             valneriomain.height += 10;
             valneriomain.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Left;
             valneriomain.rect = new PdfSharp.Drawing.XRect(372, valneriomain.height, 112, 232);
-            valneriomain.tf.DrawString("Steuerbetrag (" + valneriomain.mwstsatz + ")%: ", f, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
+            valneriomain.tf.DrawString("Steuerbetrag (" + editec.mwstsatz + ")%: ", f, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             valneriomain.rect = new PdfSharp.Drawing.XRect(472, valneriomain.height, 82, 232);
             valneriomain.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Right;
             valneriomain.tf.DrawString(valneriomain.ges151 + " " + valneriomain.IniReadValue("master", "currency"), f, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
@@ -950,12 +950,12 @@ namespace obnoTo
             }
 
 
-            if (!valneriomain.lanschrift.Equals(""))
+            if (!editec.lanschrift.Equals(""))
             {
                 valneriomain.rect = new PdfSharp.Drawing.XRect(40, valneriomain.height, 250, 232);
                 valneriomain.tf.DrawString("Lieferanschrift", zf, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
                 valneriomain.rect = new PdfSharp.Drawing.XRect(40, valneriomain.height + 6, 250, 232);
-                valneriomain.tf.DrawString(valneriomain.lanschrift, z, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
+                valneriomain.tf.DrawString(editec.lanschrift, z, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
                 valneriomain.rect = new PdfSharp.Drawing.XRect(340, valneriomain.height + 6, 250, 232);
                 valneriomain.tf.DrawString(valneriomain.v35, z, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
                 valneriomain.rect = new PdfSharp.Drawing.XRect(240, valneriomain.height + 12, 250, 232);
