@@ -146,11 +146,11 @@ namespace obnoTo
                 if (this.listpdf.SelectedItems.Count >= 1)
                 {
 
-                    // The name is split at '_' and needs at least one underscore, otherwise
-                    // daten[1] throws. With "A_B_C.pdf", s becomes "A_B", but s is overwritten
+                    // The name is split at '_'; a name without one keeps its whole first part.
+                    // With "A_B_C.pdf", s becomes "A_B", but s is overwritten
                     // inside the loop before it is used.
                     string[] daten = listpdf.SelectedItems[0].Text.Split('_');
-                    string s = daten[0] + "_" + daten[1];
+                    string s = daten.Length > 1 ? daten[0] + "_" + daten[1] : daten[0];
                     for (int count = this.listpdf.SelectedItems.Count, i = 0; i < count; i++)
                     {
                         s = valneriomain.IniReadValue("path", "PDFin") + "\\" + listpdf.SelectedItems[0].Text.ToString();
@@ -363,7 +363,7 @@ namespace obnoTo
                 {
 
                     string[] daten = listpdfout.SelectedItems[0].Text.Split('_');
-                    string s = daten[0] + "_" + daten[1];
+                    string s = daten.Length > 1 ? daten[0] + "_" + daten[1] : daten[0];
 
                     for (int count = this.listpdfout.SelectedItems.Count, i = 0; i < count; i++)
                     {
@@ -592,7 +592,7 @@ namespace obnoTo
                         if (innerFile.Name.Contains(this.datei))
                         {
                             lvtemp = new ListViewItem(innerFile.Name, 0);
-                            lvtemp.SubItems.Add(filename.LastWriteTime.ToString());
+                            lvtemp.SubItems.Add(innerFile.LastWriteTime.ToString());
                             listattout.Items.AddRange(new ListViewItem[] { lvtemp });
                         }
                         counter = counter + 1;
@@ -678,7 +678,7 @@ namespace obnoTo
                         else
                         {
                             lvtemp = new ListViewItem(innerFile.Name, 0);
-                            lvtemp.SubItems.Add(filename.LastWriteTime.ToString());
+                            lvtemp.SubItems.Add(innerFile.LastWriteTime.ToString());
                             listanhang.Items.AddRange(new ListViewItem[] { lvtemp });
                             counter = counter + 1;
                         }
@@ -866,6 +866,7 @@ namespace obnoTo
 
                 listanhang.Items.Clear();
                 anhanglistein1(1, valneriomain.IniReadValue("path", "anhangin"));
+                listbox.Items.Clear();
                 boxlisteein(1, valneriomain.IniReadValue("path", "ediin"));
                 listpricat.Items.Clear();
                 UpdateItems(1, valneriomain.IniReadValue("path", "EDIin"));
