@@ -38,6 +38,12 @@ namespace obnoTo
             var sdr = new System.Data.SQLite.SQLiteCommand("SELECT * FROM partner ORDER BY name", m_dbConn);
             var reader = sdr.ExecuteReader();
             ListViewItem itm;
+            // Clearing happens before the rows are added, so with update 2 the list holds only the
+            // freshly read rows when this returns.
+            if (update == 2)
+            {
+                listpartner.Items.Clear();
+            }
             if (reader.HasRows)
             {
                 while (reader.Read())
@@ -93,13 +99,6 @@ namespace obnoTo
             m_dbConn.Close();
             m_dbConn.Dispose();
 
-            // Clearing happens after the rows are added, so with update 2 the list ends up empty
-            // when this returns.
-            if (update == 2)
-            {
-                listpartner.Items.Clear();
-            }
-
             if (update == 0)
             {
                 listpartner.Columns.Add("Partner", -2, HorizontalAlignment.Left);
@@ -145,12 +144,12 @@ namespace obnoTo
 
         /// <summary>
         /// Writes the buffered log text to log\protokoll.txt and empties the buffer, so each entry
-        /// is written only once. OpenOrCreate starts writing at the beginning of an existing file
-        /// and does not truncate it.
+        /// is written only once. Append creates the file if needed and adds to the end of an
+        /// existing file.
         /// </summary>
         public static void saveproto() // Protokoll in txt schreiben
         {
-            FileStream fs = new FileStream(Environment.CurrentDirectory + "\\log\\protokoll.txt", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(Environment.CurrentDirectory + "\\log\\protokoll.txt", FileMode.Append);
             StreamWriter sw2 = new StreamWriter(fs);
             sw2.Write(Program.ausgabe);
             sw2.Close();
