@@ -232,19 +232,19 @@ namespace obnoTo
             valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
             valneriomain.tf.DrawString("Contact Person: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
-            valneriomain.tf.DrawString(key1.GetValue("asp").ToString(), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
+            valneriomain.tf.DrawString(Convert.ToString(key1 == null ? null : key1.GetValue("asp")), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 15;
             valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
             valneriomain.tf.DrawString("Phone: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
-            valneriomain.tf.DrawString(key1.GetValue("aspphone").ToString(), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
+            valneriomain.tf.DrawString(Convert.ToString(key1 == null ? null : key1.GetValue("aspphone")), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 15;
             valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
             valneriomain.tf.DrawString("EMail: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
-            valneriomain.tf.DrawString(key1.GetValue("aspmail").ToString(), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
+            valneriomain.tf.DrawString(Convert.ToString(key1 == null ? null : key1.GetValue("aspmail")), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             // The rule is drawn 15 points below the e-mail row, under the last contact line.
             valneriomain.gfx.DrawLine(PdfSharp.Drawing.XPens.Black, 40, moove + 15, 552, moove + 15);
 
