@@ -164,7 +164,8 @@ namespace obnoTo
                             }
                             catch (WebException)
                             {
-
+                                n.Dispose();
+                                continue;
                             }
                             Console.WriteLine("Downloading File \"" + FileName + "\" from \"" + ldateiname + "\" .......\n\n");
                             Program.ausgabe = Program.ausgabe + "Downloading File \"" + FileName + "\" from \"" + ldateiname + "\" .......\n\n";
@@ -803,7 +804,7 @@ namespace obnoTo
                                                 if (input.Contains("Subject:"))
                                                 {
                                                     subject = input.Replace("Subject: ", "");
-                                                    MessageBox.Show(subject, "Betreff in showData");
+                                                    Console.WriteLine("Betreff in showData: " + subject);
                                                 }
                                                 else if (input.Contains("DDImail-To:"))
                                                 {
@@ -814,7 +815,7 @@ namespace obnoTo
                                                     {
                                                         to = to.Split('<')[1];
                                                     }
-                                                    to = to.Split('.')[0];
+                                                    to = to.Split('>')[0];
                                                     to = to.Split('@')[0] + " <" + to + ">";
                                                     Console.WriteLine(to);
                                                 }
@@ -828,7 +829,7 @@ namespace obnoTo
                                                     {
                                                         from = from.Split('<')[1];
                                                     }
-                                                    from = from.Split('.')[0];
+                                                    from = from.Split('>')[0];
                                                     from = from.Split('@')[0] + " <" + from + ">";
                                                     Console.WriteLine(from);
                                                 }
