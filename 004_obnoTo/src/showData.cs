@@ -304,7 +304,7 @@ namespace obnoTo {
                     // With nothing selected, a confirmed Delete does nothing.
                     if (listbox.SelectedItems.Count >= 1) {
                         string[] words = listbox.SelectedItems[0].Text.Split('_');
-                        string dateityp11 = words[0] + "_" + words[1] ;
+                        string dateityp11 = words[0] + "_" + (words.Length > 1 ? words[1] : "") ;
                         int inzahl11 = 0;
                         // Each pass removes SelectedItems[0], which shifts the next selected item
                         // to index 0. The count is taken once before the loop, so it deletes
@@ -342,7 +342,7 @@ namespace obnoTo {
                 if (delresult == DialogResult.OK) {
                     if (listpdf.SelectedItems.Count >= 1) {
                         string[] words = listpdf.SelectedItems[0].Text.Split('_');
-                        string dateityp11 = words[0] + "_" + words[1];
+                        string dateityp11 = words[0] + "_" + (words.Length > 1 ? words[1] : "");
                         int inzahl11 = 0;
                         // Each file is removed from the folder that holds incoming PDFs. The name
                         // comes from the row text, so the text must stay the bare file name.
@@ -368,7 +368,7 @@ namespace obnoTo {
                 if (delresult == DialogResult.OK) {
                     if (listpdfout.SelectedItems.Count >= 1) {
                         string[] words = listpdfout.SelectedItems[0].Text.Split('_');
-                        string dateityp11 = words[0] + "_" + words[1];
+                        string dateityp11 = words[0] + "_" + (words.Length > 1 ? words[1] : "");
                         int inzahl11 = 0;
                         // Outgoing PDFs resolve against the PDFout folder. Only the first selected
                         // row is read each pass, for the same reason as in the incoming list.
@@ -588,9 +588,10 @@ namespace obnoTo {
             Help.ShowHelp(this, "file://" + Environment.CurrentDirectory + @"\lanrera.chm", HelpNavigator.Topic, "datenbetrachtereinaus.htm#anhang");
         }
         private void btnopen3_Click(object sender, EventArgs e) {
-            // No selection check is made here, so the button must only be enabled after an item
-            // has been selected.
-            Process.Start("rundll32.exe", "shell32.dll, OpenAs_RunDLL " + valneriomain.IniReadValue("path", "anhangin") + @"\" + listanhang.SelectedItems[0].Text);
+            // With nothing selected, the click does nothing.
+            if (listanhang.SelectedItems.Count >= 1) {
+                Process.Start("rundll32.exe", "shell32.dll, OpenAs_RunDLL " + valneriomain.IniReadValue("path", "anhangin") + @"\" + listanhang.SelectedItems[0].Text);
+            }
         }
         /// <summary>
         /// Maps a file name to a display label for the message type. The first matching rule wins,
