@@ -20,6 +20,8 @@ namespace obnoTo
         public static bool forward = false;
         public static int id = 0;
 
+        private string msgpath = "";
+
         public testdata()
         {
             InitializeComponent();
@@ -211,6 +213,8 @@ namespace obnoTo
                             }
 
                             chkread.Checked = true;
+
+                            msgpath = path;
 
                             try
                             {
@@ -495,17 +499,18 @@ namespace obnoTo
 
         private void btnprint_Click(object sender, EventArgs e)
         {
-            FileInfo fileInfo = new FileInfo("E:\\312590728_ORDERS__3");
-
             //check to see if file exists
-            if (!fileInfo.Exists)
-                throw new System.IO.FileNotFoundException();
+            if (!File.Exists(msgpath))
+            {
+                MessageBox.Show("Die Nachricht konnte nicht gefunden werden");
+                return;
+            }
 
             //Open a new Process
             System.Diagnostics.Process printJob = new System.Diagnostics.Process();
 
             //Set the file name which is the location of the document
-            printJob.StartInfo.FileName = "E:\\312590728_ORDERS__3";
+            printJob.StartInfo.FileName = msgpath;
             printJob.StartInfo.UseShellExecute = true;
 
             //Set the print option. Options include print, printto and open
