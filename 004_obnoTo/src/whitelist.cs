@@ -260,7 +260,8 @@ namespace obnoTo
             conn3.Open();
             cmd3 = new SQLiteCommand(conn1);
             // Runs last because it needs mailid from the whitelist row; an ID of 0 normally finds
-            // no text and leaves the field unchanged.
+            // no text and leaves the field empty.
+            cmbmailtext.Text = "";
             comm3 = new SQLiteCommand("SELECT * FROM mailtext WHERE id = " + mailid, conn1);
             read3 = comm3.ExecuteReader();
             if (read3.HasRows)
@@ -271,6 +272,7 @@ namespace obnoTo
                 }
             }
             conn3.Close();
+            conn1.Close();
         }
 
         private void btn_cancel_Click(object sender, EventArgs e)
@@ -353,7 +355,8 @@ namespace obnoTo
                 {
                     // A new entry gets its name from sender and condition joined by a hyphen, as
                     // in the update branch.
-                    mdnfunc.execute("INSERT INTO whitelist (received, von, bedingung, bezeichnung) VALUES ('" + sqlText(txtreceived.Text) + "','" + sqlText(txtfrom.Text) + "','" + sqlText(txtbedingung.Text) + "','" + sqlText(txtfrom.Text) + "-" + sqlText(txtbedingung.Text) + "')");
+                    mdnfunc.execute("INSERT INTO whitelist (received, von, bedingung, bezeichnung, zippassw, mdn, ndr, status, mail) VALUES ('" + sqlText(txtreceived.Text) + "','" + sqlText(txtfrom.Text) + "','" + sqlText(txtbedingung.Text) + "','" + sqlText(txtfrom.Text) + (txtbedingung.Text.Equals("") ? "" : "-" + sqlText(txtbedingung.Text)) + "','" + sqlText(txtzippass.Text) + "'," + mdn + "," + ndr + "," + status + "," + mailid + ")");
+                    id = Convert.ToInt32(new SQLiteCommand("SELECT MAX(id) FROM whitelist", conn).ExecuteScalar());
                     if (chkprint.Checked) mdnfunc.execute("INSERT INTO acwhitelist (aktion, whitelist_id, savepath,printer) VALUES (1," + id + ",'" + sqlText(save) + "','" + sqlText(prin) + "')");
                     if (chksave.Checked) mdnfunc.execute("INSERT INTO acwhitelist (aktion, whitelist_id, savepath, printer) VALUES (2," + id + ",'" + sqlText(save) + "','" + sqlText(prin) + "')");
                     if (chkconvert.Checked) mdnfunc.execute("INSERT INTO acwhitelist (aktion, whitelist_id, savepath, printer) VALUES (3," + id + ",'" + sqlText(save) + "','" + sqlText(prin) + "')");
@@ -423,7 +426,8 @@ namespace obnoTo
             try
             {
                 // Empties comboBox1 so it lists only the hits of this search.
-                clear();
+                einlesen();
+                comboBox1.Items.Clear();
                 SQLiteConnection conn = new SQLiteConnection("Data Source=obnoto.sqlite");
                 conn.Open();
                 SQLiteCommand cmd = new SQLiteCommand(conn);
@@ -574,8 +578,8 @@ namespace obnoTo
 
         private void button4_Click(object sender, EventArgs e)
         {
-            // Needs a selected software entry; with none, SelectedItem is null and ToString
-            // throws.
+            // Needs a selected software entry; with none, nothing is added.
+            if (comboBox4.SelectedItem == null) return;
             mdnfunc.execute("INSERT INTO softwarewhitelist (whitelist_id, software) VALUES (" + id + ",'" + sqlText(comboBox4.SelectedItem.ToString()) + "')");
             comboBox4.Text = "";
             lb_software.Items.Clear();
@@ -600,9 +604,8 @@ namespace obnoTo
             // so the loop ends once the selection is empty.
             while (lb_ddimail.SelectedItems.Count > 0)
             {
-                // Matches on the mailbox name alone, so the row goes for every sender entry that
-                // lists this mailbox.
-                mdnfunc.execute("DELETE FROM ddiwhitelist WHERE ddimail = '" + sqlText(lb_ddimail.SelectedItems[0].ToString()) + "'");
+                // Matches on the mailbox name and the current entry, so only this entry's row goes.
+                mdnfunc.execute("DELETE FROM ddiwhitelist WHERE ddimail = '" + sqlText(lb_ddimail.SelectedItems[0].ToString()) + "' AND whitelist_id = " + id);
                 lb_ddimail.Items.Remove(lb_ddimail.SelectedItems[0]);
             }
         }
@@ -611,9 +614,8 @@ namespace obnoTo
         {
             while (lb_software.SelectedItems.Count > 0)
             {
-                // Matches on the software name alone, so the row goes for every sender entry that
-                // lists it.
-                mdnfunc.execute("DELETE FROM softwarewhitelist WHERE software = '" + sqlText(lb_software.SelectedItems[0].ToString()) + "'");
+                // Matches on the software name and the current entry, so only this entry's row goes.
+                mdnfunc.execute("DELETE FROM softwarewhitelist WHERE software = '" + sqlText(lb_software.SelectedItems[0].ToString()) + "' AND whitelist_id = " + id);
                 lb_software.Items.Remove(lb_software.SelectedItems[0]);
             }
         }
