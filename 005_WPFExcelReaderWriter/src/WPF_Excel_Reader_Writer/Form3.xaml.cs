@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Linq;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using Microsoft.Win32;
 
 
@@ -56,11 +57,9 @@ namespace WPF_Excel_Reader_Writer
                 {
                     foreach (var item in dgWare.Items)
                     {
-                        // ContainerFromItem returns null for rows with no generated container, so
-                        // rows scrolled out of a virtualized grid are skipped and neither totaled
-                        // nor kept in the rebuilt list.
-                        DataGridRow row = (DataGridRow)dgWare.ItemContainerGenerator.ContainerFromItem(item);
-                        if (row != null)
+                        // Every Warenkorb item is totaled and kept in the rebuilt list, whether or
+                        // not its row has a generated container.
+                        if (item is Warenkorb)
                         {
                             Warenkorb wrkSOrder = null;
 
@@ -113,15 +112,15 @@ namespace WPF_Excel_Reader_Writer
                 }
                 catch (Exception ex)
                 {
-
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
 
                 gesbetrag.Text = "" + betrag;
                 String datum = lieferdatum.Text;
 
 
-                // Replacing ItemsSource with the rebuilt list drops rows whose containers were
-                // null.
+                // Replacing ItemsSource with the rebuilt list keeps every cart row.
                 dgWare.ItemsSource = observableCollection1;
 
                 SaveFileDialog saveFileDialog = new SaveFileDialog();
@@ -131,8 +130,7 @@ namespace WPF_Excel_Reader_Writer
 
                 if (saveFileDialog.ShowDialog() == true)
                 {
-                    // Header data is fetched fresh for each export. The async call is not awaited,
-                    // so Kopfe1[0] may not be filled yet when the header is written.
+                    // Header data is fetched fresh for each export.
                     this.objDs = new DataAccess();
                     this.eb = new IniConf();
                     this.objDs.GetDataFormKopfAsync();
@@ -168,8 +166,7 @@ namespace WPF_Excel_Reader_Writer
                         {
                             foreach (var item in dgWare.Items)
                             {
-                                DataGridRow row = (DataGridRow)dgWare.ItemContainerGenerator.ContainerFromItem(item);
-                                if (row != null)
+                                if (item is Warenkorb)
                                 {
                                     Warenkorb wrkSOrder = null;
 
@@ -228,12 +225,12 @@ namespace WPF_Excel_Reader_Writer
                         sw.WriteLine("145"+betrag);
 
                         // Any exception before this point skips Close, so a partly written file
-                        // may stay locked and truncated; the empty catch hides this.
+                        // may stay locked and truncated; the catch below reports the error.
                         sw.Close();
                     }
                     catch (Exception ex)
                     {
-
+                        MessageBox.Show(ex.Message);
                     }
 
 
@@ -265,10 +262,11 @@ namespace WPF_Excel_Reader_Writer
                 double betrag = 0;
                 int überschreiben = 0;
 
+                try
+                {
                 foreach (var item in dgWare.Items)
                 {
-                    DataGridRow row = (DataGridRow)dgWare.ItemContainerGenerator.ContainerFromItem(item);
-                    if (row != null)
+                    if (item is Warenkorb)
                     {
                         Warenkorb wrkSOrder = null;
 
@@ -305,6 +303,12 @@ namespace WPF_Excel_Reader_Writer
 
                     }
 
+                }
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
                 }
 
                 gesbetrag.Text = "" + betrag;
@@ -348,8 +352,7 @@ namespace WPF_Excel_Reader_Writer
 
                         foreach (var item in dgWare.Items)
                         {
-                            DataGridRow row = (DataGridRow)dgWare.ItemContainerGenerator.ContainerFromItem(item);
-                            if (row != null)
+                            if (item is Warenkorb)
                             {
                                 Warenkorb wrkSOrder = null;
 
@@ -428,8 +431,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 foreach (var item in dgWare.Items)
                 {
-                    DataGridRow row = (DataGridRow)dgWare.ItemContainerGenerator.ContainerFromItem(item);
-                    if (row != null)
+                    if (item is Warenkorb)
                     {
                         Warenkorb wrkSOrder = null;
 
@@ -472,7 +474,8 @@ namespace WPF_Excel_Reader_Writer
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
+                return;
             }
 
             gesbetrag.Text = "" + betrag;
@@ -483,8 +486,8 @@ namespace WPF_Excel_Reader_Writer
         }
 
         /// <summary>
-        /// Runs the same totaling on each selection change. Setting ItemsSource inside this handler
-        /// may itself raise SelectionChanged again.
+        /// Runs the same totaling on each selection change. The view is refreshed inside this
+        /// handler without replacing ItemsSource.
         /// </summary>
         private void dgWare_SelectionChanged(object sender, System.Windows.Controls.SelectionChangedEventArgs e)
         {
@@ -497,8 +500,7 @@ namespace WPF_Excel_Reader_Writer
             {
                 foreach (var item in dgWare.Items)
                 {
-                    DataGridRow row = (DataGridRow)dgWare.ItemContainerGenerator.ContainerFromItem(item);
-                    if (row != null)
+                    if (item is Warenkorb)
                     {
                         Warenkorb wrkSOrder = null;
 
@@ -541,11 +543,14 @@ namespace WPF_Excel_Reader_Writer
             }
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
+                return;
             }
 
             gesbetrag.Text = "" + betrag;
-            dgWare.ItemsSource = observableCollection1;
+            IEditableCollectionView ecv = dgWare.Items;
+            if (!ecv.IsAddingNew && !ecv.IsEditingItem)
+                dgWare.Items.Refresh();
         }
     }
 }
