@@ -81,6 +81,14 @@ namespace Tests
         }
 
         [Fact]
+        public void ALongFirstLineIsSplitAndTheLinesAfterItAreKept()
+        {
+            string[] lines = Orders.Split('\n');
+
+            Assert.Equal(Convert("order.edi", Orders), Convert("lang.edi", string.Concat(lines.Take(4)) + "\n" + string.Join("\n", lines.Skip(4))));
+        }
+
+        [Fact]
         public void AFailedFileLeavesNothingInTheNextFilesInhouseLines()
         {
             File.WriteAllText(Path.Combine(dir, "Incoming", "kaputt.edi"), "UNB+UNOC:3+4000000000017:14+4000000000024:14+261214:0800+K1'\nU'\nUNZ+1+K1'\n");

@@ -161,8 +161,10 @@ namespace Tests
                 Assert.Equal("lieferant@muster.example", Feld<TextBox>(form, "txtfrom").Text);
 
                 Feld<TextBox>(form, "txtreceived").Text = "mx.muster.example";
+                Feld<TextBox>(form, "txtzippass").Text = "geheim";
                 KlickMitAntwort(form, "btn_save_Click");
                 Assert.Equal("mx.muster.example", Scalar("select received from whitelist where von = 'lieferant@muster.example'"));
+                Assert.Equal("geheim", Scalar("select zippassw from whitelist where von = 'lieferant@muster.example'"));
 
                 Feld<TextBox>(form, "txtsearch").Text = "muster";
                 KlickMitAntwort(form, "btnsearch_Click");

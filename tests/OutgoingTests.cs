@@ -143,10 +143,13 @@ namespace Tests
         // Each further message type: its UNH, and the segments its converter writes from the lines.
         [Theory]
         [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "0114711", "0532 Palette", "0684006381333931", "073kg", "08410", "145" }, new[] { "BGM+351+X-1+9", "CPS+1", "PAC+2++202::9", "QTY+12:10:KGM", "UNS+S", "CNT+2:1" })]
+        [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "010SURBitte klingeln", "0684006381333931", "08410", "0835", "103CH-7" }, new[] { "FTX+SUR+++Bitte klingeln", "MEA+PD+AAW:::+LTR:5", "GIN+BX+CH-7" })]
+        [InlineData("Rechnung", "INVOIC:D:01B:UN:EAN010", new[] { "010SURBitte zahlen", "0684006381333931", "08210" }, new[] { "FTX+SUR+++Bitte zahlen" })]
         [InlineData("IFTSTA", "IFTSTA:D:96A:UN", new[] { "0434000001000005", "068SEND-1", "069geliefert", "070LS-88" }, new[] { "BGM+77", "NAD+CA+4000001000005::9", "CNI+1+SEND-1", "STS+1+21", "RFF+CN:LS-88" })]
         [InlineData("Inventurbericht", "INVRPT:D:01B:UN:EAN010", new[] { "0684006381333931", "08225" }, new[] { "BGM+35+X-1+9", "LIN+1++4006381333931:SRV", "QTY+145:25" })]
         [InlineData("OSTENQ", "OSTENQ:D:01B:UN:EAN004", new[] { "068Bestellung;4711", "0704006381333931", "08210" }, new[] { "BGM+347+X-1+9", "DOC+220+4711", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
         [InlineData("Wareneingang", "RECADV:D:01B:UN:EAN008", new[] { "0684006381333931", "08210", "0839" }, new[] { "BGM+632+X-1+9", "NAD+SU+4000001000005::9++Muster GmbH+Hauptstr. 1+Musterstadt++12345+DE", "CPS+1", "LIN+1++4006381333931:SRV", "QTY+46:10:PCE", "QTY+12:9:PCE", "CNT+2:1" })]
+        [InlineData("Wareneingang", "RECADV:D:01B:UN:EAN008", new[] { "030DE123456789;", "0684006381333931", "08210", "103CH-7" }, new[] { "RFF+VA:DE123456789", "GIN+BX+CH-7" })]
         [InlineData("Auftragsbestaetigung", "ORDRSP:D:01B:UN:EAN008", new[] { "0114711", "0684006381333931", "08210", "0848", "0684000000000000;7", "0825", "0840", "145" }, new[] { "BGM+231+X-1+29", "RFF+ON:4711", "NAD+SU+4000001000005::9++Muster GmbH+Hauptstr. 1+Musterstadt++12345+DE", "TAX+7+VAT+++:::19+S", "CUX+2:EUR:9", "LIN+1+5+4006381333931:SRV", "QTY+113:8:PCE", "LIN+2+7+4000000000000:SA", "CNT+2:2" })]
         [InlineData("Angebot", "QUOTES:D:01B:UN:EAN010", new[] { "0684006381333931", "08210", "0911,50", "14515,00" }, new[] { "BGM+310+X-1+9", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE", "PRI+AAA:1.50:::1:PCE", "MOA+86:15.00" })]
         [InlineData("Anfrage", "REQOTE:D:01B:UN:EAN010", new[] { "0684006381333931", "08210" }, new[] { "BGM+311+X-1+9", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
@@ -172,6 +175,17 @@ namespace Tests
             Assert.Contains("BGM+231+AB-1+4", edi);
             Assert.Contains("LIN+1+3+4006381333931:IN", edi);
             Assert.DoesNotContain(edi, x => x.StartsWith("RFF+VA"));
+        }
+
+        [Fact]
+        public void ProfileOptionLetsAnArticleNumberOpenItsLine()
+        {
+            File.WriteAllLines(Path.Combine(dir, "KUNDE.prf"), new[] { "0106803" });
+            Konvertiere("b.asc", "00E" + Handel, "00PKUNDE", "001Bestellung", "0024711", "070A-100", "08210");
+
+            string[] edi = Ausgang().Single();
+            Umschlag(edi, "ORDERS");
+            Assert.Equal(new[] { "LIN+1++0:EN", "PIA+5+A-100:BP::92" }, edi.SkipWhile(x => !x.StartsWith("LIN")).Take(2));
         }
 
         [Fact]
