@@ -42,10 +42,10 @@ namespace obnoTo
 
             bool restart = false;
 
-            var fincingup = Environment.CurrentDirectory;
+            var programmordner = Environment.CurrentDirectory;
             try
             {
-                using (StreamWriter upg = new StreamWriter(fincingup + "\\download.htm", true, Encoding.Default))
+                using (StreamWriter upg = new StreamWriter(programmordner + "\\download.htm", true, Encoding.Default))
                 {
                     upg.WriteLine((h.Replace("<br>", "<br>\r\n")));
                 }
@@ -61,7 +61,7 @@ namespace obnoTo
             string wcoutput_server = "";
             try
             {
-                using (StreamReader sr2 = new StreamReader(fincingup + "\\download.htm", System.Text.Encoding.Default, false))
+                using (StreamReader sr2 = new StreamReader(programmordner + "\\download.htm", System.Text.Encoding.Default, false))
                 {
                     while ((p = sr2.ReadLine()) != null)
                     {
@@ -135,7 +135,7 @@ namespace obnoTo
                             }
                             if (FileName.Equals("license.key"))
                             {
-                                File.Copy((fincingup) + "\\license.key", fincingup + "\\license2.key");
+                                File.Copy((programmordner) + "\\license.key", programmordner + "\\license2.key");
                                 ladress = lizenz.typen.ToString();
                             }
 
@@ -189,11 +189,11 @@ namespace obnoTo
                                 if (!(lizenz.typen.ToString().Equals("3") && lizenz.typen.ToString().Equals("5") && lizenz.typen.ToString().Equals("1")) || !lizenz.typen.ToString().Equals("6"))
                                 {
                                     Console.WriteLine("nach Incoming zur Konvertierung1");
-                                    Console.WriteLine(fincingup + "\\" + FileName);
+                                    Console.WriteLine(programmordner + "\\" + FileName);
                                     try
                                     {
-                                        var inupload = new System.IO.DirectoryInfo(fincingup + "\\Incoming\\");
-                                        File.Copy(fincingup + "\\" + FileName, fincingup + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
+                                        var inupload = new System.IO.DirectoryInfo(programmordner + "\\Incoming\\");
+                                        File.Copy(programmordner + "\\" + FileName, programmordner + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
                                     }
                                     catch (IOException)
                                     {
@@ -207,7 +207,7 @@ namespace obnoTo
                                         string source = "";
                                         var inupload = new System.IO.DirectoryInfo(valneriomain.IniReadValue("path", "download") + "\\");
                                         string filename = GetUniqueFilename(inupload, FileName);
-                                        File.Copy((fincingup + "\\" + FileName), (valneriomain.IniReadValue("path", "download") + "\\" + filename));
+                                        File.Copy((programmordner + "\\" + FileName), (valneriomain.IniReadValue("path", "download") + "\\" + filename));
                                         using (
                                             StreamReader decodieren = new StreamReader(valneriomain.IniReadValue("path", "download") + "\\" + filename, Encoding.GetEncoding("ISO-8859-1"))
                                             )
@@ -281,11 +281,11 @@ namespace obnoTo
                                             else
                                             {
                                                 Console.WriteLine("nach Incoming zur Konvertierung2");
-                                                Console.WriteLine(fincingup + "\\" + FileName);
+                                                Console.WriteLine(programmordner + "\\" + FileName);
                                                 try
                                                 {
-                                                    inupload = new System.IO.DirectoryInfo(fincingup + "\\Incoming\\");
-                                                    File.Copy(fincingup + "\\" + FileName, fincingup + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
+                                                    inupload = new System.IO.DirectoryInfo(programmordner + "\\Incoming\\");
+                                                    File.Copy(programmordner + "\\" + FileName, programmordner + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
                                                 }
                                                 catch (IOException)
                                                 {
@@ -341,12 +341,12 @@ namespace obnoTo
                                     catch (Exception)
                                     {
                                         var inupload = new System.IO.DirectoryInfo(valneriomain.IniReadValue("path", "ediin "));
-                                        File.Copy(fincingup + "\\" + FileName, valneriomain.IniReadValue("path", "ediin") + "\\" + GetUniqueFilename(inupload, FileName));
+                                        File.Copy(programmordner + "\\" + FileName, valneriomain.IniReadValue("path", "ediin") + "\\" + GetUniqueFilename(inupload, FileName));
                                     }
                                 }
                                 wcoutput = wcoutput + FileName + ";" + date + "\r\n";
                                 zaehlung += 1;
-                                File.Delete(fincingup + "\\" + FileName);
+                                File.Delete(programmordner + "\\" + FileName);
                                 n.Dispose();
                             }
                             else
@@ -380,20 +380,20 @@ namespace obnoTo
                                             // dann von der msg-MDN nur die Daten lesen und den Status in das Outgoing-Protokoll setzen
                                             string as2message_id;
                                             StringBuilder s = new StringBuilder(255);
-                                            int InfoSize = GetPrivateProfileString("MDNBoundary", "messageid", "", s, 255, fincingup + "\\" + FileName);
+                                            int InfoSize = GetPrivateProfileString("MDNBoundary", "messageid", "", s, 255, programmordner + "\\" + FileName);
                                             as2message_id = s.ToString();
                                             if (!as2message_id.EndsWith(".as2")) as2message_id = as2message_id + ".as2";
 
-                                            InfoSize = GetPrivateProfileString("MDNBoundary", "status", "", s, 255, fincingup + "\\" + FileName);
+                                            InfoSize = GetPrivateProfileString("MDNBoundary", "status", "", s, 255, programmordner + "\\" + FileName);
                                             var status = s.ToString();
 
-                                            InfoSize = GetPrivateProfileString("MDNBoundary-text", "text", "", s, 255, fincingup + "\\" + FileName);
+                                            InfoSize = GetPrivateProfileString("MDNBoundary-text", "text", "", s, 255, programmordner + "\\" + FileName);
                                             var text = s.ToString();
 
-                                            InfoSize = GetPrivateProfileString("MDNBoundary", "belegnr", "", s, 255, fincingup + "\\" + FileName);
+                                            InfoSize = GetPrivateProfileString("MDNBoundary", "belegnr", "", s, 255, programmordner + "\\" + FileName);
                                             var belegnr = s.ToString();
 
-                                            InfoSize = GetPrivateProfileString("MDNBoundary", "as2to", "", s, 255, fincingup + "\\" + FileName);
+                                            InfoSize = GetPrivateProfileString("MDNBoundary", "as2to", "", s, 255, programmordner + "\\" + FileName);
                                             var as2to = s.ToString();
 
                                             if (belegnr.Equals(""))
@@ -462,8 +462,8 @@ namespace obnoTo
                                         try
                                         {
 
-                                            File.Copy(fincingup + "\\" + FileName,
-                                                fincingup + "\\messages\\obnoToServer\\empfangen\\" +
+                                            File.Copy(programmordner + "\\" + FileName,
+                                                programmordner + "\\messages\\obnoToServer\\empfangen\\" +
                                                 FileName);
 
                                         }
@@ -473,7 +473,7 @@ namespace obnoTo
                                         wcoutput = wcoutput + FileName + ";" + date + "\r\n";
                                         try
                                         {
-                                            File.Delete(fincingup + "\\" + FileName);
+                                            File.Delete(programmordner + "\\" + FileName);
                                         }
                                         catch (Exception e)
                                         {
@@ -483,7 +483,7 @@ namespace obnoTo
                                                     )
                                             )
                                             {
-                                                errorlog.WriteLine(DateTime.Now.ToString("dd.MM.yyyy") + " - Fehler beim löschen der Datei (1) " + fincingup + "\\" + FileName + " - " + e.ToString());
+                                                errorlog.WriteLine(DateTime.Now.ToString("dd.MM.yyyy") + " - Fehler beim löschen der Datei (1) " + programmordner + "\\" + FileName + " - " + e.ToString());
                                             }
 
                                         }
@@ -533,7 +533,7 @@ namespace obnoTo
                                         var upload = new System.IO.DirectoryInfo(valneriomain.IniReadValue("path", "download") + "\\");
                                         string newfilename = Environment.CurrentDirectory + "\\messages\\" +
                                                              customer + "\\empfangen\\communication\\" + GetUniqueFilename(upload, FileName);
-                                        File.Copy(fincingup + "\\" + FileName,
+                                        File.Copy(programmordner + "\\" + FileName,
                                                 newfilename);
                                         string betreff = "Noch auslesen";
                                         using (StreamReader von = new StreamReader(newfilename))
@@ -556,7 +556,7 @@ namespace obnoTo
                                         edi2txtmain.PrintFile(FileName, "print", "");
                                         var upload = new System.IO.DirectoryInfo(valneriomain.IniReadValue("path", "EDIin") + "\\");
                                         string newfilename = upload + GetUniqueFilename(upload, FileName);
-                                        File.Copy(fincingup + "\\" + FileName,
+                                        File.Copy(programmordner + "\\" + FileName,
                                             newfilename);
 
                                         wcoutput_server = wcoutput_server + FileName + "\r\n"; // Eintrag in Outgoing
@@ -568,7 +568,7 @@ namespace obnoTo
                                     {
                                         var upload = new DirectoryInfo(valneriomain.IniReadValue("path","download") + "\\");
                                         string newfilename = GetUniqueFilename(upload, FileName);
-                                        File.Move(fincingup + "\\" + FileName,
+                                        File.Move(programmordner + "\\" + FileName,
                                             valneriomain.IniReadValue("path", "download") + "\\" + newfilename);
 
                                         wcoutput_server = wcoutput_server + FileName + "\r\n"; // Eintrag in Outgoing
@@ -588,7 +588,7 @@ namespace obnoTo
                                         }
                                         if (!File.Exists(System.Environment.CurrentDirectory + "\\messages\\mail\\empfangen\\communication\\" + FileName))
                                         {
-                                            File.Copy(fincingup + "\\" + FileName,
+                                            File.Copy(programmordner + "\\" + FileName,
                                                 System.Environment.CurrentDirectory + "\\messages\\mail\\empfangen\\communication\\" +
                                                      FileName);
                                         }
@@ -608,7 +608,7 @@ namespace obnoTo
                                             }
                                             var upload = new DirectoryInfo(valneriomain.IniReadValue("path", "download") + "\\");
                                             string newfilename = GetUniqueFilename(upload, FileName);
-                                            File.Copy((fincingup + "\\" + FileName), (valneriomain.IniReadValue("path", "download") + "\\" + newfilename), false);
+                                            File.Copy((programmordner + "\\" + FileName), (valneriomain.IniReadValue("path", "download") + "\\" + newfilename), false);
                                             string gelesen = "";
                                             string source = "";
                                             using (
@@ -712,8 +712,8 @@ namespace obnoTo
                                                 Console.WriteLine("nach Incoming zur Konvertierung3");
                                                 try
                                                 {
-                                                    var inupload = new System.IO.DirectoryInfo(fincingup + "\\Incoming\\");
-                                                    File.Copy(fincingup + "\\" + FileName, fincingup + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
+                                                    var inupload = new System.IO.DirectoryInfo(programmordner + "\\Incoming\\");
+                                                    File.Copy(programmordner + "\\" + FileName, programmordner + "\\Incoming\\" + GetUniqueFilename(inupload, FileName));
                                                 }
                                                 catch (IOException)
                                                 {
@@ -737,7 +737,7 @@ namespace obnoTo
                                         zaehlung += 1;
                                         try
                                         {
-                                            File.Delete(fincingup + "\\" + FileName);
+                                            File.Delete(programmordner + "\\" + FileName);
                                         }
                                         catch (Exception e)
                                         {
@@ -747,7 +747,7 @@ namespace obnoTo
                                                     )
                                             )
                                             {
-                                                errorlog.WriteLine(DateTime.Now.ToString("dd.MM.yyyy") + " - Fehler beim löschen der Datei (2) " + fincingup + "\\" + FileName + " - " + e.ToString());
+                                                errorlog.WriteLine(DateTime.Now.ToString("dd.MM.yyyy") + " - Fehler beim löschen der Datei (2) " + programmordner + "\\" + FileName + " - " + e.ToString());
                                             }
 
                                         }
@@ -769,7 +769,7 @@ namespace obnoTo
                 try
                 {
                     Console.WriteLine("Starting sending Mail to ");
-                    var Dir = new DirectoryInfo(fincingup);
+                    var Dir = new DirectoryInfo(programmordner);
                     FileInfo[] Files = Dir.GetFiles();
 
                     foreach (FileInfo fileInfo in Files)
@@ -781,7 +781,7 @@ namespace obnoTo
                                 Console.WriteLine("Datei gefunden: " + fileInfo.Name);
                                 var filename = fileInfo.Name.Split('.')[0];
 
-                                var mailinfo = new FileInfo(fincingup + "\\" + filename + ".as2");
+                                var mailinfo = new FileInfo(programmordner + "\\" + filename + ".as2");
 
                                 if (mailinfo.Exists)
                                 {
@@ -899,7 +899,7 @@ namespace obnoTo
             {
                 if (!File.Exists(System.Environment.CurrentDirectory + "\\done.txt"))
                 {
-                    using (StreamWriter hg = new StreamWriter(fincingup + "\\done.txt", true,
+                    using (StreamWriter hg = new StreamWriter(programmordner + "\\done.txt", true,
                         Encoding.Default))
                     {
                         hg.WriteLine("Download erfolgreich\r\n" + wcoutput_server);
@@ -908,11 +908,11 @@ namespace obnoTo
                 }
                 try
                 {
-                    File.Delete((fincingup + "\\download.htm"));
+                    File.Delete((programmordner + "\\download.htm"));
                 }
                 catch (Exception)
                 {
-                    Thread.Sleep(3000); File.Delete((fincingup + "\\download.htm"));
+                    Thread.Sleep(3000); File.Delete((programmordner + "\\download.htm"));
                 }
                 try
                 {
@@ -921,7 +921,7 @@ namespace obnoTo
                     {
                         // falls nicht, kann es sein, dass die DDI noch arbeitet ==> nicht löschen!!!
                         string g = "";
-                        using (StreamReader sr2 = new StreamReader(fincingup + "\\as2out.csv", System.Text.Encoding.Default, false))
+                        using (StreamReader sr2 = new StreamReader(programmordner + "\\as2out.csv", System.Text.Encoding.Default, false))
                         {
                             while ((p = sr2.ReadLine()) != null)
                             {
@@ -948,11 +948,11 @@ namespace obnoTo
                 label21.Text = "es stehen keine Daten zum Download bereit " + DateTime.Now.ToString();
                 try
                 {
-                    File.Delete((fincingup + "\\download.htm"));
+                    File.Delete((programmordner + "\\download.htm"));
                 }
                 catch (Exception)
                 {
-                    Thread.Sleep(3000); File.Delete((fincingup + "\\download.htm"));
+                    Thread.Sleep(3000); File.Delete((programmordner + "\\download.htm"));
                 }
             }
 
