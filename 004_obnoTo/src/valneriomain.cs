@@ -97,7 +97,7 @@ namespace obnoTo
             // festlegen der Strings im Programm
             System.Reflection.Assembly ssembly = System.Reflection.Assembly.GetExecutingAssembly(); // ssembly setzen auf die aktuelle Programmausführung
             ResourceManager resMan = new ResourceManager("obnoTo.Resources.obnoto", ssembly); // Ressourcen (Meldungen) vom Ressourcenmanagement anfordern und obnoto. als Pfad vorgeben
-            string todo = ""; // initialisieren des Strings todo (Nachrichtenart)
+            string nachrichtenart = ""; // initialisieren des Strings nachrichtenart
             try
             {
 
@@ -354,7 +354,7 @@ namespace obnoTo
                                         {
                                             id = asc.Substring(3);
                                             sw00R = false;
-                                            if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                            if (!sw145 && (!nachrichtenart.Equals("IFTSTA")) && (!nachrichtenart.Equals("PRICAT")))
                                             {
                                                 sw.WriteLine("UNS+S'");
                                                 counter = counter + 1;
@@ -373,11 +373,11 @@ namespace obnoTo
                                             pdffoot();
                                             if (appref.Equals(""))
                                             {
-                                                writedata(dokn, dokd, todo, currentDir, data, doci, pdf, true, empfGLN);
+                                                writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, true, empfGLN);
                                             }
                                             else
                                             {
-                                                writedata(dokn, dokd, todo, currentDir, data, doci, pdf, false, empfGLN);
+                                                writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, false, empfGLN);
                                                 cndata = new SQLiteConnection("Data Source=obnoto.sqlite");
                                                 cndata.Open();
                                                 cmddata = new SQLiteCommand(cndata);
@@ -396,7 +396,7 @@ namespace obnoTo
                                             counter = 0;
                                             countline = 0;
                                             cpscounter = 1;
-                                            todo = "";
+                                            nachrichtenart = "";
                                             doc1 = "";
                                             doci = "";
                                             sw10 = false;
@@ -408,7 +408,7 @@ namespace obnoTo
                                         }
                                         else
                                         {
-                                            todo = "";
+                                            nachrichtenart = "";
                                         }
                                     }
                                     catch (Exception)
@@ -459,7 +459,7 @@ namespace obnoTo
                                         if ((nachsplit) | !(empfGLN.Equals(asc.Substring(3))))
                                         {
                                             sw00R = false;
-                                            if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                            if (!sw145 && (!nachrichtenart.Equals("IFTSTA")) && (!nachrichtenart.Equals("PRICAT")))
                                             {
                                                 sw.WriteLine("UNS+S'");
                                                 counter = counter + 1;
@@ -478,11 +478,11 @@ namespace obnoTo
                                             pdffoot();
                                             if (appref.Equals(""))
                                             {
-                                                writedata(dokn, dokd, todo, currentDir, data, doci, pdf, true, empfGLN);
+                                                writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, true, empfGLN);
                                             }
                                             else
                                             {
-                                                writedata(dokn, dokd, todo, currentDir, data, doci, pdf, false, empfGLN);
+                                                writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, false, empfGLN);
                                                 cndata = new SQLiteConnection("Data Source=obnoto.sqlite");
                                                 cndata.Open();
                                                 cmddata = new SQLiteCommand(cndata);
@@ -506,7 +506,7 @@ namespace obnoTo
                                             counter = 0;
                                             countline = 0;
                                             cpscounter = 1;
-                                            todo = "";
+                                            nachrichtenart = "";
                                             doc1 = "";
                                             doci = "";
                                             sw10 = false;
@@ -518,7 +518,7 @@ namespace obnoTo
                                         }
                                         else
                                         {
-                                            todo = "";
+                                            nachrichtenart = "";
                                         }
                                     }
                                     catch (Exception)
@@ -682,7 +682,7 @@ namespace obnoTo
                                     if (!empfGLN.Equals(asc.Substring(3)))
                                     {
                                         sw00R = false;
-                                        if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                                        if (!sw145 && (!nachrichtenart.Equals("IFTSTA")) && (!nachrichtenart.Equals("PRICAT")))
                                         {
                                             sw.WriteLine("UNS+S'");
                                             counter = counter + 1;
@@ -701,11 +701,11 @@ namespace obnoTo
                                         pdffoot();
                                         if (appref.Equals(""))
                                         {
-                                            writedata(dokn, dokd, todo, currentDir, data, doci, pdf, true, empfGLN);
+                                            writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, true, empfGLN);
                                         }
                                         else
                                         {
-                                            writedata(dokn, dokd, todo, currentDir, data, doci, pdf, false, empfGLN);
+                                            writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, false, empfGLN);
                                             cndata = new SQLiteConnection("Data Source=obnoto.sqlite");
                                             cndata.Open();
                                             cmddata = new SQLiteCommand(cndata);
@@ -726,7 +726,7 @@ namespace obnoTo
                                         counter = 0;
                                         countline = 0;
                                         cpscounter = 1;
-                                        todo = "";
+                                        nachrichtenart = "";
                                         doc1 = "";
                                         doci = "";
                                         sw10 = false;
@@ -738,7 +738,7 @@ namespace obnoTo
                                     }
                                     else
                                     {
-                                        todo = "";
+                                        nachrichtenart = "";
                                     }
                                 }
                                 if ((empfGLN.Contains("@")) & (prf.Equals("")))
@@ -800,7 +800,7 @@ namespace obnoTo
                             //
                             // hier wird der eigentliche Nachrichtenrumpf aufgebaut
                             //
-                            if (todo.Equals("ORDERS"))
+                            if (nachrichtenart.Equals("ORDERS"))
                             {
                                 Int32 iasc = Convert.ToInt32(asc.Substring(0, 3));
                                 string xasc = "";
@@ -843,7 +843,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("REQOTE"))
+                            else if (nachrichtenart.Equals("REQOTE"))
                             {
                                 string wasc = edireqote.convert(asc);
                                 int my = wasc.Count(c => c == '\n');
@@ -857,7 +857,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("QUOTES"))
+                            else if (nachrichtenart.Equals("QUOTES"))
                             {
                                 string wasc = ediquotes.convert(asc);
                                 int my = wasc.Count(c => c == '\n');
@@ -871,7 +871,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("OSTENQ"))
+                            else if (nachrichtenart.Equals("OSTENQ"))
                             {
                                 string wasc = ediostenq.convert(asc);
                                 int my = wasc.Count(c => c == '\n');
@@ -885,7 +885,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("ORDRSP"))
+                            else if (nachrichtenart.Equals("ORDRSP"))
                             {
                                 try
                                 {
@@ -940,7 +940,7 @@ namespace obnoTo
                                     continue;
                                 }
                             }
-                            else if (todo.Equals("INVOIC"))
+                            else if (nachrichtenart.Equals("INVOIC"))
                             {
                                 Int32 iasc = 0;
                                 try
@@ -1019,7 +1019,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("DESADV"))
+                            else if (nachrichtenart.Equals("DESADV"))
                             {
                                 string xasc = "";
                                 if (asc.StartsWith("00E") || asc.StartsWith("00A"))
@@ -1049,7 +1049,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("PRICAT"))
+                            else if (nachrichtenart.Equals("PRICAT"))
                             {
                                 string wasc;
                                 Int32 iasc = Convert.ToInt32(asc.Substring(0, 3));
@@ -1098,7 +1098,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("IFTSTA"))
+                            else if (nachrichtenart.Equals("IFTSTA"))
                             {
                                 Int32 iasc = Convert.ToInt32(asc.Substring(0, 3));
                                 string xasc = "";
@@ -1120,7 +1120,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("INVRPT"))
+                            else if (nachrichtenart.Equals("INVRPT"))
                             {
                                 string xasc = "";
                                 xasc = ediinvrpt.convert(asc);
@@ -1135,7 +1135,7 @@ namespace obnoTo
                                     }
                                 }
                             }
-                            else if (todo.Equals("RECADV"))
+                            else if (nachrichtenart.Equals("RECADV"))
                             {
                                 string xasc = "";
  								Int32 iasc = Convert.ToInt32(asc.Substring(0, 3));
@@ -1272,7 +1272,7 @@ namespace obnoTo
                                         sw.WriteLine("CNT+2:" + countline.ToString() + "'");
                                         counter = counter + 1;
                                     }
-                                    if ((!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")) && !sw145)
+                                    if ((!nachrichtenart.Equals("IFTSTA")) && (!nachrichtenart.Equals("PRICAT")) && !sw145)
                                     {
                                         sw.WriteLine("UNS+S'");
                                         counter = counter + 1;
@@ -1313,7 +1313,7 @@ namespace obnoTo
                                         belegart = "380";
                                     }
                                     
-                                    todo = "INVOIC";
+                                    nachrichtenart = "INVOIC";
                                     i = 1;
                                     endung = "4";
                                     if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0499901") >= 0))
@@ -1334,8 +1334,8 @@ namespace obnoTo
                                 {
                                     if (asc.Substring(3).ToLower().Trim().Equals("anfrage") | asc.Substring(3).ToLower().Trim().Equals("request") | asc.Substring(3).ToLower().Trim().Equals("reqote"))
                                     {
-                                        todo = "REQOTE";
-                                        araset(todo);
+                                        nachrichtenart = "REQOTE";
+                                        araset(nachrichtenart);
                                         i = 2;
                                         endung = "0";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0099801") >= 0))
@@ -1366,7 +1366,7 @@ namespace obnoTo
                                             belegart = "220";
                                         }
                                         
-                                        todo = "ORDERS";
+                                        nachrichtenart = "ORDERS";
                                         i = 3;
                                         endung = "1";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0199801") >= 0))
@@ -1381,7 +1381,7 @@ namespace obnoTo
                                     }
                                     else if (asc.Substring(3).ToLower().Trim().Equals("angebot") | asc.Substring(3).ToLower().Trim().Equals("offer") | asc.Substring(3).ToLower().Trim().Equals("quotes"))
                                     {
-                                        todo = "QUOTES";
+                                        nachrichtenart = "QUOTES";
                                         i = 4;
                                         endung = "2";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0299801") >= 0))
@@ -1391,7 +1391,7 @@ namespace obnoTo
                                     }
                                     else if (asc.Substring(3).ToLower().Trim().StartsWith("auftragsbest") | asc.Substring(3).ToLower().Trim().Equals("confirmation") | asc.Substring(3).ToLower().Trim().Equals("ordrsp"))
                                     {
-                                        todo = "ORDRSP";
+                                        nachrichtenart = "ORDRSP";
                                         i = 5;
                                         endung = "3";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0399901") >= 0))
@@ -1414,7 +1414,7 @@ namespace obnoTo
                                     }
                                     else if (asc.Substring(3).ToLower().Trim().Equals("liefermeldung") | asc.Substring(3).ToLower().Trim().Equals("despatch") | asc.Substring(3).ToLower().Trim().Equals("dispatch") | asc.Substring(3).ToLower().Trim().Equals("desadv"))
                                     {
-                                        todo = "DESADV";
+                                        nachrichtenart = "DESADV";
                                         i = 6;
                                         endung = "5";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0500103") >= 0))
@@ -1441,7 +1441,7 @@ namespace obnoTo
                                     }
                                     else if (asc.Substring(3).ToLower().Trim().Equals("preisliste") | asc.Substring(3).Trim().ToLower().Equals("picelist") | asc.Substring(3).ToLower().Trim().Equals("pricat"))
                                     {
-                                        todo = "PRICAT";
+                                        nachrichtenart = "PRICAT";
                                         i = 7;
                                         endung = "6";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0699901") >= 0))
@@ -1456,7 +1456,7 @@ namespace obnoTo
                                     }
                                     else if (asc.Substring(3).ToLower().Trim().Equals("statusreport") | asc.Substring(3).ToLower().Trim().Equals("status report") | asc.Substring(3).ToLower().Trim().Equals("iftsta"))
                                     {
-                                        todo = "IFTSTA";
+                                        nachrichtenart = "IFTSTA";
                                         i = 8;
                                         endung = "7";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0799801") >= 0))
@@ -1466,7 +1466,7 @@ namespace obnoTo
                                     }
                                     else if (asc.Substring(3).ToLower().Trim().Equals("bestellstatusanfrage") | asc.Substring(3).ToLower().Trim().Equals("order status enquiry") | asc.Substring(3).ToLower().Trim().Equals("ostenq"))
                                     {
-                                        todo = "OSTENQ";
+                                        nachrichtenart = "OSTENQ";
                                         i = 9;
                                         endung = "8";
                                         anhangborder = "EAN004";
@@ -1477,7 +1477,7 @@ namespace obnoTo
                                     }
                                     else if ((asc.Substring(3).ToLower().Trim().Equals("inventurbericht") | asc.Substring(3).ToLower().Trim().Equals("invrpt")))
                                     {
-                                        todo = "INVRPT";
+                                        nachrichtenart = "INVRPT";
                                         i = 10;
                                         endung = "9";
                                         if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0999901") >= 0))
@@ -1492,7 +1492,7 @@ namespace obnoTo
                                     }
                                     else if ((asc.Substring(3).ToLower().Trim().Equals("wareneingang") | asc.Substring(3).ToLower().Trim().Equals("recadv")))
                                     {
-                                        todo = "RECADV";
+                                        nachrichtenart = "RECADV";
                                         i = 12;
                                         endung = "11";
                                         anhangborder = "EAN008";
@@ -1508,7 +1508,7 @@ namespace obnoTo
                                     }
                                     else
                                     {
-                                        todo = asc.Substring(2);
+                                        nachrichtenart = asc.Substring(2);
                                     }
                                 }
 
@@ -1517,36 +1517,36 @@ namespace obnoTo
                                 Int32 add2 = Int32.Parse(del1) + 1;
                                 del1 = add2.ToString();
                                 WritePrivateProfileString("general", "edinr", del1, Environment.CurrentDirectory + "\\obnoto.ini");
-                                if (todo.Equals("IFTSTA"))
+                                if (nachrichtenart.Equals("IFTSTA"))
                                 {
-                                    sw.WriteLine("UNH+" + del1 + "+" + todo + ":D:96A:UN'");
+                                    sw.WriteLine("UNH+" + del1 + "+" + nachrichtenart + ":D:96A:UN'");
                                 }
-                                else if (todo.Equals("PRICAT"))
+                                else if (nachrichtenart.Equals("PRICAT"))
                                 {
                                     if (pl == 3)
                                     {
-                                        sw.WriteLine("UNH+" + del1 + "+" + todo + ":D:96A:UN:" + anhangborder + "'");
+                                        sw.WriteLine("UNH+" + del1 + "+" + nachrichtenart + ":D:96A:UN:" + anhangborder + "'");
                                         d01b = false;
                                     }
                                     else
                                     {
-                                        sw.WriteLine("UNH+" + del1 + "+" + todo + ":D:01B:UN:" + anhangborder + "'");
+                                        sw.WriteLine("UNH+" + del1 + "+" + nachrichtenart + ":D:01B:UN:" + anhangborder + "'");
                                         d01b = true;
                                     }
                                 }
                                 else if (prfdaten != null && (Array.IndexOf(prfdaten, "0500104") >= 0))
                                 {
-                                    sw.WriteLine("UNH+" + del1 + "+" + todo + ":D:07A:UN:GAVF25'");
+                                    sw.WriteLine("UNH+" + del1 + "+" + nachrichtenart + ":D:07A:UN:GAVF25'");
                                 }
                                 else
                                 {
                                     if (pl == 3)
                                     {
-                                        sw.WriteLine("UNH+" + del1 + "+" + todo + ":D:96A:UN:" + anhangborder + "'");
+                                        sw.WriteLine("UNH+" + del1 + "+" + nachrichtenart + ":D:96A:UN:" + anhangborder + "'");
                                     }
                                     else
                                     {
-                                        sw.WriteLine("UNH+" + del1 + "+" + todo + ":D:01B:UN:" + anhangborder + "'");
+                                        sw.WriteLine("UNH+" + del1 + "+" + nachrichtenart + ":D:01B:UN:" + anhangborder + "'");
                                         d01b = true;
                                     }
                                 }
@@ -1564,7 +1564,7 @@ namespace obnoTo
                 pdffoot();
                 if ((prfdaten != null) && (Array.IndexOf(prfdaten, "0514401") >= 0))
                 {
-                    if (Array.IndexOf(prfdaten, "0414401") >= 0 && todo.Equals("INVOIC"))
+                    if (Array.IndexOf(prfdaten, "0414401") >= 0 && nachrichtenart.Equals("INVOIC"))
                     {
                         sw145 = false;
                     }
@@ -1590,7 +1590,7 @@ namespace obnoTo
                 }
                 try
                 {
-                    if (!sw145 && (!todo.Equals("IFTSTA")) && (!todo.Equals("PRICAT")))
+                    if (!sw145 && (!nachrichtenart.Equals("IFTSTA")) && (!nachrichtenart.Equals("PRICAT")))
                     {
                         sw.WriteLine("UNS+S'");
                         counter = counter + 1;
@@ -1604,7 +1604,7 @@ namespace obnoTo
                 catch (Exception)
                 {
                 }
-                if (todo.Equals("RECADV"))
+                if (nachrichtenart.Equals("RECADV"))
                 {
                     sw.WriteLine("CNT+2:" + countline.ToString() + "'");
                     counter = counter + 1;
@@ -1670,11 +1670,11 @@ namespace obnoTo
 
                 if (appref.Equals(""))
                 {
-                    writedata(dokn, dokd, todo, currentDir, data, doci, pdf, true, empfGLN);
+                    writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, true, empfGLN);
                 }
                 else
                 {
-                    writedata(dokn, dokd, todo, currentDir, data, doci, pdf, false, empfGLN);
+                    writedata(dokn, dokd, nachrichtenart, currentDir, data, doci, pdf, false, empfGLN);
                     cndata = new SQLiteConnection("Data Source=obnoto.sqlite");
                     cndata.Open();
                     cmddata = new SQLiteCommand(cndata);
