@@ -190,7 +190,7 @@ namespace obnoTo
 					if (cne1==true)
 					{
 						FileStream fsok = File.Open(fname, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
-						StreamWriter sok = new StreamWriter((Stream)fsok, Encoding.Default);
+						StreamWriter sok = new StreamWriter(fsok, Encoding.Default);
 						sok.Write(cnd);
 						cne1=false;
 						sok.Close();
@@ -224,7 +224,7 @@ namespace obnoTo
 					if (cne2==true)
 					{
 						FileStream fsok = File.Open(fname, FileMode.Create, FileAccess.ReadWrite, FileShare.None);
-						StreamWriter sok = new StreamWriter((Stream)fsok, Encoding.Default);
+						StreamWriter sok = new StreamWriter(fsok, Encoding.Default);
 						sok.Write(cnd1);
 						cne2=false;
 						sok.Close();
@@ -2655,7 +2655,7 @@ namespace obnoTo
 						}
 					}
 					FileStream	ee = File.Open (valneriomain.IniReadValue ("path", "ediin")+"\\"+neuname1.Replace (">","").Replace ("<","")+".asc", FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
-					StreamWriter AAAC = new StreamWriter ((Stream)ee, Encoding.Default);
+					StreamWriter AAAC = new StreamWriter (ee, Encoding.Default);
 					AAAC.WriteLine(headtext);
 					AAAC.Close();
 					ee.Close();

@@ -67,7 +67,7 @@ namespace obnoTo
                 }
                 // The document number is drawn at a fixed x of 100 on the current line. Every
                 // drawn header line then moves height down by 10 points.
-                valneriomain.rect = new XRect((double)100, (double)valneriomain.height, (double)250, 232);
+                valneriomain.rect = new XRect(100, valneriomain.height, 250, 232);
 
                 valneriomain.tf.DrawString("Nr. " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                 valneriomain.height = valneriomain.height + 10;
@@ -99,7 +99,7 @@ namespace obnoTo
                     // Default format 102 is date only. Only this default path prints the date on
                     // the PDF; the 203 variants emit EDI only.
                     result = "DTM+137:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Belegdatum " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -144,7 +144,7 @@ namespace obnoTo
                     {
                         result = "DTM+2:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
                     }
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Lieferdatum " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -173,7 +173,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+63:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("spätester Liefertermin " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -201,7 +201,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+11:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Versanddatum " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -230,7 +230,7 @@ namespace obnoTo
                     // Without a profile, record 008 is emitted with qualifier 17, not 132. Only
                     // variant 02 uses 132.
                     result = "DTM+17:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("voraus. Lieferdatum " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -245,7 +245,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+200:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Pick-Up Datum " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -317,7 +317,7 @@ namespace obnoTo
             {
                 // The rectangle is set before the profile check because the order number is drawn
                 // in every branch, including the suppressed one.
-                valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                 if ((valneriomain.prfdaten != null) && (Array.IndexOf(valneriomain.prfdaten, "0501100") >= 0))
                 {
                 }
@@ -342,7 +342,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+171:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Datum: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -359,7 +359,7 @@ namespace obnoTo
                     }
                     else
                     {
-                        valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                        valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                         result = "RFF+DQ:" + line.Substring(3) + "'";
                         valneriomain.tf.DrawString("Lieferscheinnr. " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                         valneriomain.height = valneriomain.height + 10;
@@ -376,7 +376,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+171:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Datum: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -392,7 +392,7 @@ namespace obnoTo
                     }
                     else
                     {
-                        valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                        valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                         // A free-form record here gives "RFF+qualifier:value" from fields 1 and 2
                         // and draws no text. The height still advances by 10.
                         if (valneriomain.deg(line.Substring(3), 0).Equals("99999"))
@@ -420,7 +420,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+171:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Datum: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -436,7 +436,7 @@ namespace obnoTo
                 else
                 {
                     result = "RFF+AAN:" + line.Substring(3) + "'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Lieferplannummer: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -451,7 +451,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+171:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Frachtbriefdatum: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -474,7 +474,7 @@ namespace obnoTo
                         result = "RFF+AAS:" + line.Substring(3) + "'";
                     }
                     
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Frachtbrief: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -488,7 +488,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+171:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Frachtbriefdatum: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -514,7 +514,7 @@ namespace obnoTo
                         if (!line.Substring(3).Equals("")) result = "RFF+VN:" + line.Substring(3) + "'";
                         
                     }
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Lieferantenauftragsnr.: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -529,7 +529,7 @@ namespace obnoTo
                 else
                 {
                     result = "DTM+171:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Referenzdatum: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -544,7 +544,7 @@ namespace obnoTo
                 else
                 {
                     result = "RFF+AAQ:" + line.Substring(3) + "'";
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString("Transportmittelnr.: " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height = valneriomain.height + 10;
                 }
@@ -599,10 +599,10 @@ namespace obnoTo
                     }
                     // The customer address is drawn at the fixed position 40/130, independent of
                     // the running height. Only the header text below it uses and advances height.
-                    valneriomain.rect = new XRect((double)40, (double)130, (double)250, 232);
+                    valneriomain.rect = new XRect(40, 130, 250, 232);
                     valneriomain.tf.DrawString(merk, font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 30;
-                    valneriomain.rect = new XRect((double)40, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(40, valneriomain.height, 250, 232);
                     valneriomain.tf.DrawString(valneriomain.kopftext, font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.height += 10;
 
@@ -622,7 +622,7 @@ namespace obnoTo
                     result = "RFF+API:" + line.Substring(3) + "'";
                     // The customer number is drawn one line below merkheight without changing
                     // merkheight, so the next item at that height can overlap it.
-                    valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.merkheight + 10, (double)250, 232);
+                    valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
                     valneriomain.tf.DrawString("Kundennr. " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.seg29_sp = line.Substring(3);
 
@@ -669,18 +669,18 @@ namespace obnoTo
                         }
                         result = result.TrimStart('\r', '\n');
 
-                        valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.merkheight, (double)250, 232);
+                        valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
                         valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                         valneriomain.height += 10;
 
-                        valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.merkheight + 10, (double)250, 232);
+                        valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
                         valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
 
                     }
                     else
                     {
                         result = "RFF+VA:" + line.Substring(3) + "'";
-                        valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.merkheight, (double)250, 232);
+                        valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight, 250, 232);
                         valneriomain.tf.DrawString("Ust.ID " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                         valneriomain.merkheight += 10;
                     }
@@ -744,9 +744,9 @@ namespace obnoTo
                         valneriomain.v33 = "Ust.ID " + valneriomain.deg(line.Substring(3), 0) + "\n" + "Ansprechpartner " + valneriomain.deg(line.Substring(3), 1) + "\n Telefon " + valneriomain.deg(line.Substring(3), 2) + "\n Fax " + valneriomain.deg(line.Substring(3), 3) + "\n EMail " + valneriomain.deg(line.Substring(3), 4);
                         // These fields go in the right-hand column at x = 340, starting at
                         // merkheight.
-                        valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight, (double)250, 232);
+                        valneriomain.rect = new XRect(340, valneriomain.merkheight, 250, 232);
                         valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
-                        valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight + 10, (double)250, 232);
+                        valneriomain.rect = new XRect(340, valneriomain.merkheight + 10, 250, 232);
                         valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
 
                     }
@@ -755,7 +755,7 @@ namespace obnoTo
                         result = "RFF+VA:" + line.Substring(3) + "'";
                         valneriomain.v33 = "Ust.ID " + line.Substring(3);
 
-                        valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight, (double)250, 232);
+                        valneriomain.rect = new XRect(340, valneriomain.merkheight, 250, 232);
                         valneriomain.tf.DrawString("Ust.ID " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                         valneriomain.merkheight += 10;
                     }
@@ -872,9 +872,9 @@ namespace obnoTo
                         result = result + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 4) + ":EM'";
                         valneriomain.v37 = "Ust.ID " + valneriomain.deg(line.Substring(3), 0) + "\n" + "Ansprechpartner " + valneriomain.deg(line.Substring(3), 1) + "\n Telefon " + valneriomain.deg(line.Substring(3), 2) + "\n Fax " + valneriomain.deg(line.Substring(3), 3) + "\n EMail " + valneriomain.deg(line.Substring(3), 4);
 
-                        valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight, (double)250, 232);
+                        valneriomain.rect = new XRect(340, valneriomain.merkheight, 250, 232);
                         valneriomain.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
-                        valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight + 10, (double)250, 232);
+                        valneriomain.rect = new XRect(340, valneriomain.merkheight + 10, 250, 232);
                         valneriomain.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     }
                     else
@@ -882,7 +882,7 @@ namespace obnoTo
                         result = "CTA+PD+:" + line.Substring(3) + "'";
                         valneriomain.v37 = "Ust.ID " + line.Substring(3);
 
-                        valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight, (double)250, 232);
+                        valneriomain.rect = new XRect(340, valneriomain.merkheight, 250, 232);
                         valneriomain.tf.DrawString("Ust.ID " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                         valneriomain.merkheight += 10;
                     }
@@ -935,7 +935,7 @@ namespace obnoTo
                     result = "CTA+DL+:" + line.Substring(3) + "'";
                     valneriomain.v40 = "Ust.ID " + line.Substring(3);
 
-                    valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight + 10, (double)250, 232);
+                    valneriomain.rect = new XRect(340, valneriomain.merkheight + 10, 250, 232);
                     valneriomain.tf.DrawString("Ansprechpartner " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                 }
 
@@ -1025,7 +1025,7 @@ namespace obnoTo
                     }
                     // The supplier line is drawn small (6 pt) at fixed position 40/120, above the
                     // customer address block at y = 130.
-                    valneriomain.rect = new XRect((double)40, (double)120, (double)350, 232);
+                    valneriomain.rect = new XRect(40, 120, 350, 232);
                     valneriomain.tf.DrawString(merk, font6, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
 
                 }
@@ -1056,7 +1056,7 @@ namespace obnoTo
                     else
                     {
                         result = "RFF+API:" + line.Substring(3) + "'";
-                        valneriomain.rect = new XRect((double)valneriomain.left, (double)valneriomain.merkheight + 10, (double)250, 232);
+                        valneriomain.rect = new XRect(valneriomain.left, valneriomain.merkheight + 10, 250, 232);
                         valneriomain.tf.DrawString("Lieferantennr. " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     }
                 }
@@ -1094,7 +1094,7 @@ namespace obnoTo
                     // This appends to result rather than assigning to it, but result is still
                     // empty at this point for a 047 line, so the output is just the RFF.
                     result = result + "RFF+API:" + line.Substring(3) + "'";
-                    valneriomain.rect = new XRect((double)340, (double)valneriomain.merkheight + 10, (double)250, 232);
+                    valneriomain.rect = new XRect(340, valneriomain.merkheight + 10, 250, 232);
                     valneriomain.tf.DrawString("Zusatz. " + line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
 
                     valneriomain.v47 = "Zusatz " + line.Substring(3);
@@ -1486,7 +1486,7 @@ namespace obnoTo
                     {
                         result = result + "PIA+1+" + line.Substring(3) + ":SA::91'";
                     }
-                    valneriomain.rect = new XRect((double)65, (double)valneriomain.height, (double)65, 232);
+                    valneriomain.rect = new XRect(65, valneriomain.height, 65, 232);
                     valneriomain.tf.DrawString(line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     // Reset so the next 070 without a preceding 068 opens a new position.
                     valneriomain.pos = false;
@@ -1599,7 +1599,7 @@ namespace obnoTo
                     // The article text column is drawn left-aligned. Alignment is set back to
                     // centered afterwards for the other columns.
                     valneriomain.tf.Alignment = XParagraphAlignment.Left;
-                    valneriomain.rect = new XRect((double)125, (double)valneriomain.height, (double)120, 232);
+                    valneriomain.rect = new XRect(125, valneriomain.height, 120, 232);
                     valneriomain.tf.DrawString(line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     valneriomain.tf.Alignment = XParagraphAlignment.Center;
                     valneriomain.pos = false;
@@ -1611,7 +1611,7 @@ namespace obnoTo
                 // The unit stored here is used by the quantity and price records that follow (082,
                 // 084, 085, 091), so 073 must come before them.
                 valneriomain.meinh = valneriomain.mewahl(line.Substring(3));
-                valneriomain.rect = new XRect((double)322, (double)valneriomain.height, (double)40, 232);
+                valneriomain.rect = new XRect(322, valneriomain.height, 40, 232);
 
                 valneriomain.tf.DrawString(line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
             }
@@ -1667,7 +1667,7 @@ namespace obnoTo
                         
 
                         result = "MEA+PD+AAB+KGM:" + valneriomain.k2p(line.Substring(3)) + "'";
-                        valneriomain.rect = new XRect((double)362, (double)valneriomain.height, (double)40, 232);
+                        valneriomain.rect = new XRect(362, valneriomain.height, 40, 232);
                         valneriomain.tf.DrawString(line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     }
                 }
@@ -1731,7 +1731,7 @@ namespace obnoTo
                     // The colon, unit and apostrophe are appended before k2p, so k2p receives the
                     // whole string.
                     result = "QTY+21:" + valneriomain.k2p(line.Substring(3) + ":" + valneriomain.meinh + "'");
-                    valneriomain.rect = new XRect((double)40, (double)valneriomain.height, (double)250, 232);
+                    valneriomain.rect = new XRect(40, valneriomain.height, 250, 232);
                     // The quantity is drawn at the left margin and closes the position line, so
                     // height advances by 10 here.
                     valneriomain.postext = line.Substring(3);
@@ -1827,7 +1827,7 @@ namespace obnoTo
 
                         
 
-                        valneriomain.rect = new XRect((double)402, (double)valneriomain.height, (double)40, 232);
+                        valneriomain.rect = new XRect(402, valneriomain.height, 40, 232);
                         valneriomain.tf.DrawString(line.Substring(3), font9, XBrushes.Black, valneriomain.rect, XStringFormats.TopLeft);
                     }
                 }

@@ -43,7 +43,7 @@ namespace obnoTo {
                 // Trim is applied only to the EDI number; the printed "Nr." text keeps the raw
                 // value.
                 str = "BGM+" + str2 + "+" + line.Substring(3).Trim() + "'";
-                editec.rect = new XRect((double) 100.0, (double) editec.height, (double) 250.0, (double) 232.0);
+                editec.rect = new XRect(100.0, editec.height, 250.0, 232.0);
                 editec.tf.DrawString("Nr. " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                 editec.height += 10;
             }
@@ -51,13 +51,13 @@ namespace obnoTo {
             // branch there matches "002", so the BGM segment built above is kept.
             if (line.StartsWith("003") ) {
                 str = "DTM+3:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                editec.rect = new XRect((double) editec.left, (double) editec.height, (double) 250.0, (double) 232.0);
+                editec.rect = new XRect(editec.left, editec.height, 250.0, 232.0);
                 editec.tf.DrawString("Belegdatum " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                 editec.height += 10;
             }
             else if (line.StartsWith("004") ) {
                 str = "DTM+35:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                editec.rect = new XRect((double) editec.left, (double) editec.height, (double) 250.0, (double) 232.0);
+                editec.rect = new XRect(editec.left, editec.height, 250.0, 232.0);
                 editec.tf.DrawString("Lieferdatum " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                 editec.height += 10;
             }
@@ -85,7 +85,7 @@ namespace obnoTo {
                     }
                     else if (line.StartsWith("020") ) {
                         str = "DTM+3:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
-                        editec.rect = new XRect((double) editec.left, (double) editec.height, (double) 250.0, (double) 232.0);
+                        editec.rect = new XRect(editec.left, editec.height, 250.0, 232.0);
                         editec.tf.DrawString("Datum: " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                         editec.height += 10;
                     }
@@ -117,17 +117,17 @@ namespace obnoTo {
                             // The address box sits at a fixed position near the top of the page,
                             // independent of the running height. The header text stored from 010
                             // is drawn beneath it, so 010 must precede 028 to appear.
-                            editec.rect = new XRect((double) 40.0, (double) 130.0, (double) 250.0, (double) 232.0);
+                            editec.rect = new XRect(40.0, 130.0, 250.0, 232.0);
                             editec.tf.DrawString(text, xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                             editec.height += 30;
-                            editec.rect = new XRect((double) 40.0, (double) editec.height, (double) 250.0, (double) 232.0);
+                            editec.rect = new XRect(40.0, editec.height, 250.0, 232.0);
                             editec.tf.DrawString(editec.kopftext, xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                             editec.height += 10;
                             editec.seg28_sp = text;
                         }
                         else if (line.StartsWith("029") ) {
                             str = "RFF+XA:" + line.Substring(3) + "'";
-                            editec.rect = new XRect((double) editec.left, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                            editec.rect = new XRect(editec.left, editec.merkheight + 10, 250.0, 232.0);
                         }
                         else if (line.StartsWith("030") ) {
                             if (line.Contains(";")) {
@@ -157,16 +157,16 @@ namespace obnoTo {
                                 if ((num >= 5) && !valneriomain.deg(line.Substring(3), 5).Equals("")) {
                                     str = str + "\r\nCOM+" + valneriomain.deg(line.Substring(3), 5) + ":AH'";
                                 }
-                                editec.rect = new XRect((double) editec.left, (double) editec.merkheight, (double) 250.0, (double) 232.0);
+                                editec.rect = new XRect(editec.left, editec.merkheight, 250.0, 232.0);
                                 editec.tf.DrawString("Ust.ID " + valneriomain.deg(line.Substring(3), 0), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                 editec.height += 10;
-                                editec.rect = new XRect((double) editec.left, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                                editec.rect = new XRect(editec.left, editec.merkheight + 10, 250.0, 232.0);
                                 editec.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                 editec.seg30_sp = line.Substring(3);
                             }
                             else {
                                 str = "RFF+VA:" + line.Substring(3) + "'";
-                                editec.rect = new XRect((double) editec.left, (double) editec.merkheight, (double) 250.0, (double) 232.0);
+                                editec.rect = new XRect(editec.left, editec.merkheight, 250.0, 232.0);
                                 editec.tf.DrawString("Ust.ID " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                 // In the single-value form only merkheight advances, so the
                                 // following 029 or 035 text moves down a row. The semicolon form
@@ -193,7 +193,7 @@ namespace obnoTo {
                                     // v33 keeps the printed VAT text for later use. A 033 line
                                     // with a semicolon produces nothing.
                                     editec.v33 = "Ust.ID " + line.Substring(3);
-                                    editec.rect = new XRect((double) 340.0, (double) editec.merkheight, (double) 250.0, (double) 232.0);
+                                    editec.rect = new XRect(340.0, editec.merkheight, 250.0, 232.0);
                                     editec.tf.DrawString("Ust.ID " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                     editec.merkheight += 10;
                                 }
@@ -211,7 +211,7 @@ namespace obnoTo {
                             }
                             else if (line.StartsWith("035") ) {
                                 str = "RFF+XA:" + line.Substring(3) + "'";
-                                editec.rect = new XRect((double) editec.left, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                                editec.rect = new XRect(editec.left, editec.merkheight + 10, 250.0, 232.0);
                             }
                             else if (!line.StartsWith("037")) {
                                 if (line.StartsWith("038") ) {
@@ -227,7 +227,7 @@ namespace obnoTo {
                                 else if (!line.StartsWith("039")) {
                                     if (line.StartsWith("040") ) {
                                         str = "CTA++:" + line.Substring(3) + "'";
-                                        editec.rect = new XRect((double) 340.0, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                                        editec.rect = new XRect(340.0, editec.merkheight + 10, 250.0, 232.0);
                                         editec.tf.DrawString("Ansprechpartner " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                     }
                                     else if (line.StartsWith("041") ) {
@@ -260,7 +260,7 @@ namespace obnoTo {
                                             // The supplier line is printed in the 6-point font as
                                             // one row, with fields separated by dashes instead of
                                             // line breaks.
-                                            editec.rect = new XRect((double) 40.0, (double) 120.0, (double) 350.0, (double) 232.0);
+                                            editec.rect = new XRect(40.0, 120.0, 350.0, 232.0);
                                             editec.tf.DrawString(text3, xFont2, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                             editec.sw43 = true;
                                         }
@@ -272,7 +272,7 @@ namespace obnoTo {
                                             else {
                                                 str = "RFF+XA:" + line.Substring(3) + "'";
                                             }
-                                            editec.rect = new XRect((double) editec.left, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                                            editec.rect = new XRect(editec.left, editec.merkheight + 10, 250.0, 232.0);
                                             editec.tf.DrawString("WEEE-Nummer. " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                         }
                                         else if (line.StartsWith("045") ) {
@@ -282,7 +282,7 @@ namespace obnoTo {
                                             if (line.Contains<char>(';')) {
                                                 str = "RFF+VA:" + valneriomain.deg(line.Substring(3), 0) + "'";
                                                 str = str + "\r\nCTA++:" + valneriomain.deg(line.Substring(3), 1) + "'";
-                                                editec.rect = new XRect((double) 340.0, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                                                editec.rect = new XRect(340.0, editec.merkheight + 10, 250.0, 232.0);
                                                 editec.tf.DrawString("Ansprechpartner " + valneriomain.deg(line.Substring(3), 1), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                             }
                                             else if (!line.Substring(3).Equals("")) {
@@ -312,12 +312,12 @@ namespace obnoTo {
                                         }
                                         else if (line.StartsWith("047") ) {
                                             str = "RFF+AGY:" + line.Substring(3) + "'";
-                                            editec.rect = new XRect((double) 340.0, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                                            editec.rect = new XRect(340.0, editec.merkheight + 10, 250.0, 232.0);
                                             editec.tf.DrawString("Identifikationsnummer des Großhändlers beim Zentralregulierer. " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                         }
                                         else if (line.StartsWith("048") ) {
                                             str = "CTA++:" + line.Substring(3) + "'";
-                                            editec.rect = new XRect((double) 340.0, (double) (editec.merkheight + 10), (double) 250.0, (double) 232.0);
+                                            editec.rect = new XRect(340.0, editec.merkheight + 10, 250.0, 232.0);
                                             editec.tf.DrawString("Ansprechpartner " + line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                         }
                                         else if (line.StartsWith("049") ) {
@@ -443,27 +443,27 @@ namespace obnoTo {
                                                     editec.posheight = editec.height;
                                                     editec.gfx.DrawLine(XPens.Black, 40, editec.height, 0x228, editec.height);
                                                     editec.height += 2;
-                                                    editec.rect = new XRect((double) 40.0, (double) editec.height, (double) 20.0, (double) 552.0);
+                                                    editec.rect = new XRect(40.0, editec.height, 20.0, 552.0);
                                                     editec.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Center;
                                                     editec.tf.DrawString("Pos", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
-                                                    editec.rect = new XRect((double) 65.0, (double) editec.height, (double) 55.0, (double) 552.0);
+                                                    editec.rect = new XRect(65.0, editec.height, 55.0, 552.0);
                                                     editec.tf.DrawString("Artikelnr", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
-                                                    editec.rect = new XRect((double) 120.0, (double) editec.height, (double) 150.0, (double) 552.0);
+                                                    editec.rect = new XRect(120.0, editec.height, 150.0, 552.0);
                                                     editec.tf.DrawString("Bezeichnung", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
-                                                    editec.rect = new XRect((double) 322.0, (double) editec.height, (double) 40.0, (double) 552.0);
+                                                    editec.rect = new XRect(322.0, editec.height, 40.0, 552.0);
                                                     editec.tf.DrawString("Einheit", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
-                                                    editec.rect = new XRect((double) 362.0, (double) editec.height, (double) 40.0, (double) 552.0);
+                                                    editec.rect = new XRect(362.0, editec.height, 40.0, 552.0);
                                                     editec.tf.DrawString("Menge", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
-                                                    editec.rect = new XRect((double) 402.0, (double) editec.height, (double) 60.0, (double) 552.0);
+                                                    editec.rect = new XRect(402.0, editec.height, 60.0, 552.0);
                                                     editec.tf.DrawString("Einzelpreis", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
-                                                    editec.rect = new XRect((double) 462.0, (double) editec.height, (double) 40.0, (double) 552.0);
+                                                    editec.rect = new XRect(462.0, editec.height, 40.0, 552.0);
                                                     editec.tf.DrawString("Rabatt", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
-                                                    editec.rect = new XRect((double) 489.0, (double) editec.height, (double) 70.0, (double) 552.0);
+                                                    editec.rect = new XRect(489.0, editec.height, 70.0, 552.0);
                                                     editec.tf.DrawString("Pos.wert", xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                 }
                                                 if (!editec.postext.Equals("")) {
                                                     editec.height += 10;
-                                                    editec.rect = new XRect((double) 20.0, (double) editec.height, (double) 300.0, (double) 552.0);
+                                                    editec.rect = new XRect(20.0, editec.height, 300.0, 552.0);
                                                     editec.tf.DrawString(editec.postext, xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                     editec.postext = "";
                                                 }
@@ -482,7 +482,7 @@ namespace obnoTo {
                                                 editec.gfx.DrawLine(XPens.Black, 0x192, editec.height + 0x16, 0x192, editec.height);
                                                 editec.gfx.DrawLine(XPens.Black, 0x1ce, editec.height + 0x16, 0x1ce, editec.height);
                                                 editec.gfx.DrawLine(XPens.Black, 0x228, editec.height + 0x16, 0x228, editec.height);
-                                                editec.rect = new XRect((double) 40.0, (double) editec.height, (double) 40.0, (double) 232.0);
+                                                editec.rect = new XRect(40.0, editec.height, 40.0, 232.0);
                                                 editec.tf.DrawString(editec.countline.ToString(), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                 // countline is incremented only after its value has
                                                 // been printed, so the first row shows 1 and the
@@ -509,7 +509,7 @@ namespace obnoTo {
                                                         else {
                                                             str = "PIA+1+" + line.Substring(3) + ":EN'";
                                                         }
-                                                        editec.rect = new XRect((double) 65.0, (double) editec.height, (double) 65.0, (double) 232.0);
+                                                        editec.rect = new XRect(65.0, editec.height, 65.0, 232.0);
                                                         editec.tf.DrawString(line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                         // Resetting pos means a second 070 before the next
                                                         // 068 opens a new LIN instead of another PIA.
@@ -539,7 +539,7 @@ namespace obnoTo {
                                                             str = "IMD+++ZU::89:" + text5 + "'";
                                                         }
                                                         editec.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Left;
-                                                        editec.rect = new XRect((double) 125.0, (double) editec.height, (double) 120.0, (double) 232.0);
+                                                        editec.rect = new XRect(125.0, editec.height, 120.0, 232.0);
                                                         editec.tf.DrawString(line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                         editec.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Center;
                                                         // Alignment is switched to left for the description
@@ -562,7 +562,7 @@ namespace obnoTo {
                                                             editec.meinh = "PCE";
                                                         }
                                                         str = "QTY+12:" + valneriomain.k2p(line.Substring(3)) + ":" + editec.meinh + "'";
-                                                        editec.rect = new XRect((double) 362.0, (double) editec.height, (double) 40.0, (double) 232.0);
+                                                        editec.rect = new XRect(362.0, editec.height, 40.0, 232.0);
                                                         editec.tf.DrawString(line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                     }
                                                     else if (line.StartsWith("083") ) {
@@ -587,7 +587,7 @@ namespace obnoTo {
                                                         // lines. The full text is still kept in postext and
                                                         // drawn on the page.
                                                         str = "FTX+INV+++" + line.Substring(3, Math.Min(70, line.Length - 3)) + "'";
-                                                        editec.rect = new XRect((double) 40.0, (double) editec.height, (double) 250.0, (double) 232.0);
+                                                        editec.rect = new XRect(40.0, editec.height, 250.0, 232.0);
                                                         editec.postext = line.Substring(3);
                                                         editec.tf.DrawString(line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                         editec.height += 10;
@@ -745,7 +745,7 @@ namespace obnoTo {
                                                                 else if (editec.seg100_sp.Equals("ZZZ")) {
                                                                     str = "PCD+3:" + valneriomain.k2p(line.Substring(3)) + "'";
                                                                 }
-                                                                editec.rect = new XRect((double) 442.0, (double) editec.height, (double) 82.0, (double) 232.0);
+                                                                editec.rect = new XRect(442.0, editec.height, 82.0, 232.0);
                                                                 editec.tf.DrawString(line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                             }
                                                             else if (line.StartsWith("103") ) {
@@ -755,7 +755,7 @@ namespace obnoTo {
                                                                 if (line.StartsWith("145") ) {
                                                                     if (!editec.postext.Equals("")) {
                                                                         editec.height += 10;
-                                                                        editec.rect = new XRect((double) 40.0, (double) editec.height, (double) 20.0, (double) 552.0);
+                                                                        editec.rect = new XRect(40.0, editec.height, 20.0, 552.0);
                                                                         editec.tf.DrawString(editec.postext, xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                                         editec.postext = "";
                                                                     }

@@ -143,7 +143,7 @@ namespace obnoTo
             // tf, gfx and pdf objects on valneriomain.
             valneriomain.createpdf();
 
-            valneriomain.font = new PdfSharp.Drawing.XFont("Arial", (double)10, PdfSharp.Drawing.XFontStyleEx.Regular);
+            valneriomain.font = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Regular);
             valneriomain.fsmall = new PdfSharp.Drawing.XFont("Arial", 6, PdfSharp.Drawing.XFontStyleEx.Regular);
             valneriomain.fbold = new PdfSharp.Drawing.XFont("Arial", 10, PdfSharp.Drawing.XFontStyleEx.Bold);
 
@@ -171,11 +171,11 @@ namespace obnoTo
             valneriomain.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Left;
             // The date is placed 20 points above the title row, at x 500, which puts it in the top
             // right corner.
-            valneriomain.rect = new PdfSharp.Drawing.XRect(500, (double)(moove-20), 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(500, moove-20, 82, 232);
             valneriomain.tf.DrawString(System.DateTime.Now.ToString("dd.MM.yyyy"), valneriomain.fbold, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             valneriomain.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Left;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("AS2 Datasheet ", valneriomain.fbold, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             // Rand
@@ -188,23 +188,23 @@ namespace obnoTo
             valneriomain.gfx.DrawLine(PdfSharp.Drawing.XPens.Black, 40, moove-1, 552, moove-1);   // waagerecht oben anfang       
             
             // Firma
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("Company: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString(valneriomain.IniReadValue("Master", "firm1"), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 15;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString(valneriomain.IniReadValue("Master", "firm2"), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 15;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString(valneriomain.IniReadValue("Master", "street"), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 15;
             // This rectangle is wide enough for a long country, zip and place line, so that text
             // does not wrap.
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 500, 1500);  // Breit-Wert egal, Länge nicht
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 500, 1500);  // Breit-Wert egal, Länge nicht
             string value;
             // When no country is set, the line starts with the zip code and has no leading space.
             if(!valneriomain.IniReadValue("Master", "country").Equals(""))
@@ -229,21 +229,21 @@ namespace obnoTo
             RegistryKey key1 = Registry.CurrentUser.OpenSubKey(@"Software\lanrera\obnoTo", true);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("Contact Person: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString(Convert.ToString(key1 == null ? null : key1.GetValue("asp")), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 15;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("Phone: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString(Convert.ToString(key1 == null ? null : key1.GetValue("aspphone")), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 15;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("EMail: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString(Convert.ToString(key1 == null ? null : key1.GetValue("aspmail")), valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             // The rule is drawn 15 points below the e-mail row, under the last contact line.
             valneriomain.gfx.DrawLine(PdfSharp.Drawing.XPens.Black, 40, moove + 15, 552, moove + 15);
@@ -251,56 +251,56 @@ namespace obnoTo
             // AS2 Parameter    
 
             moove = moove + 30;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("AS2 Parameter", valneriomain.fbold, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("AS2ID: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString(as2id, valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("URL: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 500, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 500, 232);
             valneriomain.tf.DrawString(url, valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("Port: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 500, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 500, 232);
             valneriomain.tf.DrawString(port, valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("Encrypt: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString("3DES", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("Signature: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
             valneriomain.tf.DrawString("SHA1", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("MDN-Request: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
-            valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 182, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 182, 232);
             valneriomain.tf.DrawString("synchronous, signed", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
 
             moove = moove + 20;
-            valneriomain.rect = new PdfSharp.Drawing.XRect(50, (double)moove, 82, 232);
+            valneriomain.rect = new PdfSharp.Drawing.XRect(50, moove, 82, 232);
             valneriomain.tf.DrawString("Certificate: ", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             if (port.Equals("0"))
             {
-                valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+                valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
                 valneriomain.tf.DrawString("esc_2016.cer", valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             }
             else
             {
-                valneriomain.rect = new PdfSharp.Drawing.XRect(150, (double)moove, 82, 232);
+                valneriomain.rect = new PdfSharp.Drawing.XRect(150, moove, 82, 232);
                 string fileName1 = Path.GetFileName(valneriomain.IniReadValue("Path", "cert"));
                 valneriomain.tf.DrawString(fileName1, valneriomain.font, PdfSharp.Drawing.XBrushes.Black, valneriomain.rect, PdfSharp.Drawing.XStringFormats.TopLeft);
             }
