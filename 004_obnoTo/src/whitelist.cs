@@ -334,12 +334,12 @@ namespace obnoTo
             {
                 prin = comboBox2.SelectedItem.ToString();
             }
+            String bez = txtfrom.Text;
+            if(!txtbedingung.Text.Equals(""))
+                bez = bez + "-" + txtbedingung.Text;
             if (id > 0)
             {
                 // vorhanden, update
-                String bez = txtfrom.Text;
-                if(!txtbedingung.Text.Equals(""))
-                    bez = bez + "-" + txtbedingung.Text;
                 mdnfunc.execute("UPDATE whitelist SET received = '" + sqlText(txtreceived.Text) + "', von = '" + sqlText(txtfrom.Text) + "', bedingung = '" + sqlText(txtbedingung.Text) + "', bezeichnung = '" + sqlText(bez) + "', zippassw = '" + sqlText(txtzippass.Text) + "', mdn = " + mdn + ", ndr = " + ndr + ", status = "+status+", mail = "+mailid+" WHERE id = " + id);
                 // Action rows are rebuilt from scratch on every save, one per ticked box. No
                 // ticked boxes leaves the entry with no action rows.
@@ -355,7 +355,7 @@ namespace obnoTo
                 {
                     // A new entry gets its name from sender and condition joined by a hyphen, as
                     // in the update branch.
-                    mdnfunc.execute("INSERT INTO whitelist (received, von, bedingung, bezeichnung, zippassw, mdn, ndr, status, mail) VALUES ('" + sqlText(txtreceived.Text) + "','" + sqlText(txtfrom.Text) + "','" + sqlText(txtbedingung.Text) + "','" + sqlText(txtfrom.Text) + (txtbedingung.Text.Equals("") ? "" : "-" + sqlText(txtbedingung.Text)) + "','" + sqlText(txtzippass.Text) + "'," + mdn + "," + ndr + "," + status + "," + mailid + ")");
+                    mdnfunc.execute("INSERT INTO whitelist (received, von, bedingung, bezeichnung, zippassw, mdn, ndr, status, mail) VALUES ('" + sqlText(txtreceived.Text) + "','" + sqlText(txtfrom.Text) + "','" + sqlText(txtbedingung.Text) + "','" + sqlText(bez) + "','" + sqlText(txtzippass.Text) + "'," + mdn + "," + ndr + "," + status + "," + mailid + ")");
                     id = Convert.ToInt32(new SQLiteCommand("SELECT MAX(id) FROM whitelist", conn).ExecuteScalar());
                     if (chkprint.Checked) mdnfunc.execute("INSERT INTO acwhitelist (aktion, whitelist_id, savepath,printer) VALUES (1," + id + ",'" + sqlText(save) + "','" + sqlText(prin) + "')");
                     if (chksave.Checked) mdnfunc.execute("INSERT INTO acwhitelist (aktion, whitelist_id, savepath, printer) VALUES (2," + id + ",'" + sqlText(save) + "','" + sqlText(prin) + "')");
