@@ -1069,24 +1069,21 @@ namespace obnoTo
                     {
                         // IMD+A writes any pending free-form description (072) before its own
                         // value replaces pri072[0].
-                        if (line.StartsWith("IMD+A"))
+                        if (!pri072.Equals(""))
                         {
-                            if (!pri072.Equals(""))
+                            joined = "";
+                            foreach (var value in pri072)
                             {
-                                joined = "";
-                                foreach (var value in pri072)
-                                {
-                                    joined = joined + value + ";";
-                                }
-
-                                if (!joined.Equals(";;;;;;"))
-                                {
-                                    uns.Add("072" + joined);
-                                    i++;
-                                }
-
-                                Array.Clear(pri072, 0, 5);
+                                joined = joined + value + ";";
                             }
+
+                            if (!joined.Equals(";;;;;;"))
+                            {
+                                uns.Add("072" + joined);
+                                i++;
+                            }
+
+                            Array.Clear(pri072, 0, 5);
                         }
 
                         if (line.StartsWith("IMD+A+MED"))
