@@ -160,13 +160,14 @@ namespace Tests
 
         // An AS2 message from partner haendler: order.edi signed by the partner and encrypted for
         // the certificate given, with the HTTP headers as mdnfunc.build reads them.
-        string Build(string recipient)
+        // Without a file name the message counts as signed (smime.p7m), and the signature is checked.
+        string Build(string recipient, string signer = "partner", string disposition = "Content-Disposition: attachment; filename=orders.edi\r\n")
         {
             Sql("INSERT INTO partner (name, as2id, partzert, aktiv) VALUES ('haendler', 'HAENDLERAS2', 'partner.pem', 9)");
-            Process.Start("openssl", "smime -sign -text -in " + dir + "/order.edi -signer " + dir + "/partner.crt -inkey " + dir + "/partner.key -out " + dir + "/signed.msg").WaitForExit();
+            Process.Start("openssl", "smime -sign -text -in " + dir + "/order.edi -signer " + dir + "/" + signer + ".crt -inkey " + dir + "/" + signer + ".key -out " + dir + "/signed.msg").WaitForExit();
             Process.Start("openssl", "smime -encrypt -aes256 -in " + dir + "/signed.msg -out " + dir + "/smime.msg " + dir + "/" + recipient + ".crt").WaitForExit();
             string header = "AS2-From: HAENDLERAS2\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-1@haendler>\r\nSubject: Bestellung\r\n"
-                + "Content-Type: application/pkcs7-mime; smime-type=enveloped-data; name=smime.p7m\r\nContent-Disposition: attachment; filename=orders.edi\r\n"
+                + "Content-Type: application/pkcs7-mime; name=smime.p7m; smime-type=enveloped-data\r\n" + disposition
                 + "Disposition-Notification-Options: signed-receipt-protocol=optional, pkcs7-signature; signed-receipt-micalg=optional, sha1\r\n\r\n";
             return mdnfunc.build(header, header, "", File.ReadAllText(Path.Combine(dir, "smime.msg")), valneriomain.IniReadValue("path", "cert2"), "geheim");
         }
@@ -190,11 +191,63 @@ namespace Tests
         [Fact]
         public void MessageForAnotherCertificateStaysEncryptedAndIsNotConverted()
         {
-            Build("fremd");
+            string mdn = Build("fremd");
 
+            Assert.Contains("processed/error: authentication-failed", mdn);
             Assert.Contains("Falsches Zertifikat", Program.ausgabe);
             Assert.Contains("enveloped-data", File.ReadAllText(Path.Combine(dir, "messages", "haendler", "empfangen", "data", "orders.edi")));
             Assert.False(File.Exists(Path.Combine(dir, "Incoming", "orders.edi")));
+        }
+
+        [Fact]
+        public void SignatureIsCheckedAgainstThePartnersCertificate()
+        {
+            Assert.Contains("processed\r\n", Build("mycert", "partner", ""));
+            Assert.True(File.Exists(Path.Combine(dir, "Incoming", "smime.p7m")));
+            File.Delete(Path.Combine(dir, "Incoming", "smime.p7m"));
+            Sql("DELETE FROM partner");
+
+            Assert.Contains("processed/error: authentication-failed", Build("mycert", "fremd", ""));
+            Assert.False(File.Exists(Path.Combine(dir, "Incoming", "smime.p7m")));
+        }
+
+        // A partner file makes a partner and its folders; a name leading out of messages is skipped.
+        [Fact]
+        public void PartnerFileMakesPartnersInsideTheMessagesFolder()
+        {
+            Sql("INSERT INTO partner (name, as2id, aktiv) VALUES ('haendler', 'HAENDLERAS2', 9)");
+            Program.notico = new System.Windows.Forms.NotifyIcon();
+            string header = "AS2-From: HAENDLERAS2\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-3@haendler>\r\n"
+                + "Content-Type: application/octet-stream; name=partner_neu.txt\r\nContent-Disposition: attachment; filename=partner_neu.txt\r\n\r\n";
+
+            mdnfunc.build(header, header, "", "..\\..\\boese;http://127.0.0.1:1/as2;0;0;boese.pem;4000000000024\r\nneu;http://127.0.0.1:1/as2;0;0;neu.pem;4000000000017\r\n", "", "");
+
+            Assert.True(Directory.Exists(Path.Combine(dir, "messages", "neu", "empfangen", "data")));
+            Assert.False(Directory.Exists(Path.Combine(dir, "..", "boese")));
+            Assert.Equal("neu\n", Read("SELECT name FROM partner WHERE url LIKE '%:1/as2'"));
+        }
+
+        [Fact]
+        public void ARefusedConnectIsNoSuccess()
+        {
+            var socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            IAsyncResult versuch = socket.BeginConnect("127.0.0.1", 1, null, socket);
+            versuch.AsyncWaitHandle.WaitOne();
+            Program.Success = true;
+
+            new CallbackConnected().OnConnect(versuch);
+
+            Assert.False(Program.Success);
+        }
+
+        [Fact]
+        public void AFailedEncryptionSendsNothing()
+        {
+            Partner("obnoToServer", 0, 1);
+            stammdaten.IniWriteValue("general", "passwd", "falsch");
+
+            Assert.Empty(Send("obnoToServer"));
+            Assert.Contains(dir + "\\order.edi;obnoToServer;", File.ReadAllText(Path.Combine(dir, "errorout_" + DateTime.Now.ToString("yyyyMMdd"))));
         }
 
         [Fact]

@@ -6,9 +6,17 @@ namespace obnoTo
     {
         public void OnConnect (System.IAsyncResult r)
         {      
-            // Signature matches AsyncCallback, so this can be passed to BeginConnect; it only sets
-            // the shared flag and never calls EndConnect.
-            Program.Success = true;          
+            // Signature matches AsyncCallback, so this can be passed to BeginConnect with the
+            // socket as its state; the shared flag tells whether the connect succeeded.
+            Socket socket = (Socket)r.AsyncState;
+            try
+            {
+                socket.EndConnect(r);
+            }
+            catch (SocketException)
+            {
+            }
+            Program.Success = socket.Connected;
         }
     }
 }

@@ -483,6 +483,7 @@ namespace obnoTo
             string[] array1;
             string[] ddi2;
             bool sign = false;
+            bool verifiziert = true;
             bool crypt = false;
             bool update = false;
             bool infodownload = false;
@@ -684,12 +685,15 @@ namespace obnoTo
                 {
                     Console.WriteLine("Falsches Zertifikat, mdnfunc 582");
                     Program.ausgabe = Program.ausgabe + "Falsches Zertifikat, für Kunde " + as2From + " am " + DateTime.Now.ToString();
+                    decryptfirma = "Kann nicht entschlüsselt werden";
                 }
                 else
                 {
                     teststring = decryptfirma;
                 }
             }
+            // the signed message as it came, before its parts are taken apart below
+            string signiert = teststring;
 
             string[] tmp = messageId.Split('<');
             messageId = tmp[1]; tmp = messageId.Split('>'); messageId = tmp[0];
@@ -903,7 +907,7 @@ namespace obnoTo
                                 newpartner = true;
 
                             }
-                            if (AS2File.ToLower().IndexOf("obnoto.neu") >= 0 && as2From.Trim().Equals("obnoTo"))
+                            if (AS2File.ToLower().IndexOf("obnoto.neu") >= 0 && as2From.Trim().Equals("obnoTo") && sign)
                             {
 
                                 updatepre = true;
@@ -936,14 +940,18 @@ namespace obnoTo
 
                             if (sign /*Signierung, zuvor TRUE gesetzt*/)
                             {
-                                CheckData2(enc.GetBytes(teststring), registcert);
+                                verifiziert = CheckData2(enc.GetBytes(signiert), registcert);
+                                if (!verifiziert)
+                                {
+                                    decryptfirma = "";
+                                }
                                 int unapos = teststring.IndexOf("\r\n\r\n");
-                                teststring = teststring.Substring(unapos);
+                                teststring = teststring.Substring(Math.Max(unapos, 0));
 
                                 int cutpos = teststring.IndexOf("----");
-                                teststring = teststring.Substring(0, cutpos);
+                                teststring = teststring.Substring(0, cutpos >= 0 ? cutpos : teststring.Length);
                             }
-                            else
+                            else if (!crypt)
                             {
                                 decryptfirma = "false";
                             }
@@ -992,7 +1000,7 @@ namespace obnoTo
                     {
                         while ((ediline = edireader.ReadLine()) != null)
                         {
-                            if (ediline.StartsWith("UNA") || ediline.StartsWith("UNB"))
+                            if (verifiziert && (ediline.StartsWith("UNA") || ediline.StartsWith("UNB")))
                             {
                                 try
                                 {
@@ -1182,7 +1190,7 @@ namespace obnoTo
 
 
 
-            if (updatepre)
+            if (updatepre && verifiziert)
             {
 
                 Console.WriteLine("obnoTo Update");
@@ -1292,6 +1300,10 @@ namespace obnoTo
                     while ((zeile = sr.ReadLine()) != null)
                     {
                         string[] split = zeile.Split(';');
+                        if (split[0].IndexOfAny(new char[] { '\\', '/', ':' }) >= 0 || split[0].Trim().Trim('.').Equals(""))
+                        {
+                            continue;
+                        }
                         sqlite_conn1.Parameters.Clear();
                         sqlite_conn.Open();
                         sqlite_cmd2 = new SQLiteCommand("SELECT * FROM partner Where name = @name", sqlite_conn);
@@ -1599,20 +1611,22 @@ namespace obnoTo
             return antwort;
         }
 
-        private static void CheckData2(byte[] Daten, string pacert)
+        private static bool CheckData2(byte[] Daten, string pacert)
         {
             try
             {
                 //Check Certificate...
                 string asciivers = System.Text.Encoding.ASCII.GetString(Daten);
-                X509Certificate2 cert = new X509Certificate2(Environment.CurrentDirectory + "\\certs\\" + pacert);
+                X509Certificate2 cert = new X509Certificate2(Environment.CurrentDirectory + "\\Certs\\" + pacert);
                 String eingang = asciivers;
                 int start = eingang.IndexOf("MII");
                 asciivers = asciivers.Substring(start);
                 string[] split = asciivers.Split('-');
-                //create signedCms
-
-                SignedCms xcms = new SignedCms();
+                //create signedCms over the first part of the multipart/signed message, in CRLF form
+                eingang = "\r\n" + Encoding.GetEncoding(28591).GetString(Daten).Replace("\r\n", "\n").Replace("\n", "\r\n");
+                int grenze = eingang.IndexOf("\r\n--") + 2;
+                string teil = eingang.Split(new string[] { eingang.Substring(grenze, eingang.IndexOf("\r\n", grenze) - grenze) }, StringSplitOptions.None)[1];
+                SignedCms xcms = new SignedCms(new ContentInfo(Encoding.GetEncoding(28591).GetBytes(teil.Substring(2, teil.Length - 4))), true);
                 xcms.Decode(Convert.FromBase64String(split[0].Trim()));
 
                 Console.WriteLine("1208");
@@ -1651,10 +1665,13 @@ namespace obnoTo
 
                 //Check signed contents...
                 string resultxx = Encoding.ASCII.GetString(xcms.ContentInfo.Content);
+                xcms.CheckSignature(true);
+                return xcms.SignerInfos[0].Certificate.Thumbprint.Equals(cert.Thumbprint);
             }
             catch (Exception rr)
             {
                 Console.WriteLine(rr);
+                return false;
             }
         }
 

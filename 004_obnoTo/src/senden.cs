@@ -85,6 +85,7 @@ namespace obnoTo
 
                     DeleteRowFromFile(currentDir + "\\as2out.csv", 1);
                     receive.start();
+                    return;
                 }
                 url = valneriomain.IniReadValue("as2", "url") + ":" + valneriomain.IniReadValue("as2", "port");
 
@@ -600,6 +601,7 @@ namespace obnoTo
                             StreamWriter fis = new StreamWriter(Environment.CurrentDirectory + "\\log\\error.log", true, System.Text.Encoding.Default);
                             fis.WriteLine("364 " + e.ToString());
                             fis.Close();
+                            throw;
                         }
                     }
                     if (komprime.Trim().Equals("1"))
