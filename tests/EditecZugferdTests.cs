@@ -149,6 +149,20 @@ namespace Tests
             Assert.EndsWith(";baumarkt;#", File.ReadAllLines(Path.Combine(dir, "as2out.csv")).Single());
         }
 
+        // 044 with two fields sends both references; an empty 097 on a line takes the 013 value.
+        [Fact]
+        public void EditecInvoicKeepsBothWeeeReferencesAndFillsAnEmptyLineReference()
+        {
+            Konvertiere("rechnung.asc", "00E" + Baumarkt, "001Rechnung", "002R-18", "00310.03.2025", "013L-77", "0284001234000008;Baumarkt KG;;Gartenweg 9;DE;80331;Muenchen", "043",
+                "044WEEE-1;AG-9", "05119", "0684012345678901", "082100", "0910,12", "097", "14514,28", "14812,00", "1512,28");
+
+            string[] edi = Edi();
+            Umschlag(edi, "INVOIC");
+            Assert.Contains("RFF+XA:WEEE-1", edi);
+            Assert.Contains("RFF+AGY:AG-9", edi);
+            Assert.Contains("RFF+AAJ:L-77", edi);
+        }
+
         static readonly string[] Rechnung = { "00E" + Handel, "001Rechnung", "002R-2025-100", "00310.03.2025", "00401.03.2025;31.03.2025", "010",
             "009Zahlbar in 30 Tagen", "011B-4711", "01205.03.2025", "029K-1001", "0284012345000009;Handel AG;Einkauf;Hauptstr. 1;DE;10115;Berlin",
             "0344012345000009;Handel AG Lager;;Lagerweg 2;DE;10115;Berlin", "043", "0444000001000005;DE02120300000000202051;BYLADEM1001",
@@ -186,6 +200,33 @@ namespace Tests
             Assert.Equal(2, Directory.GetFiles(Path.Combine(dir, "Outgoing"), Eigen + "_*4.xml").Length);
             Assert.Equal(2, Directory.GetFiles(Path.Combine(dir, "PDFout")).Length);
             Assert.Empty(Directory.GetFiles(Path.Combine(dir, "Converting")));
+        }
+
+        // A tax rate without decimals in 099 and a PDF table with a column of every position
+        // (081) still give the XML and the PDF.
+        [Fact]
+        public void ZugferdTakesAShortTaxRateAndFillsEveryTableColumn()
+        {
+            File.WriteAllText(Path.Combine(dir, "FINVOIC.TXT"), File.ReadAllText(Path.Combine(dir, "FINVOIC.TXT")).Replace("<082>|", "<082>|<081>|"));
+
+            Zugferd("zugferd.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).Select(z => z == "09919,00" ? "09919" : z).Concat(new[] { "0812" }).ToArray());
+
+            Assert.Single(Directory.GetFiles(Path.Combine(dir, "Outgoing"), Eigen + "_*4.xml"));
+            Assert.Single(Directory.GetFiles(Path.Combine(dir, "PDFout")));
+        }
+
+        // An order gives a well-formed XML; 099 with LA names the delivery party of its line.
+        [Fact]
+        public void ZugferdOrderXmlIsWellFormedAndNamesTheDeliveryParty()
+        {
+            File.WriteAllText(Path.Combine(dir, "FORDERS.TXT"), "Bestellung <002>\r\n");
+
+            Zugferd("order.asc", new[] { "00PZUGFERD", "00E" + Handel, "001Bestellung", "002B-4711", "00305.03.2025" }.Concat(Kopf)
+                .Concat(new[] { "0684012345678901", "072Schraube M6", "082100", "099LA" + Baumarkt, "0684012345678918", "082100" }).ToArray());
+
+            var xml = new System.Xml.XmlDocument();
+            xml.Load(Directory.GetFiles(Path.Combine(dir, "Outgoing"), Eigen + "_*.xml").Single());
+            Assert.Equal(Baumarkt, xml.SelectSingleNode("//*[local-name()='ShipToCITradeParty']/*[local-name()='GlobalID']").InnerText);
         }
 
         // cpdf 0: the own invoice PDF named by 00F gets the XML attached by pdftk.

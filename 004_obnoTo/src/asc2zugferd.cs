@@ -357,7 +357,7 @@ namespace obnoTo
                                     SQLquery += "<rsm:SpecifiedCIExchangedDocumentContext/>\r\n";
                                     SQLquery += "<rsm:HeaderCIDDHExchangedDocument>\r\n";
                                 }
-                                else if (sndistri.Equals("ORDER"))
+                                else if (sndistri.Equals("ORDERS"))
                                 {
                                     datei.WriteLine("<rsm:CrossIndustryOrder xmlns:xs=\"http://www.w3.org/2001/XMLSchema\" xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:rsm=\"urn:gs1:uncefact:data:standard:CrossIndustryOrder:1\" xmlns:ram=\"urn:gs1:uncefact:data:standard:ReusableAggregateBusinessInformationEntity:1\" xsi:schemaLocation=\"urn:gs1:uncefact:data:standard:CrossIndustryOrder:1 ../data/standard/CrossIndustryOrder_1p0.xsd\">");
                                     SQLquery2 += "<rsm:CIExchangedDocumentContext/>\r\n";
@@ -384,7 +384,7 @@ namespace obnoTo
                                     SQLquery += "<ram:Name>RECHNUNG</ram:Name>\r\n";
                                     SQLquery += "<ram:TypeCode>380</ram:TypeCode>\r\n";
                                 }
-                                else if ((sndistri.Equals("ORDRSP")) || (sndistri.Equals("ORDER")) || (sndistri.Equals("QUOTES")))
+                                else if ((sndistri.Equals("ORDRSP")) || (sndistri.Equals("ORDERS")) || (sndistri.Equals("QUOTES")))
                                 {
                                     SQLquery2 += "<ram:ID>" + rechnr + "</ram:ID>\r\n";
                                 }
@@ -403,7 +403,7 @@ namespace obnoTo
                                     SQLquery += "<udt:DateTimeString format=\"102\">" + valneriomain.dat2jmt(rechdat) + "</udt:DateTimeString>\r\n";
                                     SQLquery += "</ram:IssueDateTime>\r\n";
                                 }
-                                else if ((sndistri.Equals("ORDRSP")) || (sndistri.Equals("ORDER")))
+                                else if ((sndistri.Equals("ORDRSP")) || (sndistri.Equals("ORDERS")))
                                 {
                                     SQLquery2 += "<ram:IssueDateTime>" + jmt2xmldat(line.Substring(3)) + "T00:00:00</ram:IssueDateTime>\r\n";
                                     SQLquery2 += "<ram:CopyIndicator>false</ram:CopyIndicator>\r\n";
@@ -411,9 +411,12 @@ namespace obnoTo
                                     if (sndistri.Equals("ORDRSP"))
                                     {
                                         SQLquery2 += "<ram:PurposeCode>MODIFIED</ram:PurposeCode>\r\n";
+                                        SQLquery2 += "</rsm:CIORHExchangedDocument>\r\n";
                                     }
-
-                                    SQLquery2 += "</rsm:CIORHExchangedDocument>\r\n";
+                                    else
+                                    {
+                                        SQLquery2 += "</rsm:CIOHExchangedDocument>\r\n";
+                                    }
                                 }
                                 else if (sndistri.Equals("DESADV"))
                                 {
@@ -739,7 +742,7 @@ namespace obnoTo
                                         ciquotationref += "<ram:IssuerAssignedID>" + bestellrenr + "</ram:IssuerAssignedID>\r\n";
                                         ciquotationref += "</ram:QuotationReferencedCIReferencedDocument>\r\n";
                                     }
-                                    SQLquery3 += "<rsm:CIOHSupplyChainTradeTransaction>\r\n";
+                                    SQLquery3 += "<ram:ApplicableCIOHSupplyChainTradeAgreement>\r\n";
                                     if (sndistri.Equals("ORDRSP"))
                                     {
                                         SQLquery3 += ciseller + cibuyer + ciorderref;
@@ -1134,6 +1137,7 @@ namespace obnoTo
                             if (line.StartsWith("081"))
                             {
                                 posstk = line.Substring(3);
+                                posstk_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("082"))
                             {
@@ -1160,6 +1164,7 @@ namespace obnoTo
                             if (line.StartsWith("084"))
                             {
                                 anzahlpackstuecke = line.Substring(3);
+                                anzahl_ara.Add(line.Substring(3));
                                 cipackages += "<ram:SpecifiedCIDDLLogisticsPackage>\r\n";
                                 cipackages += "<ram:GlobalID schemeID=\"SSCC\">" + sscc + "</ram:GlobalID>\r\n";
                                 cipackages += "<ram:TypeCode>PE</ram:TypeCode>\r\n";
@@ -1179,6 +1184,7 @@ namespace obnoTo
                             if (line.StartsWith("085"))
                             {
                                 merkm = line.Substring(3);
+                                merkm_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("086"))
                             {
@@ -1262,30 +1268,36 @@ namespace obnoTo
                             if (line.StartsWith("094"))//lieferscheinnummer
                             {
                                 lieferscheinpos = line.Substring(3);
+                                lieferscheinpos_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("095"))
                             {
                                 kundenleistpos = line.Substring(3);
+                                kundenleistpos_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("096"))
                             {
                                 bestellposnr = line.Substring(3);
+                                bestellposnr_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("097"))
                             {
                                 steuerkonto = line.Substring(3);
+                                steuerkonto_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("098"))
                             {
                                 kostenstelle = line.Substring(3);
+                                kostenstelle_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("099"))
                             {
                                 orderpos = line.Substring(3);
+                                orderpos_ara.Add(line.Substring(3));
 
                                 string[] delivadd = posunit.Split(new char[] { ';' });
 
-                                if (sndistri.Equals("ORDERS") && (line.Substring(2, 2).Equals("LA")))
+                                if (sndistri.Equals("ORDERS") && (line.Substring(3, 2).Equals("LA")))
                                 {
                                     orderpos = line.Substring(5);
                                 }
@@ -1310,7 +1322,7 @@ namespace obnoTo
                                     linedelivery += "<ram:ID>" + lieferscheinpos + "</ram:ID>\r\n";
                                     linedelivery += "</ram:DeliveryNoteReferencedDocument>\r\n";
                                 }
-                                if (orderpos.Substring(2, 2).ToUpper().Equals("LA"))
+                                if (orderpos.Length >= 4 && orderpos.Substring(2, 2).ToUpper().Equals("LA"))
                                 {
                                     delivadd = orderpos.Split(new char[] { ';' });
                                     linedelivery += "<ram:ShipToTradeParty>\r\n";
@@ -1376,18 +1388,22 @@ namespace obnoTo
                             if (line.StartsWith("100"))
                             {
                                 abschlagcode = line.Substring(3);
+                                abschlagcode_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("102"))
                             {
                                 abschlagprozent = line.Substring(3);
+                                abschlagprozent_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("103"))
                             {
                                 abschlagnetto = line.Substring(3);
+                                abschlagnetto_ara.Add(line.Substring(3));
                             }
                             if (line.StartsWith("104"))
                             {
                                 gesnetto = line.Substring(3);
+                                gesnetto_ara.Add(line.Substring(3));
                                 zvorh = true;
 
                                 SQLquery12 = "<ram:SpecifiedSupplyChainTradeAgreement>\r\n";
@@ -1626,7 +1642,7 @@ namespace obnoTo
                     else if (sndistri.Equals("ORDRSP"))
                     {
                         datei.Write(SQLquery2);
-                        datei.WriteLine("<ram:ApplicableCIOHSupplyChainTradeAgreement>");
+                        datei.WriteLine("<rsm:CIOHSupplyChainTradeTransaction>");
                         datei.Write(SQLquery3);//ordrsp
                         datei.Write(cidelivery);
                         datei.Write(cisettlement);
@@ -1653,7 +1669,7 @@ namespace obnoTo
                     else if (sndistri.Equals("ORDERS"))
                     {
                         datei.Write(SQLquery2);
-                        datei.WriteLine("<ram:ApplicableCIOHSupplyChainTradeAgreement>");//ordersa
+                        datei.WriteLine("<rsm:CIOHSupplyChainTradeTransaction>");//ordersa
                         datei.Write(SQLquery3);//ordersa
                         datei.Write(cidelivery);
                         datei.Write(cisettlement);

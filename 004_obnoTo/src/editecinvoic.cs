@@ -267,7 +267,7 @@ namespace obnoTo {
                                         else if (line.StartsWith("044") ) {
                                             if (line.Contains(";")) {
                                                 str = "RFF+XA:" + valneriomain.deg(line.Substring(3), 0) + "'";
-                                                str = "RFF+AGY:" + valneriomain.deg(line.Substring(3), 1) + "'";
+                                                str = str + "\r\nRFF+AGY:" + valneriomain.deg(line.Substring(3), 1) + "'";
                                             }
                                             else {
                                                 str = "RFF+XA:" + line.Substring(3) + "'";
@@ -566,7 +566,7 @@ namespace obnoTo {
                                                         editec.tf.DrawString(line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                     }
                                                     else if (line.StartsWith("083") ) {
-                                                        if (line.Equals("")) {
+                                                        if (line.Substring(3).Equals("")) {
                                                             if (!editec.seg004_sp.Equals("")) {
                                                                 str = "DTM+35:" + editec.seg004_sp + ":204'";
                                                             }
@@ -615,7 +615,7 @@ namespace obnoTo {
                                                             }
                                                         }
                                                         else if (line.StartsWith("092") ) {
-                                                            if (line.Equals("")) {
+                                                            if (line.Substring(3).Equals("")) {
                                                                 if (!editec.seg21_sp.Equals("")) {
                                                                     str = "RFF+ACE:" + editec.seg21_sp + "'";
                                                                 }
@@ -628,7 +628,7 @@ namespace obnoTo {
                                                             str = "DTM+4:" + valneriomain.dat2jmt(line.Substring(3)) + ":102'";
                                                         }
                                                         else if (line.StartsWith("094") ) {
-                                                            if (line.Equals("")) {
+                                                            if (line.Substring(3).Equals("")) {
                                                                 str = "RFF+VN:" + editec.seg11_sp + "'";
                                                             }
                                                             else if (line.Contains(";")) {
@@ -663,7 +663,7 @@ namespace obnoTo {
                                                             str = "RFF+VN:" + line.Substring(3) + "'";
                                                         }
                                                         else if (line.StartsWith("097") ) {
-                                                            if (line.Equals("")) {
+                                                            if (line.Substring(3).Equals("")) {
                                                                 str = "RFF+AAJ:" + editec.seg13_sp + "'";
                                                             }
                                                             else if (line.Contains(";")) {
