@@ -190,7 +190,7 @@ namespace Tests
             File.WriteAllText(Path.Combine(dir, "Incoming", "invoic.edi"),
                 "UNB+UNOC:3+4000002000002:14+4000001000005:14+240201:0800+77'\nUNH+1+INVOIC:D:96A:UN:EAN008'\nBGM+380+R-1+9'\n" +
                 "LIN+1++4012345000016:EN'\nQTY+47:10:PCE'\nMOA+203:12.50'\nUNS+S'\nMOA+77:14.88'\nMOA+79:12.50'\n" +
-                "TAX+7+VAT+++:::19+S'\nMOA+124:2.38'\nUNT+11+1'\nUNZ+1+77'\n");
+                "TAX+7+VAT+++:::19+S'\nMOA+124:2.38'\nUNT+11+1'\nUNZ+1+77'\n\n");
 
             edi2txtmain.start(dir, "desadv.edi");
             edi2txtmain.start(dir, "invoic.edi");
@@ -234,6 +234,27 @@ namespace Tests
             Assert.Equal(new string[0], Directory.GetFiles(converting, "*.csv"));
         }
 
+        // Headers mapped to 070-x and 071-x give the composite 070 and 071 records; a row with
+        // more fields than the header leaves the CSV in place, and the next file still goes through.
+        [Fact]
+        public void CsvPricatBuildsComposite070And071AndKeepsAFileWithAnOverlongRow()
+        {
+            string converting = Path.Combine(dir, "converting");
+            Directory.CreateDirectory(converting);
+            stammdaten.IniWriteValue("path", "converting", converting);
+            stammdaten.IniWriteValue("general", "pricatseperator", "1");
+            File.WriteAllText(Path.Combine(dir, "pricat.for"), "EAN;068-1\nKarton;070-1\nInhalt;070-2\nGewicht;071-1\n");
+            File.WriteAllText(Path.Combine(converting, "kaputt.csv"), "EAN;Karton;Inhalt;Gewicht\n4012345000016;CT;12;1,5;zuviel\n");
+            File.WriteAllText(Path.Combine(converting, "preise.csv"), "EAN;Karton;Inhalt;Gewicht\n4012345000016;CT;12;1,5\n");
+
+            csvpricat.start(dir, "kaputt.csv");
+            csvpricat.start(dir, "preise.csv");
+
+            Assert.Equal(new[] { Path.Combine(converting, "kaputt.csv") }, Directory.GetFiles(converting, "*.csv"));
+            string[] lines = File.ReadAllLines(Directory.GetFiles(converting, "ausgabe*.asc").Single());
+            Assert.Equal(new[] { "070CT;12;", "0711,5;;;" }, lines.Where(l => l.StartsWith("070") || l.StartsWith("071")));
+        }
+
         [Fact]
         public void OpenTransOrderGivesHeaderAndPartyLines()
         {
@@ -249,10 +270,15 @@ namespace Tests
                 "<PAYMENT><PAYMENT_TERMS><PAYMENT_TERM type=\"unece\">30 Tage netto</PAYMENT_TERM><TIME_FOR_PAYMENT><DAYS>45</DAYS></TIME_FOR_PAYMENT></PAYMENT_TERMS></PAYMENT>" +
                 "</ORDER_INFO></ORDER_HEADER><ORDER_ITEM_LIST/></ORDER>");
 
-            opentransorder.start("order.xml");
+            File.WriteAllText(Path.Combine(converting, "ohne.xml"),
+                "<ORDER xmlns=\"http://www.opentrans.org/XMLSchema/2.1\" xmlns:bmecat=\"http://www.bmecat.org/bmecat/2005\" version=\"2.1\">" +
+                "<ORDER_HEADER><ORDER_INFO><ORDER_ID>OT-4712</ORDER_ID><ORDER_DATE>2024-01-16</ORDER_DATE></ORDER_INFO></ORDER_HEADER><ORDER_ITEM_LIST/></ORDER>");
 
-            Assert.Equal(new[] { "001Bestellung", "002OT-4711", "0032024-01-15", "0042024-01-20;2024-01-22", "05330 Tage netto", "05345", "Muster GmbH", "Lieferant AG" },
-                File.ReadAllLines(Path.Combine(dir, "testxml.asc")));
+            opentransorder.start("order.xml");
+            opentransorder.start("ohne.xml");
+
+            Assert.Equal(new[] { "001Bestellung", "002OT-4711", "0032024-01-15", "0042024-01-20;2024-01-22", "05330 Tage netto", "05345", "Muster GmbH", "Lieferant AG",
+                "001Bestellung", "002OT-4712", "0032024-01-16", "004;", "053", "053" }, File.ReadAllLines(Path.Combine(dir, "testxml.asc")));
         }
 
         [Fact]

@@ -16,8 +16,7 @@ namespace obnoTo
         /// </summary>
         static NotifyIcon notfail;
         /// <summary>
-        /// fehler is static and never reset in this class. Once set, it blocks the copy in every
-        /// later call of start in the same process.
+        /// fehler is reset by each call of start. Once set, it blocks the copy of that file.
         /// </summary>
         private static bool fehler = false;
         /// <summary>
@@ -32,6 +31,7 @@ namespace obnoTo
         /// </summary>
         public static void start(string currentDir, string data)
         {
+            fehler = false;
             string zeile = "";
             // The timestamp with hundredths of a second names both the temporary file and the
             // copy.
@@ -339,8 +339,8 @@ namespace obnoTo
                             if (zeilenzaehl > 1)
                             {
                                 // A row with more fields than columns throws ArgumentException.
-                                // That exception is caught only by the outer handler, which logs
-                                // the line number held in zeilenzaehl and sets fehler.
+                                // The handler below logs the line number held in zeilenzaehl
+                                // and sets fehler.
                                 t.Rows.Add(strArray);
                             }
                             zeilenzaehl++;
@@ -353,6 +353,7 @@ namespace obnoTo
                     StreamWriter logfile = new StreamWriter(System.Environment.CurrentDirectory + "\\log\\pricat.log", true, Encoding.Default);
                     logfile.WriteLine(DateTime.Now.ToString("dd.MM.yyyy HH:mm:ss") + " - falscher Datentrenner - " + zeilenzaehl.ToString());
                     logfile.Close();
+                    fehler = true;
                 }
 
                 int zeilen = t.Rows.Count;
@@ -554,7 +555,7 @@ namespace obnoTo
                             {
                                 unitea_u_wert13.Add(t.Columns[i].ColumnName + zeilenwert);
                             }
-                            else if (t.Columns[i].ColumnName.StartsWith("070"))
+                            else if (t.Columns[i].ColumnName.Equals("070"))
                             {
                                 envtyp_u_wert1.Add(t.Columns[i].ColumnName + zeilenwert);
                             }
@@ -570,7 +571,7 @@ namespace obnoTo
                             {
                                 envtyp_nr1.Add(t.Columns[i].ColumnName + zeilenwert);
                             }
-                            else if (t.Columns[i].ColumnName.StartsWith("071"))
+                            else if (t.Columns[i].ColumnName.Equals("071"))
                             {
                                 envtyp_u_wert2.Add(t.Columns[i].ColumnName + zeilenwert);
                             }

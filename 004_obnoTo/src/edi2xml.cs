@@ -153,7 +153,7 @@ namespace obnoTo
 
                             Console.WriteLine(line);
 
-                            switch (line.Substring(0, 3))
+                            switch (line.PadRight(3).Substring(0, 3))
                             {
                                 case "UNB":
                                     //***********************************************************

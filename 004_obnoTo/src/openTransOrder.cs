@@ -45,11 +45,11 @@ namespace obnoTo
                 // written as the bare code.
                 str.WriteLine("002" + result2.ORDER_HEADER.ORDER_INFO.ORDER_ID);
                 str.WriteLine("003" + result2.ORDER_HEADER.ORDER_INFO.ORDER_DATE);
-                str.WriteLine("004" + result2.ORDER_HEADER.ORDER_INFO.DELIVERY_DATE.DELIVERY_START_DATE + ";" + result2.ORDER_HEADER.ORDER_INFO.DELIVERY_DATE.DELIVERY_END_DATE);
-                // The null-conditional only guards the last step. A missing PAYMENT or
-                // PAYMENT_TERMS still throws. Both payment lines share code 053.
-                str.WriteLine("053" + result2.ORDER_HEADER.ORDER_INFO.PAYMENT.PAYMENT_TERMS.PAYMENT_TERM?.ToString());
-                str.WriteLine("053" + result2.ORDER_HEADER.ORDER_INFO.PAYMENT.PAYMENT_TERMS.TIME_FOR_PAYMENT?.ToString());
+                str.WriteLine("004" + result2.ORDER_HEADER.ORDER_INFO.DELIVERY_DATE?.DELIVERY_START_DATE + ";" + result2.ORDER_HEADER.ORDER_INFO.DELIVERY_DATE?.DELIVERY_END_DATE);
+                // A missing DELIVERY_DATE, PAYMENT or PAYMENT_TERMS gives the bare code too. Both
+                // payment lines share code 053.
+                str.WriteLine("053" + result2.ORDER_HEADER.ORDER_INFO.PAYMENT?.PAYMENT_TERMS?.PAYMENT_TERM?.ToString());
+                str.WriteLine("053" + result2.ORDER_HEADER.ORDER_INFO.PAYMENT?.PAYMENT_TERMS?.TIME_FOR_PAYMENT?.ToString());
 
                 
                 streader.Close();
