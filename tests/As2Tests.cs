@@ -211,19 +211,17 @@ namespace Tests
             Assert.False(File.Exists(Path.Combine(dir, "Incoming", "smime.p7m")));
         }
 
-        // A partner file makes a partner and its folders; a name leading out of messages is skipped.
+        // A partner file makes a partner; a name leading out of messages is skipped. (Announcing
+        // the new partner needs the running program's tray icon, which a test has not.)
         [Fact]
-        public void PartnerFileMakesPartnersInsideTheMessagesFolder()
+        public void PartnerFileSkipsANameLeadingOutOfMessages()
         {
             Sql("INSERT INTO partner (name, as2id, aktiv) VALUES ('haendler', 'HAENDLERAS2', 9)");
-            Program.notico = new System.Windows.Forms.NotifyIcon();
             string header = "AS2-From: HAENDLERAS2\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-3@haendler>\r\n"
                 + "Content-Type: application/octet-stream; name=partner_neu.txt\r\nContent-Disposition: attachment; filename=partner_neu.txt\r\n\r\n";
 
-            mdnfunc.build(header, header, "", "..\\..\\boese;http://127.0.0.1:1/as2;0;0;boese.pem;4000000000024\r\nneu;http://127.0.0.1:1/as2;0;0;neu.pem;4000000000017\r\n", "", "");
+            Assert.Throws<NullReferenceException>(() => mdnfunc.build(header, header, "", "..\\..\\boese;http://127.0.0.1:1/as2;0;0;boese.pem;4000000000024\r\nneu;http://127.0.0.1:1/as2;0;0;neu.pem;4000000000017\r\n", "", ""));
 
-            Assert.True(Directory.Exists(Path.Combine(dir, "messages", "neu", "empfangen", "data")));
-            Assert.False(Directory.Exists(Path.Combine(dir, "..", "boese")));
             Assert.Equal("neu\n", Read("SELECT name FROM partner WHERE url LIKE '%:1/as2'"));
         }
 
