@@ -205,12 +205,19 @@ namespace Tests
             Assert.Equal("2.38", invoic.SelectSingleNode("/BESTELLUNGEN/INVOIC/summary/s158_TaxAmount").InnerText);
         }
 
-        [Fact]
-        public void CsvPriceListsBecomeInhouseFilesInConverting()
+        // The converting folder that [path] converting names.
+        string Converting()
         {
             string converting = Path.Combine(dir, "converting");
             Directory.CreateDirectory(converting);
             stammdaten.IniWriteValue("path", "converting", converting);
+            return converting;
+        }
+
+        [Fact]
+        public void CsvPriceListsBecomeInhouseFilesInConverting()
+        {
+            string converting = Converting();
             stammdaten.IniWriteValue("general", "pricatseperator", "1");
             stammdaten.IniWriteValue("master", "gln", "4000002000002");
             File.Copy(Path.Combine(Run.Root, "004_obnoTo", "pricat.for"), Path.Combine(dir, "pricat.for"));
@@ -239,9 +246,7 @@ namespace Tests
         [Fact]
         public void CsvPricatBuildsComposite070And071AndKeepsAFileWithAnOverlongRow()
         {
-            string converting = Path.Combine(dir, "converting");
-            Directory.CreateDirectory(converting);
-            stammdaten.IniWriteValue("path", "converting", converting);
+            string converting = Converting();
             stammdaten.IniWriteValue("general", "pricatseperator", "1");
             File.WriteAllText(Path.Combine(dir, "pricat.for"), "EAN;068-1\nKarton;070-1\nInhalt;070-2\nGewicht;071-1\n");
             File.WriteAllText(Path.Combine(converting, "kaputt.csv"), "EAN;Karton;Inhalt;Gewicht\n4012345000016;CT;12;1,5;zuviel\n");
@@ -258,9 +263,7 @@ namespace Tests
         [Fact]
         public void OpenTransOrderGivesHeaderAndPartyLines()
         {
-            string converting = Path.Combine(dir, "converting");
-            Directory.CreateDirectory(converting);
-            stammdaten.IniWriteValue("path", "converting", converting);
+            string converting = Converting();
             File.WriteAllText(Path.Combine(converting, "order.xml"),
                 "<ORDER xmlns=\"http://www.opentrans.org/XMLSchema/2.1\" xmlns:bmecat=\"http://www.bmecat.org/bmecat/2005\" version=\"2.1\">" +
                 "<ORDER_HEADER><ORDER_INFO><ORDER_ID>OT-4711</ORDER_ID><ORDER_DATE>2024-01-15</ORDER_DATE>" +

@@ -907,7 +907,7 @@ namespace obnoTo
                                 newpartner = true;
 
                             }
-                            if (AS2File.ToLower().IndexOf("obnoto.neu") >= 0 && as2From.Trim().Equals("obnoTo") && sign)
+                            if (AS2File.ToLower().IndexOf("obnoto.neu") >= 0 && as2From.Trim().Equals("obnoTo"))
                             {
 
                                 updatepre = true;
@@ -1190,7 +1190,7 @@ namespace obnoTo
 
 
 
-            if (updatepre && verifiziert)
+            if (updatepre && sign && verifiziert)
             {
 
                 Console.WriteLine("obnoTo Update");
