@@ -67,16 +67,20 @@ namespace Tests
             Assert.All(pose, p => Assert.False(p.sel));
         }
 
+        // The last article has a field more than the first; a match carries its header id.
         [Fact]
         public void Suche_verlangt_beide_Texte_in_einem_Artikel()
         {
             KatalogSpeichern();
+            using (var conn = ArtList())
+                Ausfuehren(conn, "Insert into ArtListPos (id, Cou, Spalte, Pos, value) values (1, 3, 8, '091_2', '0,04')");
             var objDs = new DataAccess();
 
             objDs.GetDataFormPosLstAsync();
             var pose = objDs.GetDataFormSearchAsync("M4", "verzinkt");
 
             Assert.Equal(new[] { "4711" }, pose.Select(p => p.p068));
+            Assert.Equal(1, pose.Single().id);
         }
 
         // 072_2_3 was matched as a second 072_3_3, so the third field of the second 072 line was lost.

@@ -1383,11 +1383,9 @@ namespace WPF_Excel_Reader_Writer
 
             ulong idx = 0uL;
             string[] Spr = new string[MaxPos];
-            // Search is sized once, from the row count of group 1 of the latest id, and reused for
-            // every group. A group with more rows than that throws IndexOutOfRangeException at the
-            // assignment in the read loop. If group 1 is empty, the array has length 0 and the
-            // first row read throws.
-            string[] Search = new string[MaxPos];
+            // Search has a slot for each PosLst entry, the names that row idx of every group is
+            // matched against, and is reused for every group.
+            string[] Search = new string[PosLst.Length];
 
             for (long num = 1L; num <= MaxId; num++)
             {
@@ -1426,6 +1424,7 @@ namespace WPF_Excel_Reader_Writer
                             flag2 = true;
                         }
                         position.sel = false;
+                        position.id = num;
                         // PosLst is not filled in this method; it holds whatever the last fill
                         // left. After GetDataFormExcelAsync1 or GetDataFormPosLstAsync it holds
                         // the distinct Pos names of the latest header id. After
