@@ -161,12 +161,12 @@ namespace Tests
         // An AS2 message from partner haendler: order.edi signed by the partner and encrypted for
         // the certificate given, with the HTTP headers as mdnfunc.build reads them.
         // Without a file name the message counts as signed (smime.p7m), and the signature is checked.
-        string Build(string recipient, string signer = "partner", string disposition = "Content-Disposition: attachment; filename=orders.edi\r\n")
+        string Build(string recipient, string signer = "partner", string disposition = "Content-Disposition: attachment; filename=orders.edi\r\n", int aktiv = 9, string from = "HAENDLERAS2")
         {
-            Sql("INSERT INTO partner (name, as2id, partzert, aktiv) VALUES ('haendler', 'HAENDLERAS2', 'partner.pem', 9)");
+            Sql("INSERT INTO partner (name, as2id, partzert, aktiv) VALUES ('haendler', 'HAENDLERAS2', 'partner.pem', @p0)", aktiv);
             Process.Start("openssl", "smime -sign -text -in " + dir + "/order.edi -signer " + dir + "/" + signer + ".crt -inkey " + dir + "/" + signer + ".key -out " + dir + "/signed.msg").WaitForExit();
             Process.Start("openssl", "smime -encrypt -aes256 -in " + dir + "/signed.msg -out " + dir + "/smime.msg " + dir + "/" + recipient + ".crt").WaitForExit();
-            string header = "AS2-From: HAENDLERAS2\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-1@haendler>\r\nSubject: Bestellung\r\n"
+            string header = "AS2-From: " + from + "\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-1@haendler>\r\nSubject: Bestellung\r\n"
                 + "Content-Type: application/pkcs7-mime; name=smime.p7m; smime-type=enveloped-data\r\n" + disposition
                 + "Disposition-Notification-Options: signed-receipt-protocol=optional, pkcs7-signature; signed-receipt-micalg=optional, sha1\r\n\r\n";
             return mdnfunc.build(header, header, "", File.ReadAllText(Path.Combine(dir, "smime.msg")), valneriomain.IniReadValue("path", "cert2"), "geheim");
@@ -211,6 +211,21 @@ namespace Tests
             Assert.False(File.Exists(Path.Combine(dir, "Incoming", "smime.p7m")));
         }
 
+        // A partner switched off gets 423 Locked and nothing is stored; a sender that no partner
+        // row names gets authentication-failed.
+        [Fact]
+        public void ADeactivatedOrUnknownPartnerIsRefused()
+        {
+            string mdn = Build("mycert", aktiv: 0);
+            Assert.StartsWith("HTTP/1.0 423 Locked\r\n", mdn);
+            Assert.Contains("processed/error: authentication-failed", mdn);
+            Assert.False(File.Exists(Path.Combine(dir, "messages", "haendler", "empfangen", "data", "orders.edi")));
+            Assert.False(File.Exists(Path.Combine(dir, "Incoming", "orders.edi")));
+            Sql("DELETE FROM partner");
+
+            Assert.Contains("processed/error: authentication-failed", Build("mycert", from: "FREMDAS2"));
+        }
+
         // A partner file makes a partner; a name leading out of messages is skipped. (Announcing
         // the new partner needs the running program's tray icon, which a test has not.)
         [Fact]
@@ -246,6 +261,20 @@ namespace Tests
 
             Assert.Empty(Send("obnoToServer"));
             Assert.Contains(dir + "\\order.edi;obnoToServer;", File.ReadAllText(Path.Combine(dir, "errorout_" + DateTime.Now.ToString("yyyyMMdd"))));
+        }
+
+        // A partner that cannot be reached puts its own queue line into the error file.
+        [Fact]
+        public void AnUnreachablePartnerPutsItsOwnLineIntoTheErrorFile()
+        {
+            Partner("wir", 0, 0);
+            Partner("obnoToServer", 0, 0);
+            Sql("UPDATE partner SET url = 'http://127.0.0.1:1/as2' WHERE name = 'obnoToServer'");
+
+            Assert.Single(Send("wir", "obnoToServer"));
+            string fehler = File.ReadAllText(Path.Combine(dir, "errorout_" + DateTime.Now.ToString("yyyyMMdd")));
+            Assert.Contains(";obnoToServer;", fehler);
+            Assert.DoesNotContain(";wir;", fehler);
         }
 
         [Fact]

@@ -771,7 +771,7 @@ namespace obnoTo
                             antwort = antwort + "as2-to: " + as2From + "\r\n";
 
                             antwort = antwort + "Connection: close\r\n\r\n";
-                            antwort = "--MDNBoundary\r\n";
+                            antwort += "--MDNBoundary\r\n";
                             antwort += "Content-Type: text/plain\r\n\r\n";
                             antwort = antwort + "The incoming message with Id " + messageId + " couldn't be handeld. The reiceiver didn't accept your partner request.\r\n\r\n";
                             antwort += "--MDNBoundary\r\n";
@@ -796,6 +796,9 @@ namespace obnoTo
 
 
                             }
+                            sqlite_datareader2.Close();
+                            sqlite_conn.Close();
+                            return antwort;
                         }
 
                         Console.WriteLine("weiter Anhang speichern " + DateTime.Now);
@@ -978,7 +981,7 @@ namespace obnoTo
                 }
                 else
                 {
-                    decryptfirma = "Partner nicht vorhanden";
+                    decryptfirma = "Kein Partner vorhanden";
                 }
             }
             sqlite_conn.Close();
@@ -1471,6 +1474,7 @@ namespace obnoTo
                 antwort += "Kein Partner vorhanden.\r\n";
                 antwort1 += "Kein Partner vorhanden.\r\n";
                 antwortstatus = "9";
+                decryptfirma = "";
             }
             else
             {

@@ -835,6 +835,7 @@ namespace obnoTo
                                     {
                                         StreamReader s1r = new StreamReader(newdoc);
                                         s1r.ReadLine();
+                                        s1r.Close();
                                         if (newdoc.Contains(valneriomain.IniReadValue("path", "outgoing")))
                                         {
                                             try
@@ -921,7 +922,7 @@ namespace obnoTo
                         }
                         else
                         {
-                            writeerror(a[0]);
+                            writeerror(a[i]);
                         }
                         Dienst.log("600 " + e.Status.ToString() + DateTime.Now.ToString());
                         if (e.Status == WebExceptionStatus.ProtocolError)
