@@ -163,6 +163,23 @@ namespace Tests
             Assert.Contains("RFF+AAJ:L-77", edi);
         }
 
+        // A type that the header does not list goes out under its own name; an invoice line keeps
+        // a short 083 a segment of its own and sends an article number with letters as the
+        // supplier's.
+        [Fact]
+        public void EditecTakesAnUnlistedTypeAndWritesEachInvoiceLineField()
+        {
+            Konvertiere("bericht.asc", "00PEDITEC", "00E" + Handel, "001INVRPT", "002I-1", "0684012345678901", "082100");
+            Umschlag(Edi(), "INVRPT");
+
+            Konvertiere("rechnung.asc", "00E" + Baumarkt, "001Rechnung", "002R-19", "00310.03.2025", "0284001234000008;Baumarkt KG;;Gartenweg 9;DE;80331;Muenchen", "043", "05119",
+                "068ART-123456789", "082100", "083Z-7", "0910,12", "14514,28", "14812,00", "1512,28");
+
+            string[] edi = Edi();
+            Umschlag(edi, "INVOIC");
+            Assert.Equal(new[] { "LIN+1++ART-123456789:MF", "QTY+12:100:PCE", "ALI+Z-7", "PRI+NTP:0.12::1:PCE" }, edi.SkipWhile(s => !s.StartsWith("LIN")).Take(4));
+        }
+
         static readonly string[] Rechnung = { "00E" + Handel, "001Rechnung", "002R-2025-100", "00310.03.2025", "00401.03.2025;31.03.2025", "010",
             "009Zahlbar in 30 Tagen", "011B-4711", "01205.03.2025", "029K-1001", "0284012345000009;Handel AG;Einkauf;Hauptstr. 1;DE;10115;Berlin",
             "0344012345000009;Handel AG Lager;;Lagerweg 2;DE;10115;Berlin", "043", "0444000001000005;DE02120300000000202051;BYLADEM1001",
@@ -175,7 +192,7 @@ namespace Tests
         [Fact]
         public void ZugferdInvoiceXmlGoesOutAndThePdfCarriesIt()
         {
-            Zugferd("zugferd.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).ToArray());
+            Zugferd("zugferd.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).SelectMany(z => z == "0572,00" ? new[] { z, "0655,00" } : new[] { z }).ToArray());
 
             string datei = Directory.GetFiles(Path.Combine(dir, "Outgoing"), Eigen + "_*4.xml").Single();
             string xml = File.ReadAllText(datei);
@@ -183,7 +200,7 @@ namespace Tests
                 "<ram:IssueDateTime>2025-03-05T00:00:00</ram:IssueDateTime>", "<ram:IBANID>DE02120300000000202051</ram:IBANID>",
                 "<ram:BilledQuantity unitCode=\"C62\">100.000</ram:BilledQuantity>", "<ram:ChargeAmount currencyID=\"EUR\">0.12</ram:ChargeAmount>",
                 "<ram:AllowanceTotalAmount currencyID=\"EUR\">2</ram:AllowanceTotalAmount>", "<ram:TaxTotalAmount currencyID=\"EUR\">2.28</ram:TaxTotalAmount>",
-                "<ram:GrandTotalAmount currencyID=\"EUR\">14.28</ram:GrandTotalAmount>" })
+                "<ram:GrandTotalAmount currencyID=\"EUR\">14.28</ram:GrandTotalAmount>", "<ram:AllowanceChargeBasisAmount currencyID=\"EUR\">17.00</ram:AllowanceChargeBasisAmount>" })
                 Assert.Contains(teil, xml);
             string pdf = Directory.GetFiles(Path.Combine(dir, "PDFout")).Single();
             Assert.Equal(File.ReadAllBytes(datei), Anhang(pdf));

@@ -144,6 +144,8 @@ namespace Tests
         [Theory]
         [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "0114711", "0532 Palette", "0684006381333931", "073kg", "08410", "145" }, new[] { "BGM+351+X-1+9", "CPS+1", "PAC+2++202::9", "QTY+12:10:KGM", "UNS+S", "CNT+2:1" })]
         [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "010SURBitte klingeln", "0684006381333931", "08410", "0835", "103CH-7" }, new[] { "FTX+SUR+++Bitte klingeln", "MEA+PD+AAW:::+LTR:5", "GIN+BX+CH-7" })]
+        [InlineData("Liefermeldung", "DESADV:D:01B:UN:EAN008", new[] { "052Luftfracht", "0684006381333931", "08410" }, new[] { "TDT+20++40++6" })]
+        [InlineData("Bestellung", "ORDERS:D:01B:UN:EAN010", new[] { "060frei ab Kai", "0684006381333931", "08210" }, new[] { "TOD+6++DEQ" })]
         [InlineData("Rechnung", "INVOIC:D:01B:UN:EAN010", new[] { "010SURBitte zahlen", "0684006381333931", "08210" }, new[] { "FTX+SUR+++Bitte zahlen" })]
         [InlineData("IFTSTA", "IFTSTA:D:96A:UN", new[] { "0434000001000005", "068SEND-1", "069geliefert", "070LS-88" }, new[] { "BGM+77", "NAD+CA+4000001000005::9", "CNI+1+SEND-1", "STS+1+21", "RFF+CN:LS-88" })]
         [InlineData("Inventurbericht", "INVRPT:D:01B:UN:EAN010", new[] { "0684006381333931", "08225" }, new[] { "BGM+35+X-1+9", "LIN+1++4006381333931:SRV", "QTY+145:25" })]
@@ -175,6 +177,20 @@ namespace Tests
             Assert.Contains("BGM+231+AB-1+4", edi);
             Assert.Contains("LIN+1+3+4006381333931:IN", edi);
             Assert.DoesNotContain(edi, x => x.StartsWith("RFF+VA"));
+
+            File.WriteAllLines(Path.Combine(dir, "LAGER.prf"), new[] { "0104102" });
+            Konvertiere("b.asc", "00E" + Handel, "00PLAGER", "001Bestellung", "0024711", "041" + Handel, "0684006381333931", "08210");
+            Assert.Contains("NAD+UD+" + Handel + "::9", Ausgang().Last());
+        }
+
+        // A second own name stands beside the first in the supplier's name when an order leaves the supplier empty.
+        [Fact]
+        public void OwnSecondNameJoinsTheSupplier()
+        {
+            stammdaten.IniWriteValue("master", "firm2", "Niederlassung Musterstadt Nord");
+            Konvertiere("b.asc", "00E" + Handel, "001Bestellung", "0024711", "043", "0684006381333931", "08210");
+
+            Assert.Contains("NAD+SU+" + Eigen + "::9++Muster GmbH:Niederlassung Musterstadt Nord+Hauptstr. 1+Musterstadt++12345+DE", Ausgang().Single());
         }
 
         [Fact]

@@ -1549,7 +1549,7 @@ namespace obnoTo
                                 SQLquery10 += "<ram:TypeCode>VAT</ram:TypeCode>\r\n";
                                 SQLquery10 += "<ram:BasisAmount currencyID=\"EUR\">" + valneriomain.k2p(grundpreis) + "</ram:BasisAmount>\r\n";
                                 SQLquery10 += "<ram:LineTotalBasisAmount currencyID=\"EUR\">" + valneriomain.k2p(freight_zuschlag_betrag) + "</ram:LineTotalBasisAmount>\r\n";
-                                SQLquery10 += "<ram:AllowanceChargeBasisAmount currencyID=\"EUR\">" + valneriomain.k2p(grundpreis) + valneriomain.k2p(transport4) + "</ram:AllowanceChargeBasisAmount>\r\n";
+                                SQLquery10 += "<ram:AllowanceChargeBasisAmount currencyID=\"EUR\">" + (transport4.Equals("") ? valneriomain.k2p(grundpreis) : (Convert.ToDouble(valneriomain.k2p(grundpreis), System.Globalization.CultureInfo.InvariantCulture) + Convert.ToDouble(valneriomain.k2p(transport4), System.Globalization.CultureInfo.InvariantCulture)).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)) + "</ram:AllowanceChargeBasisAmount>\r\n";
                                 SQLquery10 += "<ram:CategoryCode>S</ram:CategoryCode>\r\n";
                                 if (!freight_zuschlag.Equals(""))
                                 {

@@ -1362,7 +1362,7 @@ namespace obnoTo
                             {
                                 // Substring(5) strips a five-character name such as "034-1". A
                                 // shorter name in one of these lists throws, and the inner catch
-                                // then ends the output of all remaining rows.
+                                // then ends the output of all remaining rows and sets fehler.
                                 dhString += es_nr1[j].ToString().Substring(5);
                             }
                             dhString += ";";
@@ -2352,6 +2352,7 @@ namespace obnoTo
                 }
                 catch (Exception e)
                 {
+                    fehler = true;
                     System.Console.WriteLine(e.ToString());
                 }
             }

@@ -1375,9 +1375,16 @@ namespace obnoTo
                                         {
                                             String wert = "";
                                             String beschreibung = "<p072_ItemDescription>\r\n";
+                                            int i = 0;
                                             foreach (string s in itemDescription)
                                             {
+                                                if (i == 0) { beschreibung = beschreibung + "<p072_ItemDescriptionText>" + WebUtility.HtmlEncode(s) + "</p072_ItemDescriptionText>"; }
+                                                if (i == 1) { beschreibung = beschreibung + "<p072_ItemDescriptionColor>" + WebUtility.HtmlEncode(s) + "</p072_ItemDescriptionColor>"; }
+                                                if (i == 2) { beschreibung = beschreibung + "<p072_ItemDescriptionColorCode>" + WebUtility.HtmlEncode(s) + "</p072_ItemDescriptionColorCode>"; }
+                                                if (i == 3) { beschreibung = beschreibung + "<p072_ItemDescriptionSize>" + WebUtility.HtmlEncode(s) + "</p072_ItemDescriptionSize>"; }
+                                                if (i == 4) { beschreibung = beschreibung + "<p072_ItemDescriptionSizeCode>" + WebUtility.HtmlEncode(s) + "</p072_ItemDescriptionSizeCode>"; }
                                                 wert = wert + s + ";";
+                                                i++;
                                             }
                                             if (!wert.Equals(";;;;;;"))
                                             {
@@ -1483,7 +1490,7 @@ namespace obnoTo
                                     al_lin.Add("<p068_LineItem>" + deg(line, 3, 0) + "</p068_LineItem>");
                                     break;
                                 case "LOC":
-                                    al_haupt.Add("???" + deg(line, 2, 0));
+                                    al_haupt.Add("<h036_Location>" + WebUtility.HtmlEncode(deg(line, 2, 0)) + "</h036_Location>");
                                     break;
                                 case "MOA":
                                     if (line.StartsWith("MOA+203"))
@@ -2055,7 +2062,7 @@ namespace obnoTo
                                     {
                                         if (inPosition == true)
                                         {
-                                            al_haupt.Add("<p102_PercentageAllowanceCharge>" + WebUtility.HtmlEncode(deg(line, 1, 1)) + "</p102_PercentageAllowanceCharge>");
+                                            al_lin.Add("<p102_PercentageAllowanceCharge>" + WebUtility.HtmlEncode(deg(line, 1, 1)) + "</p102_PercentageAllowanceCharge>");
                                         }
                                         else if (inHeader == true)
                                         {
@@ -2066,7 +2073,7 @@ namespace obnoTo
                                     {
                                         if (inPosition == true)
                                         {
-                                            al_haupt.Add("<p102_PercentageOfInvoice>" + WebUtility.HtmlEncode(deg(line, 1, 1)) + "</p102_PercentageOfInvoice>");
+                                            al_lin.Add("<p102_PercentageOfInvoice>" + WebUtility.HtmlEncode(deg(line, 1, 1)) + "</p102_PercentageOfInvoice>");
                                         }
                                         else if (inHeader == true)
                                         {
@@ -2938,7 +2945,6 @@ namespace obnoTo
                                     else
                                     {
                                         al_haupt.Add("<h059_DetailsOfTransport>" + WebUtility.HtmlEncode(deg(line, 3, 0)) + "</h059_DetailsOfTransport>");
-                                        al_haupt.Add("059" + deg(line, 3, 0));
                                     }
                                     break;
                             }// End switch

@@ -945,7 +945,7 @@ namespace obnoTo
             {
                 // With this option the party qualifier changes from UC to UD.
                 string pr = "UC";
-                if (valneriomain.prfdaten != null && Array.IndexOf(valneriomain.prfdaten, "0104100") >= 0)
+                if (valneriomain.prfdaten != null && Array.IndexOf(valneriomain.prfdaten, "0104102") >= 0)
                 {
                     pr = "UD";
                 }

@@ -454,10 +454,9 @@ namespace obnoTo
                                 else 
                                 {
                                    
-                                    // Unknown types use everything after the second character as
-                                    // the message type, which keeps the third character of the
-                                    // line.
-                                    posgrp = line.Substring(2);
+                                    // Unknown types use the text after the record code as the
+                                    // message type.
+                                    posgrp = line.Substring(3);
                                 }
 
                                 // The message reference is the stored counter plus one and is

@@ -518,7 +518,7 @@ namespace obnoTo {
                                                 }
                                                 else if (!line.StartsWith("071")) {
                                                     if (line.StartsWith("072") || line.StartsWith("<p072")) {
-                                                        string text5 = line.Substring(3);
+                                                        string text5 = line.Substring(line.StartsWith("<p072") ? 5 : 3);
                                                         // Only text longer than 36 characters is split. The
                                                         // first 35 characters form one element and at most
                                                         // the next 35 form a second. For an 80-character
@@ -540,7 +540,7 @@ namespace obnoTo {
                                                         }
                                                         editec.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Left;
                                                         editec.rect = new XRect(125.0, editec.height, 120.0, 232.0);
-                                                        editec.tf.DrawString(line.Substring(3), xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
+                                                        editec.tf.DrawString(text5, xFont, XBrushes.Black, editec.rect, XStringFormats.TopLeft);
                                                         editec.tf.Alignment = PdfSharp.Drawing.Layout.XParagraphAlignment.Center;
                                                         // Alignment is switched to left for the description
                                                         // and restored to center afterwards, because the
@@ -575,7 +575,7 @@ namespace obnoTo {
                                                             str = "DTM+35:" + valneriomain.dat2jmt(line.Substring(3)) + ":204'";
                                                         }
                                                         else {
-                                                            str = "ALI+" + line.Substring(3);
+                                                            str = "ALI+" + line.Substring(3) + "'";
                                                         }
                                                     }
                                                     else if (line.StartsWith("084") ) {
@@ -854,10 +854,10 @@ namespace obnoTo {
         }
 
         /// <summary>
-        /// The pattern is not anchored, so any string holding at least one digit passes.
+        /// Passes a string of digits only.
         /// </summary>
         private static bool IsValidNumericString(string strAlphanum) {
-            Regex regex = new Regex("[0-9]");
+            Regex regex = new Regex("^[0-9]+$");
             return regex.IsMatch(strAlphanum.Trim());
         }
     }

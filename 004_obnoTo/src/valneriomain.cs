@@ -2024,7 +2024,7 @@ namespace obnoTo
         public static string transport(String line)
         {
             string liners = "";
-            if ((line.ToLower().Contains("lkw")) | (line.ToUpper().Contains("STRASSE")) | (line.ToUpper().Contains("STRAßE")) | (line.ToUpper().Contains("ROAD")) | (line.ToUpper().Contains("L")) | (line.ToUpper().Contains("SPEDITION")) | (line.ToUpper().Contains("PKW")))
+            if ((line.ToLower().Contains("lkw")) | (line.ToUpper().Contains("STRASSE")) | (line.ToUpper().Contains("STRAßE")) | (line.ToUpper().Contains("ROAD")) | (line.ToUpper().Equals("L")) | (line.ToUpper().Contains("SPEDITION")) | (line.ToUpper().Contains("PKW")))
             {
                 liners = "30++31";
             }
@@ -2381,7 +2381,7 @@ namespace obnoTo
         public static string lbd(String lbd_in)
         {
             string liners = "";
-            if ((lbd_in.ToUpper().Contains("EXW")) | (lbd_in.ToUpper().Contains("AB")) | (lbd_in.ToUpper().Contains("WERK")) | (lbd_in.ToUpper().Contains("UNFREI")))
+            if ((lbd_in.ToUpper().Contains("EXW")) | (lbd_in.ToUpper().Equals("AB")) | (lbd_in.ToUpper().Contains("WERK")) | (lbd_in.ToUpper().Contains("UNFREI")))
             {
                 liners = "EXW";
             }
@@ -3330,7 +3330,7 @@ namespace obnoTo
             string adresszeile = IniReadValue("master", "firm1").Replace("+", "?+");
             if (!IniReadValue("master", "firm2").Equals(""))
                 adresszeile = adresszeile + ":" + spz(IniReadValue("master", "firm2"));
-            if (adresszeile.Length > 35)
+            if (IniReadValue("master", "firm1").Replace("+", "?+").Length > 35)
             {
                 adresszeile = IniReadValue("master", "firm1").Replace("+", "?+").Substring(0, 35) + ":" + IniReadValue("master", "firm1").Replace("+", "?+").Substring(35);
             }
