@@ -158,12 +158,26 @@ namespace Tests
             Assert.Equal("wir|1\nobnoToServer|1\n", Read("SELECT cust, status FROM messages WHERE type = '2' ORDER BY id"));
         }
 
+        // A partner's content type goes in front of the signed copy; the queued file stays as it is.
+        [Fact]
+        public void AContentTypeIsSignedWithACopy()
+        {
+            Partner("wir", 1, 0);
+            Sql("UPDATE partner SET contenttype = 'application/EDIFACT'");
+            string edi = File.ReadAllText(Path.Combine(dir, "order.edi"));
+
+            string[] received = Send("wir");
+
+            Assert.StartsWith("Content-Type: application/EDIFACT\r\n\r\n" + edi, File.ReadAllText(Path.ChangeExtension(received.Single(), ".payload")));
+            Assert.Equal(edi, File.ReadAllText(Path.Combine(dir, "order.edi")));
+        }
+
         // An AS2 message from partner haendler: order.edi signed by the partner and encrypted for
         // the certificate given, with the HTTP headers as mdnfunc.build reads them.
         // Without a file name the message counts as signed (smime.p7m), and the signature is checked.
-        string Build(string recipient, string signer = "partner", string disposition = "Content-Disposition: attachment; filename=orders.edi\r\n", int aktiv = 9, string from = "HAENDLERAS2")
+        string Build(string recipient, string signer = "partner", string disposition = "Content-Disposition: attachment; filename=orders.edi\r\n", int aktiv = 9, string from = "HAENDLERAS2", string ablage = "")
         {
-            Sql("INSERT INTO partner (name, as2id, partzert, aktiv) VALUES ('haendler', 'HAENDLERAS2', 'partner.pem', @p0)", aktiv);
+            Sql("INSERT INTO partner (name, as2id, partzert, aktiv, altablage) VALUES ('haendler', 'HAENDLERAS2', 'partner.pem', @p0, @p1)", aktiv, ablage);
             Process.Start("openssl", "smime -sign -text -in " + dir + "/order.edi -signer " + dir + "/" + signer + ".crt -inkey " + dir + "/" + signer + ".key -out " + dir + "/signed.msg").WaitForExit();
             Process.Start("openssl", "smime -encrypt -aes256 -in " + dir + "/signed.msg -out " + dir + "/smime.msg " + dir + "/" + recipient + ".crt").WaitForExit();
             string header = "AS2-From: " + from + "\r\nAS2-To: MUSTERAS2\r\nMessage-ID: <20260101120000-1@haendler>\r\nSubject: Bestellung\r\n"
@@ -186,6 +200,27 @@ namespace Tests
             Assert.Equal(File.ReadAllText(Path.Combine(dir, "order.edi")), File.ReadAllText(Path.Combine(empfangen, "data", "orders.edi")));
             Assert.Equal(File.ReadAllText(Path.Combine(dir, "order.edi")), File.ReadAllText(Path.Combine(dir, "Incoming", "orders.edi")));
             Assert.Equal("1|haendler|2|orders.edi|Bestellung\n", Read("SELECT type, cust, status, dataname, betreff FROM messages"));
+        }
+
+        // A partner's alternate storage gets the file too; an asynchronous MDN asked for at a URL
+        // without a port is no obstacle.
+        [Fact]
+        public void ReceivedFileGoesToTheAlternateStorage()
+        {
+            string ablage = Path.Combine(dir, "ablage");
+            Directory.CreateDirectory(Path.Combine(dir, "messages", "haendler"));
+            string mdn = Build("mycert", disposition: "Content-Disposition: attachment; filename=orders.edi\r\nReceipt-Delivery-Option: http://127.0.0.1/mdn\r\n", ablage: ablage);
+
+            Assert.Contains("processed\r\n", mdn);
+            Assert.Equal(File.ReadAllText(Path.Combine(dir, "order.edi")), File.ReadAllText(Path.Combine(ablage, "orders.edi")));
+        }
+
+        // A certificate file from the partner goes into its cert folder and the program folder.
+        [Fact]
+        public void ACertificateFileIsKept()
+        {
+            Assert.Contains("processed\r\n", Build("mycert", disposition: "Content-Disposition: attachment; filename=neu.cer\r\n"));
+            Assert.Equal(File.ReadAllText(Path.Combine(dir, "order.edi")), File.ReadAllText(Path.Combine(dir, "neu.cer")));
         }
 
         [Fact]

@@ -253,8 +253,11 @@ namespace obnoTo
                                             {
                                                 File.Delete(myfolder + "\\messages\\" + partnerfolder + "\\cert\\" + ddi3);
                                             }
-                                            File.Move(myfolder + "\\" + ddi3, myfolder + "\\messages\\" +
-                                            partnerfolder + "\\cert\\" + ddi3);
+                                            if (File.Exists(myfolder + "\\" + ddi3))
+                                            {
+                                                File.Move(myfolder + "\\" + ddi3, myfolder + "\\messages\\" +
+                                                partnerfolder + "\\cert\\" + ddi3);
+                                            }
                                         }
                                     }
                                 }
@@ -569,7 +572,7 @@ namespace obnoTo
                 if (array1[i].ToLower().IndexOf("receipt-delivery-option") >= 0)
                 {
                     ddi2 = array1[i].Split(':');
-                    dispositionto = ddi2[1] + ":" + ddi2[2] + ":" + ddi2[3];
+                    dispositionto = array1[i].Substring(array1[i].IndexOf(':') + 1);
                     update = true;
                 }
                 //Disposition-notification-options
@@ -835,7 +838,7 @@ namespace obnoTo
                             attachment = myfolder + "\\messages\\" + gesendetmail + "\\empfangen\\" + messagefile + ".as2";
                             sw.WriteLine(clientDataInString);
                             sw.Close();
-                            FileStream fs, fs2;
+                            FileStream fs, fs2 = null;
                             if (AS2File.ToLower().IndexOf("_message_") >= 0)
                             {
                                 //hier comm einlesen
@@ -862,6 +865,7 @@ namespace obnoTo
                                 {
                                     Directory.CreateDirectory(myfolder + "\\messages\\" + gesendetmail + "\\gesendet\\data\\");
                                 }
+                                fs.Close();
                                 fs = new FileStream(myfolder + "\\messages\\" + gesendetmail + "\\gesendet\\data\\" + messagefile + ".txt", FileMode.Create);
                             }
                             else
@@ -897,6 +901,11 @@ namespace obnoTo
                             teststring = teststring.Trim();
                             fs.Write(enc.GetBytes(teststring), 0, enc.GetBytes(teststring).Length);
                             fs.Close();
+                            if (fs2 != null)
+                            {
+                                fs2.Write(enc.GetBytes(teststring), 0, enc.GetBytes(teststring).Length);
+                                fs2.Close();
+                            }
                             if (!registpath2.Equals("") && !infodownload)
                             {
                                 System.IO.File.Copy(System.IO.Path.Combine(datafile, filename), System.IO.Path.Combine(registpath2, filename), true);
@@ -1057,7 +1066,8 @@ namespace obnoTo
                     Directory.CreateDirectory(myfolder + "\\messages\\" + gesendetmail + "\\cert\\");
                 }
                 File.Copy(myfolder + "\\messages\\" + gesendetmail + "\\empfangen\\data\\" + filename, myfolder + "\\messages\\" + gesendetmail + "\\cert\\" + certname);
-                File.Copy(certdownload, certname);
+                certdownload = myfolder + "\\messages\\" + gesendetmail + "\\empfangen\\data\\" + filename;
+                File.Copy(certdownload, certname, true);
                 NotifyIcon certicon = new NotifyIcon();
                 certicon.Icon = Resources.incoming;
                 certicon.Visible = true;

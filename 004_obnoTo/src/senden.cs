@@ -497,6 +497,7 @@ namespace obnoTo
                         using (new StreamReader(signercert, System.Text.Encoding.Default))
                         {
                         }
+                        string signin = senden[0];
                         if (!contenttype.Equals(""))
                         {
                             string data2 = "";
@@ -506,7 +507,8 @@ namespace obnoTo
                                 data2 = "Content-Type: " + contenttype + "\r\n\r\n" + data2;
 
                             }
-                            StreamWriter save = new StreamWriter(senden[0], false, System.Text.Encoding.Default);
+                            signin = currentDir + "\\mail_inhalt.msg";
+                            StreamWriter save = new StreamWriter(signin, false, System.Text.Encoding.Default);
                             save.WriteLine(data2);
                             save.Close();
                         }
@@ -516,7 +518,7 @@ namespace obnoTo
                             {
                                 File.Delete("mail_neu.msg");
                             }
-                            signalgo = signalgo + "-sign -crlfeol -in \"" + senden[0] + "\" -out mail_neu.msg -signer \"" + signercert + "\"";
+                            signalgo = signalgo + "-sign -crlfeol -in \"" + signin + "\" -out mail_neu.msg -signer \"" + signercert + "\"";
                             if ((zusatztext.Equals("0") || zusatztext.Equals("")) && contenttype.Equals(""))
                             {
                                 signalgo = signalgo + " -text";
