@@ -180,6 +180,22 @@ namespace Tests
             Assert.Equal(new[] { "LIN+1++ART-123456789:MF", "QTY+12:100:PCE", "ALI+Z-7", "PRI+NTP:0.12::1:PCE" }, edi.SkipWhile(s => !s.StartsWith("LIN")).Take(4));
         }
 
+        // A failed run says so in the program's output: a stored message number that is no number,
+        // or an outgoing folder that is gone.
+        [Fact]
+        public void EditecTellsAFailedRun()
+        {
+            string[] bestellung = { "00PEDITEC", "00E" + Handel, "001Lagerbestellung", "002B-4711", "0684012345678901", "082100" };
+            stammdaten.IniWriteValue("general", "edinr", "x");
+            Konvertiere("eins.asc", bestellung);
+            Assert.Contains("eins.asc konnte nicht konvertiert werden: Input string was not in a correct format.", Program.ausgabe);
+
+            stammdaten.IniWriteValue("general", "edinr", "1");
+            stammdaten.IniWriteValue("path", "outgoing", dir + "/fehlt");
+            Konvertiere("zwei.asc", bestellung);
+            Assert.Contains("zwei.asc konnte nicht konvertiert werden: Could not find", Program.ausgabe);
+        }
+
         static readonly string[] Rechnung = { "00E" + Handel, "001Rechnung", "002R-2025-100", "00310.03.2025", "00401.03.2025;31.03.2025", "010",
             "009Zahlbar in 30 Tagen", "011B-4711", "01205.03.2025", "029K-1001", "0284012345000009;Handel AG;Einkauf;Hauptstr. 1;DE;10115;Berlin",
             "0344012345000009;Handel AG Lager;;Lagerweg 2;DE;10115;Berlin", "043", "0444000001000005;DE02120300000000202051;BYLADEM1001",
@@ -208,15 +224,29 @@ namespace Tests
             Assert.Single(Directory.GetFiles(Path.Combine(dir, "EDIout"), "*_zugferd.asc"));
         }
 
+        // An attachment (00C) that cannot go into the partner's folder drops that invoice's queue
+        // lines, not the next one's.
         [Fact]
         public void ZugferdWritesEveryInvoiceOfARun()
         {
-            Zugferd("zugferd1.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).ToArray());
+            File.WriteAllText(Path.Combine(dir, "anlage.pdf"), "%PDF-1.4");
+            Directory.Delete(Path.Combine(dir, "messages", "handel"), true);
+            Zugferd("zugferd1.asc", new[] { "00PZUGFERD", "00C" + dir + "/anlage.pdf" }.Concat(Rechnung).ToArray());
+            Directory.CreateDirectory(Path.Combine(dir, "messages", "handel", "gesendet", "data"));
             Zugferd("zugferd2.asc", new[] { "00PZUGFERD" }.Concat(Rechnung).ToArray());
 
             Assert.Equal(2, Directory.GetFiles(Path.Combine(dir, "Outgoing"), Eigen + "_*4.xml").Length);
             Assert.Equal(2, Directory.GetFiles(Path.Combine(dir, "PDFout")).Length);
             Assert.Empty(Directory.GetFiles(Path.Combine(dir, "Converting")));
+            Assert.Single(File.ReadAllLines(Path.Combine(dir, "as2out.csv")));
+        }
+
+        // A table field with a format (underline, italic, size) takes its value as a plain one does.
+        [Fact]
+        public void ZugferdTableFieldTakesItsValueWithAnyFormat()
+        {
+            foreach (string feld in new[] { "<072|u>", "<072|k>", "<072|s8>" })
+                Assert.Equal("Schraube M6", asc2zugferd.con2print(feld, feld, "Schraube M6", new System.Text.RegularExpressions.Regex("<072>")));
         }
 
         // A tax rate without decimals in 099 and a PDF table with a column of every position

@@ -166,9 +166,9 @@ namespace Tests
         {
             stammdaten.IniWriteValue("general", "xml", "1");
             File.WriteAllText(Path.Combine(dir, "Incoming", "order.edi"), Orders.Substring(Orders.IndexOf("UNB")).Replace("CUX+2:EUR:9'\n", "CUX+2:EUR:9'\nLOC+7+4000003000009::9'\nTDT+20++30'\n")
-                .Replace("PIA+1+A-100:SA'\n", "PIA+1+A-100:SA'\nPCD+3:5'\n"), System.Text.Encoding.Default);
+                .Replace("PIA+1+A-100:SA'\n", "PIA+1+A-100:SA'\nPCD+3:5'\n").Replace("Schraube M5?: verzinkt", "Schraube <M5> & verzinkt"), System.Text.Encoding.Default);
             File.WriteAllText(Path.Combine(dir, "Incoming", "pricat.edi"), "UNB+UNOC:3+4000002000002:14+4000001000005:14+240115:1030+43'\nUNH+1+PRICAT:D:01B:UN:EAN008'\nBGM+9+P-1+9'\n"
-                + "LIN+1++4012345000016:EN'\nIMD+A++:::Schraube'\nIMD+F+35+:::blau'\nLIN+2++4012345000023:EN'\nUNS+S'\nUNT+7+1'\nUNZ+1+43'\n", System.Text.Encoding.Default);
+                + "LIN+1++4012345000016:EN'\nIMD+A++:::Schraube'\nIMD+F+35+:::blau'\nIMD+F+76+:::Goethe'\nIMD+F+81+:::Faust'\nQTY+164:5'\nLIN+2++4012345000023:EN'\nUNS+S'\nUNT+7+1'\nUNZ+1+43'\n", System.Text.Encoding.Default);
 
             edi2txtmain.start(dir, "order.edi");
             edi2txtmain.start(dir, "pricat.edi");
@@ -185,10 +185,13 @@ namespace Tests
             Assert.Equal("4000003000009", xml.SelectSingleNode("//header/h036_Location").InnerText);
             Assert.Equal("30", xml.SelectSingleNode("//header/h059_DetailsOfTransport").InnerText);
             Assert.Equal("5", xml.SelectSingleNode("//position/p102_PercentageAllowanceCharge").InnerText);
+            Assert.Equal("Schraube <M5> & verzinkt ", xml.SelectSingleNode("//position/p072_Description").InnerText);
             xml.Load(Path.Combine(dir, "ediin", "pricat.xml"));
             XmlNode erste = xml.SelectSingleNode("//position");
             Assert.Equal("Schraube", erste.SelectSingleNode("p072_ItemDescription/p072_ItemDescriptionText").InnerText);
             Assert.Equal("blau", erste.SelectSingleNode("p072_ItemDescription/p072_ItemDescriptionColor").InnerText);
+            Assert.Equal("Goethe", erste.SelectSingleNode("p072_10001/p072_Author").InnerText);
+            Assert.Equal("Faust", erste.SelectSingleNode("p072_10001/p072_Title").InnerText);
         }
 
         [Fact]

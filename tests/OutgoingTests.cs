@@ -155,6 +155,7 @@ namespace Tests
         [InlineData("Auftragsbestaetigung", "ORDRSP:D:01B:UN:EAN008", new[] { "0114711", "0684006381333931", "08210", "0848", "0684000000000000;7", "0825", "0840", "145" }, new[] { "BGM+231+X-1+29", "RFF+ON:4711", "NAD+SU+4000001000005::9++Muster GmbH+Hauptstr. 1+Musterstadt++12345+DE", "TAX+7+VAT+++:::19+S", "CUX+2:EUR:9", "LIN+1+5+4006381333931:SRV", "QTY+113:8:PCE", "LIN+2+7+4000000000000:SA", "CNT+2:2" })]
         [InlineData("Angebot", "QUOTES:D:01B:UN:EAN010", new[] { "0684006381333931", "08210", "0911,50", "14515,00" }, new[] { "BGM+310+X-1+9", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE", "PRI+AAA:1.50:::1:PCE", "MOA+86:15.00" })]
         [InlineData("Anfrage", "REQOTE:D:01B:UN:EAN010", new[] { "0684006381333931", "08210" }, new[] { "BGM+311+X-1+9", "LIN+1++4006381333931:SRV", "QTY+21:10:PCE" })]
+        [InlineData("PRICAT", "PRICAT:D:01B:UN:EAN010", new[] { "0684006381333931", "086FVINFO~ERNTE;frisch", "086TMP;;2~8;CEL" }, new[] { "CCI+++FVINFO::9", "CAV+:ERNTE:9:frisch", "MEA+DT+TC+CEL::2:8" })]
         public void EachTypeGoesOutWithItsSegments(string art, string unh, string[] zeilen, string[] segmente)
         {
             Konvertiere("typ.asc", new[] { "00E" + Handel, "001" + art, "002X-1", "00310.03.2024" }.Concat(zeilen).ToArray());
@@ -163,7 +164,22 @@ namespace Tests
             Umschlag(edi, unh.Split(':')[0]);
             Assert.Equal("UNH+1+" + unh, edi[2]);
             Assert.Equal(segmente, edi.Where(segmente.Contains).ToArray());
-            Assert.Equal(1, edi.Count(x => x == "UNS+S") + (unh.StartsWith("IFTSTA") ? 1 : 0));
+            Assert.Equal(1, edi.Count(x => x == "UNS+S") + (unh.StartsWith("IFTSTA") || unh.StartsWith("PRICAT") ? 1 : 0));
+        }
+
+        // A flat in-house file named .csv is converted by valneriomain alone; the CSV reading adds
+        // nothing and logs no data error.
+        [Fact]
+        public void FlatFileNamedCsvIsConvertedOnce()
+        {
+            stammdaten.IniWriteValue("general", "pricatseperator", "1");
+            File.WriteAllLines(Path.Combine(dir, "Converting", "flach.csv"), new[] { "00E" + Handel, "001Bestellung", "0024711", "0684006381333931", "08210" });
+
+            csvpricat.start(dir, "flach.csv");
+
+            Umschlag(Ausgang().Single(), "ORDERS");
+            Assert.Empty(Directory.GetFiles(Path.Combine(dir, "Converting"), "ausgabe*.asc"));
+            Assert.DoesNotContain("falscher Datentrenner", File.ReadAllText(Path.Combine(dir, "log", "pricat.log")));
         }
 
         [Fact]

@@ -2379,11 +2379,12 @@ namespace obnoTo
                         {
                             while (sqlite_datasetpartner.Read())
                             {
+                                StreamWriter ajlkj = null;
                                 try
                                 {
                                     string partnername = sqlite_datasetpartner.GetString(sqlite_datasetpartner.GetOrdinal("name"));
 
-                                    StreamWriter ajlkj = new StreamWriter(Environment.CurrentDirectory + "\\as2out.csv", true, Encoding.Default);
+                                    ajlkj = new StreamWriter(Environment.CurrentDirectory + "\\as2out.csv", true, Encoding.Default);
 
                                     if (!anhang.Equals(""))
                                     {
@@ -2411,6 +2412,7 @@ namespace obnoTo
                                 }
                                 catch (Exception)
                                 {
+                                    if (ajlkj != null) ajlkj.Close();
                                 }
                             }
                         }
@@ -2472,12 +2474,12 @@ namespace obnoTo
                 else if (len.Equals("u"))
                 {
                     todox = "underline12";
-                    docText = regexText.Replace(str5, inhalt);
+                    docText = regexText.Replace(str5 + ">", inhalt);
                 }
                 else if (len.Equals("k"))
                 {
                     todox = "kursiv9";
-                    docText = regexText.Replace(str5, inhalt);
+                    docText = regexText.Replace(str5 + ">", inhalt);
                 }
                 else if (len.Equals("r"))
                 {
@@ -2485,7 +2487,7 @@ namespace obnoTo
                 else if (len.StartsWith("s"))
                 {
                     todox = "normal" + len.Substring(1);
-                    docText = regexText.Replace(str5, inhalt);
+                    docText = regexText.Replace(str5 + ">", inhalt);
                 }
                 else
                 {

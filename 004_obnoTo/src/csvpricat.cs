@@ -307,9 +307,13 @@ namespace obnoTo
             }
             if (lnef)
             {
-                // Files in the lnef layout are handed to valneriomain.start on the same file. This
-                // method still continues afterwards with its own parse and output.
+                // Files in the lnef layout are handed to valneriomain.start on the same file, and
+                // this method's own output is dropped.
                 valneriomain.start(valneriomain.IniReadValue("path", "converting"), data);
+                csvOutfile.Close();
+                csvfile.Close();
+                File.Delete(csvpath);
+                return;
             }
 
             int zeilenzaehl = 1;

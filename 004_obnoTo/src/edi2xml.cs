@@ -872,13 +872,13 @@ namespace obnoTo
                                     {
                                         if (line.StartsWith("IMD+A"))
                                         {
-                                            al_lin.Add("<p072_Description>" + deg(line, 3, 4) + "</p072_Description>");
+                                            al_lin.Add("<p072_Description>" + WebUtility.HtmlEncode(deg(line, 3, 4)) + "</p072_Description>");
                                         }
                                         else if (line.StartsWith("IMD+F"))
                                         {
                                             String beschreibung = "<p072_Description>";
-                                            beschreibung += deg(line, 3, 3);
-                                            try { beschreibung += " " + deg(line, 3, 4); } catch (Exception) { }
+                                            beschreibung += WebUtility.HtmlEncode(deg(line, 3, 3));
+                                            try { beschreibung += " " + WebUtility.HtmlEncode(deg(line, 3, 4)); } catch (Exception) { }
                                             beschreibung += "</p072_Description>";
                                             al_lin.Add(beschreibung);
                                         }
@@ -2392,19 +2392,19 @@ namespace obnoTo
                                         int i = 0;
                                         foreach (string s in bookInfo)
                                         {
-                                            if (i == 1)
+                                            if (i == 0)
                                             {
                                                 werk = werk + "<p072_Author>" + WebUtility.HtmlEncode(s) + "</p072_Author>";
                                             }
-                                            if (i == 2)
+                                            if (i == 1)
                                             {
                                                 werk = werk + "<p072_Title>" + WebUtility.HtmlEncode(s) + "</p072_Title>";
                                             }
-                                            if (i == 3)
+                                            if (i == 2)
                                             {
                                                 werk = werk + "<p072_PublicationDate>" + WebUtility.HtmlEncode(s) + "</p072_PublicationDate>";
                                             }
-                                            if (i == 4)
+                                            if (i == 3)
                                             {
                                                 werk = werk + "<p072_Publisher>" + WebUtility.HtmlEncode(s) + "</p072_Publisher>";
                                             }
@@ -2425,19 +2425,19 @@ namespace obnoTo
                                             i = 0;
                                             foreach (string s in audioInfo)
                                             {
-                                                if (i == 1)
+                                                if (i == 0)
                                                 {
                                                     werk = werk + "<p072_Artist>" + WebUtility.HtmlEncode(s) + "</p072_Artist>";
                                                 }
-                                                if (i == 2)
+                                                if (i == 1)
                                                 {
                                                     werk = werk + "<p072_Title>" + WebUtility.HtmlEncode(s) + "</p072_Title>";
                                                 }
-                                                if (i == 3)
+                                                if (i == 2)
                                                 {
                                                     werk = werk + "<p072_PublicationDate>" + WebUtility.HtmlEncode(s) + "</p072_PublicationDate>";
                                                 }
-                                                if (i == 4)
+                                                if (i == 3)
                                                 {
                                                     werk = werk + "<p072_Publisher>" + WebUtility.HtmlEncode(s) + "</p072_Publisher>";
                                                 }
@@ -2460,19 +2460,19 @@ namespace obnoTo
                                             i = 0;
                                             foreach (string s in musicInfo)
                                             {
-                                                if (i == 1)
+                                                if (i == 0)
                                                 {
                                                     werk = werk + "<p072_Composer>" + WebUtility.HtmlEncode(s) + "</p072_Composer>";
                                                 }
-                                                if (i == 2)
+                                                if (i == 1)
                                                 {
                                                     werk = werk + "<p072_Title>" + WebUtility.HtmlEncode(s) + "</p072_Title>";
                                                 }
-                                                if (i == 3)
+                                                if (i == 2)
                                                 {
                                                     werk = werk + "<p072_PublicationDate>" + WebUtility.HtmlEncode(s) + "</p072_PublicationDate>";
                                                 }
-                                                if (i == 4)
+                                                if (i == 3)
                                                 {
                                                     werk = werk + "<p072_Publisher>" + WebUtility.HtmlEncode(s) + "</p072_Publisher>";
                                                 }
@@ -2492,23 +2492,23 @@ namespace obnoTo
                                         i = 0;
                                         foreach (string s in shoeInfo)
                                         {
-                                            if (i == 1)
+                                            if (i == 0)
                                             {
                                                 werk = werk + "<p072_Wide_Fit>" + WebUtility.HtmlEncode(s) + "</p072_Wide_Fit>";
                                             }
-                                            if (i == 2)
+                                            if (i == 1)
                                             {
                                                 werk = werk + "<p072_ShoeUpper>" + WebUtility.HtmlEncode(s) + "</p072_ShoeUpper>";
                                             }
-                                            if (i == 3)
+                                            if (i == 2)
                                             {
                                                 werk = werk + "<p072_ShoeSoleMaterial>" + WebUtility.HtmlEncode(s) + "</p072_ShoeSoleMaterial>";
                                             }
-                                            if (i == 4)
+                                            if (i == 3)
                                             {
                                                 werk = werk + "<p072_LiningMaterial>" + WebUtility.HtmlEncode(s) + "</p072_LiningMaterial>";
                                             }
-                                            if (i == 5)
+                                            if (i == 4)
                                             {
                                                 werk = werk + "<p072_HeelHight>" + WebUtility.HtmlEncode(s) + "</p072_HeelHight>";
                                             }

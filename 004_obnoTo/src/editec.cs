@@ -750,12 +750,13 @@ namespace obnoTo
                             {
                                 while (sdr.Read())
                                 {
+                                     System.IO.StreamWriter asw = null;
                                      try {
                                         string name= sdr.GetString(sdr.GetOrdinal("name"));
                                         // as2out.csv is opened in append mode and each queued file
                                         // becomes one "path;name" line; the summary line
                                         // additionally carries asp and aspv after a "#".
-                                        System.IO.StreamWriter asw = new System.IO.StreamWriter(System.Environment.CurrentDirectory+"\\as2out.csv", true, Encoding.Default);
+                                        asw = new System.IO.StreamWriter(System.Environment.CurrentDirectory+"\\as2out.csv", true, Encoding.Default);
                                         if (!anh.Equals("")) {
                                          string dateinameanhang = valneriomain.IniReadValue("master", "gln")+"_" +dateiTemp + "_" + anh.Substring(anh.LastIndexOf('\\') + 1);
                                          // The attachment copy goes into the partner's
@@ -783,7 +784,7 @@ namespace obnoTo
                                          asw.Close();
                                         }
                                         catch (Exception ex) {
-                                         
+                                         if (asw != null) asw.Close();
                                          MessageBox.Show(ex.ToString());
                                          }
 
@@ -795,13 +796,14 @@ namespace obnoTo
                         }
                         }
                         catch (Exception) {
-                       // On failure after the output was written, the streams are closed again and
-                       // the temporary output is deleted.
+                       // On failure after the output was written, the streams are closed again,
+                       // the temporary output is deleted and the outer catch reports the failure.
                        sw.Close();
                        fout2.Close();
 
                         File.Delete(file_out);
                         Console.WriteLine("Try again");
+                        throw;
                     }
                        
 
@@ -820,9 +822,9 @@ namespace obnoTo
                         Program.notico.Icon = Resources.lanrera;
                     
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
-                    
+                    Program.ausgabe = "Datei " + data + " konnte nicht konvertiert werden: " + e.Message + "\r\n" + Program.ausgabe;
                 }
             }catch (IOException) { 
                     }

@@ -3502,9 +3502,9 @@ namespace obnoTo
             String word = "";
             for (; inhalt.Length > laenge; inhalt = inhalt.Substring(laenge))
             {
-                word = word + inhalt.Substring(laenge) + ":";
+                word = word + inhalt.Substring(0, laenge) + ":";
             }
-            return word;
+            return word + inhalt;
         }
 
         // Methode zum Auflösen der Datumsformate im EDIFACT
@@ -4304,6 +4304,7 @@ namespace obnoTo
                 string[] temp8 = wert_cci.Split(new char[] { '~' });
                 wert_cci = temp8[0];
                 spintho = temp8[1];
+                wert_out = "CCI+++" + wert_cci + "::9'";
             }
             switch (wert_cci)
             {
@@ -4378,7 +4379,7 @@ namespace obnoTo
                     if (wert_mea.Contains("~"))
                     {
                         string[] temp = wert_mea.Split(new char[] { '~' });
-                        wert_out = wert_out + "\r\nMEA+DT+TC+" + einheit_mea + "::" + k2p(temp[0]) + ":" + k2p(temp[0]) + "'";
+                        wert_out = wert_out + "\r\nMEA+DT+TC+" + einheit_mea + "::" + k2p(temp[0]) + ":" + k2p(temp[1]) + "'";
                     }
                     break;
                 case "BER":
